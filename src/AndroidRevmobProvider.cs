@@ -1,0 +1,230 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Adapts RevMob listener callbacks to the shared ad events; only "interstitial" callbacks change
+/// state, other ad types are logged or ignored.
+/// </summary>
+public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider, IRevMobListener {
+	
+	#region Propertyes
+	
+	#endregion
+	
+	#region Fields
+	
+	private bool isProviderEnable;
+	
+	private bool isAdShow;
+	
+	private bool isBannerShow;
+	
+	private bool isBannerRecived;
+	
+	private IOSDeviceType deviceType;
+	
+	private RevMob revmob;
+	
+	private bool isCached;
+	
+	#region Events
+	
+	public event AdAction FalseBackFromBackgroundEvent;
+	
+	public event AdAction AdFailEvent;
+	
+	public event AdAction EndOfAdEvent;
+	
+	public event AdAction EndOfMoreGamesEvent;
+	
+	public event AdAction BannerHideEvent;
+	
+	public event AdAction BannerIsNotShownEvent;
+	
+	public event AdActionString CompletePrepareCustomAdEvent;
+	
+	public event AdActionString FailPrepareCustomAdEvent;
+	
+	public event AdAction CompleteShowCustomAdEvent;
+	
+	public event AdAction FailShowCustomAdEvent;
+	
+	#endregion
+	
+	#endregion
+	
+	#region Event handling
+	
+	private void OnFalseBackFromBackground() {
+		isAdShow = false;
+		if (FalseBackFromBackgroundEvent != null) {
+			FalseBackFromBackgroundEvent();
+		}
+	}
+	
+	private void OnAdFail() {
+		if (AdFailEvent != null) {
+			AdFailEvent();
+		}
+	}
+	
+	private void OnEndOfAd() {
+		isAdShow = false;
+		if (EndOfAdEvent != null) {
+			EndOfAdEvent();
+		}
+	}
+	
+	private void OnEndOfMoreGames() {
+		isAdShow = false;
+		if (EndOfMoreGamesEvent != null) {
+			EndOfMoreGamesEvent();
+		}
+	}
+
+    private void OnBannerHide() {
+		isBannerShow = false;
+		if (BannerHideEvent != null) {
+			BannerHideEvent();
+		}
+	}
+	
+	private void OnBannerNotShown() {
+		if (BannerIsNotShownEvent != null) {
+			BannerIsNotShownEvent();;
+		}
+	}
+
+    #endregion
+
+    public void AdDidReceive(string revMobAdType) {
+        Debug.Log("Recived " + revMobAdType);
+        // Equals throws on a null type string, so the listener must always pass one.
+        if (revMobAdType.Equals("interstitial")) {
+            isCached = true;
+
+            // A received interstitial raises EndOfAd, not a ready event, so listeners see caching
+            // as an ad ending.
+            OnEndOfAd();
+        }
+    }
+
+    public void AdDidFail(string revMobAdType) {
+        if (revMobAdType.Equals("interstitial")) {
+            isCached = false;
+            isAdShow = false;
+
+            // Both handlers run in this order: FalseBackFromBackground first, then AdFail.
+            OnFalseBackFromBackground();
+            OnAdFail();
+        }
+    }
+
+    public void AdDisplayed(string revMobAdType) {
+        Debug.Log("Displayed " + revMobAdType);
+        if (revMobAdType.Equals("interstitial")) {
+            isAdShow = true;
+        }
+    }
+
+    public void UserClickedInTheAd(string revMobAdType) {
+        Debug.Log("Clicked " + revMobAdType);
+        if (revMobAdType.Equals("interstitial")) {
+            isAdShow = true;
+        }
+    }
+
+    public void UserClosedTheAd(string revMobAdType) {
+        Debug.Log("UserClosedTheAd " + revMobAdType);
+
+        if (revMobAdType.Equals("interstitial")) {
+            // Raised before isCached is cleared, so a handler reading the cache flag still sees
+            // true.
+            OnEndOfAd();
+            isCached = false;
+        }
+    }
+
+    public void InstallDidReceive(string message) {
+        Debug.Log("InstallDidReceive " + message);
+    }
+
+    public void InstallDidFail(string message) {
+        Debug.Log("InstallDidFail " + message);
+    }
+	
+	/**
+	 *	Device types.
+	 */
+	private enum IOSDeviceType {
+		iphone5,
+		iphone4,
+		iphone3,
+		ipad,
+		ipad3
+	}
+	
+	/**
+	 *	Test device type.
+	 */
+	private void DiscoverDeviceType() {
+		// Only these exact point sizes are recognised; anything else leaves deviceType at its
+		// default, iphone5.
+		if (Screen.height == 568 && Screen.width == 320) {
+			Debug.Log("iPhone 5");
+			
+			deviceType = IOSDeviceType.iphone5;
+		} else if(Screen.height == 480 && Screen.width == 320) {
+			Debug.Log("iPhone 4");
+			
+			deviceType = IOSDeviceType.iphone4;
+		} else if (Screen.height == 384 && Screen.width == 320) {
+			Debug.Log("iPhone 3");
+			
+			deviceType = IOSDeviceType.iphone3;
+		} else if (Screen.height == 576 && Screen.width == 512) {
+			Debug.Log("iPad 1");
+			
+			deviceType = IOSDeviceType.ipad;
+		}else if (Screen.height == 1536 && Screen.width == 2048) {
+			Debug.Log("iPad 3");
+			
+			deviceType = IOSDeviceType.ipad3;
+		} else {
+			Debug.Log("Unknown device");	
+		}
+	}
+	
+	#region Initialization
+	
+	/// <summary>
+	/// Both overloads ignore parent and ids; they reset the flags and start RevMob.
+	/// </summary>
+	public void Initialize(Transform parent, string[] ids) {
+		isAdShow = false;
+        isBannerShow = false;
+		isProviderEnable = true;
+		DiscoverDeviceType();
+		RevMob.start();
+	}
+	
+	public void Initialize(string[] ids) {
+        isAdShow = false;
+        isBannerShow = false;
+        isProviderEnable = true;
+        DiscoverDeviceType();
+        RevMob.start();
+    }
+	
+	#endregion
+	
+	#region Properties
+	
+	public bool IsProviderEnable {
+		set {
+			isProviderEnable = value;
+		}
+	}
+	
+	#endregion
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class FastHash : MonoBehaviour 
+{
+	//for debugging
+	static int hashCount = 0;
+}

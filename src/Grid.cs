@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Places BoundsObject children into cells, filling row by row, and nudges each one slightly closer
+/// in z.
+/// </summary>
+[ExecuteInEditMode]
+public class Grid : MonoBehaviour
+{
+	public float depthElementOffset;
+	private List<GameObject> boundElements;
+	Bounds currentBounds = new Bounds();
+	private Bounds gridMaxBounds = new Bounds();
+	private Bounds _GridCellSize = new Bounds();
+	public Vector2 Size
+	{ set { gridMaxBounds.size = ( Vector3 )value; CalculateGridSlots(); } }
+	public Bounds GridCellSize
+	{ set { _GridCellSize = value; CalculateGridSlots(); } }
+
+	private void Update()
+	{
+		// Recomputed every frame in the editor.
+		if ( Application.isEditor ) CalculateGridSlots();
+	}
+
+	private void CalculateGridSlots()
+	{
+		// Columns are truncated. For example, a width of 10 with cells 3 wide gives 3 columns.
+		int xLength = ( int )( gridMaxBounds.size.x / _GridCellSize.size.x );
+		int yLength = ( int )( gridMaxBounds.size.y / _GridCellSize.size.y );
+		
+		int xStep = 0;
+		int yStep = 0;
+
+		// The offset is reset on each pass, so depths start from 1 every time.
+		depthElementOffset = 1;
+		for ( int i = 0; i < transform.childCount; i++ )
+		{
+			BoundsObject child = transform.GetChild( i ).GetComponent<BoundsObject>();
+			if ( child == null ) continue;
+			child.transform.position = transform.position.SetZ( 0 );
+			// Moves to the top-left cell from the centre. The integer division in xLength / 2
+			// drops the half column.
+			child.transform.position =
+				child.transform.position - Vector3.right * ( xLength / 2 * _GridCellSize.size.x - _GridCellSize.size.x / 2 );
+			child.transform.position =
+				child.transform.position + Vector3.up * ( yLength / 2 * _GridCellSize.size.y - _GridCellSize.size.y / 2 );
+
+			// The child needs a renderer on itself or below it.
+			currentBounds = child.GetComponentInChildren<Renderer>().bounds;
+			child.transform.localPosition +=
+				Vector3.right * ( ( _GridCellSize.size.x * xStep ) - ( xStep == 0 ? 0 : ( ( currentBounds.max.x - _GridCellSize.size.x ) * xStep ) ) );
+			child.transform.localPosition +=
+				Vector3.down * ( ( _GridCellSize.size.y * yStep ) - ( yStep == 0 ? 0 : ( ( currentBounds.max.y - _GridCellSize.size.y ) * yStep ) ) );
+			child.transform.position = child.transform.position.SetZ( transform.position.z - depthElementOffset );
+			// Each child sits 0.0001 nearer, so overlapping sprites keep their order.
+			depthElementOffset += 0.0001f;
+			xStep++;
+			if ( xStep >= xLength )
+			{
+				xStep = 0;
+				yStep++;
+				// Once all rows are filled, placement wraps back to the first row.
+				if ( yStep >= yLength )
+				{
+					yStep = 0;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,216 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System;
+
+public partial class IABubbles : MonoBehaviour, IInteractiveAd {
+	const int DEFAULTS_COUNT = 3;
+	bool bubblesOn = true;
+	
+	BubblesManager bubblesManager;
+	
+	private bool isActive;
+
+	private AdSequenceReader sequnece;
+
+	private string ftpUrl;
+	
+	private Queue<string> iconsToLoad;
+
+    #region Events
+
+    public event AdAction WasFinishedEvent;
+
+    #endregion
+
+    #region Event handling
+
+    private void OnWasFinished() {
+		if (WasFinishedEvent != null) {
+			WasFinishedEvent();
+		}
+	}
+	
+	#endregion
+
+	#region Initialization
+
+	public void Init (Transform parent) {
+		if (!bubblesOn) { 
+			gameObject.SetActive(false);
+			return;
+		} 
+#if UNITY_ANDROID
+		FlurryAndroid.endTimedEvent("ZalsaliaMarketLoadFromZipIcons");
+#endif
+#if UNITY_IPHONE
+			FlurryBinding.endTimedEvent("ZalsaliaMarketLoadFromZipIcons");
+#endif
+
+        ftpUrl = PlatformPluginObject.GetStringSettingsValue(gameObject.name, "ftpUrl");
+
+		LoadGameIcons();
+	}
+	#endregion
+	
+	public void EndAd() {
+        gameObject.SetActive(false);
+        OnWasFinished();
+		isActive = false;
+	}
+	
+		
+	private void LoadNextIcon() {
+		if (iconsToLoad.Count > 0) {
+			string packageNameToLoad = iconsToLoad.Dequeue();
+			LZWorker.Instance.GetZipIcons(packageNameToLoad, PlatformPluginObject.GetInteractiveAdConfigPath(gameObject.name)  + "/BubbleGameIcons");
+
+#if UNITY_ANDROID
+		FlurryAndroid.endTimedEventWithParams("ZalsaliaMarketTryToLoadFromZip", new string[] {packageNameToLoad, "True"});
+#endif
+#if UNITY_IPHONE
+		FlurryBinding.endTimedEvent("ZalsaliaMarketTryToLoadFromZip", packageNameToLoad, "True");
+#endif
+			
+		} else {
+			PrepareBubbleManager();
+		}
+	}
+	
+	private void PrepareBubbleManager() {
+		bubblesOn = false;
+		bubblesManager = gameObject.GetComponent<BubblesManager>();
+		
+		if (bubblesManager.iconsPaths.Count < PlatformPluginObject.GetIntSettingsValue(gameObject.name, "minIconsCount")) {
+			for (int i = bubblesManager.iconsPaths.Count; i < DEFAULTS_COUNT; i++) {
+				bubblesManager.iconsPaths.Add(BubblesManager.defsIcons[i]);
+			}
+					
+			Debug.Log("Icons size: " + bubblesManager.iconsPaths.Count);
+		}
+		
+		bubblesOn = true;
+		bubblesManager.gameObject.SetActive(true);
+	}
+	
+	/**
+	 *	Parsing 
+	 */
+	private void FindIconsFtpUrl() {
+		TextAsset iconsData = ValvitixXmlReader.CreateTextFromResource(ValvitixXmlReader.AdSettingsFilePath);
+
+        List<int> indexes = ValvitixXmlReader.GetAllIndexses(iconsData.text, @"<BubbleSettings(\w|\W)*?</BubbleSettings>");
+
+        int index = 0;
+        if (indexes.Count > 0) {
+            index = indexes[0];
+        }
+
+		ftpUrl = ValvitixXmlReader.GetXmlParameter("ftpUrl", ValvitixXmlReader.GetXmlParameter("iconsFolderName", 
+			iconsData.text, index, "\"EnemyIconsRus"), index, "https://icons.example/bubble/");
+		if (string.IsNullOrEmpty(ftpUrl)) {
+			ftpUrl = "https://icons.example/bubble/";
+		}
+	}
+#region Loading
+	
+	private void LoadGameIcons() {
+		Debug.Log("LoadGameIcons");
+		iconsToLoad = new Queue<string>();
+#if UNITY_ANDROID
+		FlurryAndroid.startTimedEvent("ZalsaliaMarketLoadFromZipIcons");
+#endif
+#if UNITY_IPHONE
+		FlurryBinding.startTimedEvent("ZalsaliaMarketLoadFromZipIcons");
+#endif
+		StartCoroutine(LoadXMLIconsData());
+	}
+	
+	private void LoadCalback(PMResourceType type, string tag) {
+		Debug.Log("LoadCalback.tag:" + tag);
+		
+		LoadNextIcon();
+	}
+	
+	
+	private void LoadXMLIconsDataCalback(PMResourceType type, string tag) {
+		Debug.Log("LoadXMLIconsDataCalback");
+		
+		LZWorker.Instance.GetZipFile(PlatformPluginObject.GetInteractiveAdConfigPath(gameObject.name) + "/ZalsaliaMarketIcons.zip");
+		
+		FindIconsFtpUrl();
+		
+		TextAsset iconsData = ValvitixXmlReader.CreateTextFromResource(ValvitixXmlReader.AdSettingsFilePath);
+		int index = iconsData.text.IndexOf("<BubbleSettings");
+		int index1 = iconsData.text.IndexOf("minutesBetweenUpdates", index);
+		index1 = iconsData.text.IndexOf("\"", index1);
+		index1++;
+		
+		int index2 = iconsData.text.IndexOf("min", index1);
+		
+		if (index1 - index2 < 0) {
+			string[] parseString = iconsData.text.Substring(index1, index2 - index1).Split(new char[] {':'} );
+			
+			int time = 25;			
+			if (parseString.Length > 1) {
+				time = SeizureManager.GetNumberFromUncompletedString(parseString[1]);
+			}
+			
+			index1 = iconsData.text.IndexOf("iconsFolderName", index);
+			index1 = iconsData.text.IndexOf("\"", index1);
+			index1++;
+			index2 = iconsData.text.IndexOf("\"", index1);
+		
+			string folderName = iconsData.text.Substring(index1, index2 - index1);
+			
+			StartCoroutine(LoadIconsFromServer(ftpUrl + folderName + "/", time + 1));
+		}
+	}
+	
+	private void LoadIconFromServerCalback(PMResourceType type, string tag) {
+		Debug.Log("tag:" + tag);
+		
+		try {
+			int number = Convert.ToInt32(tag);
+			
+			iconsToLoad.Enqueue(IconsInfoHolder.GetIconInfoList()[number].PackageName);
+			
+			if (iconsToLoad.Count > DEFAULTS_COUNT) {
+				Debug.Log("IconsList count:" + iconsToLoad.Count);
+				LoadNextIcon();
+			}
+		} catch (FormatException e) {
+			Debug.Log("Empty icon INDEX");
+		}
+	}
+	
+	private IEnumerator LoadIconsFromServer(string url, int time) {
+		Debug.Log("Time:" + time);
+		
+		while (true) {
+			WWW www = new WWW(url + time + ".png");
+			yield return www;
+			
+			if (string.IsNullOrEmpty(www.error)) {
+				Debug.Log("Icon.URL:" + url + time + ".png");
+				IconsInfoHolder.CreateIconInfoIfNull();
+				
+				int number = IconsInfoHolder.AddIconInfo(new IconInfo(IconsInfoHolder.GetPackegesNames()[time], www.texture));
+				
+				OnResourceLoad(new PMResource(PMResourceType.Texture, number + "", (Texture2D)www.texture, LoadIconFromServerCalback));
+				
+				www.Dispose();
+				time = time + 32;
+			} else {
+				Debug.Log(IconsInfoHolder.GetPackegesNames()[time] + " not load");
+				break;
+			}
+		}
+	}
+	
+	private IEnumerator LoadXMLIconsData() {
+		yield return StartCoroutine(LoadResourcesFromFile(ValvitixXmlReader.AdSettingsFilePath, PMResourceType.TextAsset, "XML_GAMES_ICONS", LoadXMLIconsDataCalback));
+	}
+
+	#endregion
+} 

@@ -1,0 +1,160 @@
+using UnityEngine;
+using System;
+
+public class IOSAdMobProvider : MonoBehaviour, IAdsProvider
+{
+	string interestitalId;
+	
+	bool isProviderEnable;
+	bool isBannerShow;
+	
+	bool isAdShowed;
+	
+	bool isCached;
+	
+	/// <summary>
+	/// Static, so they are shared by every instance; the static callbacks below cannot reach
+	/// instance fields.
+	/// </summary>
+	static System.Action interstitionalReceivedAction;
+	static System.Action<string> interstitionalFailedToReceiveAction;
+	
+	public event AdAction FalseBackFromBackgroundEvent;
+	public event AdAction AdFailEvent;
+	public event AdAction EndOfAdEvent;
+	public event AdAction EndOfMoreGamesEvent;
+	public event AdAction ShowAdEvent;
+	public event AdAction ShowMoreGamesEvent;
+	
+	public event AdAction BannerHideEvent;
+	public event AdAction BannerIsNotShownEvent;
+	
+	void OnFalseBackFromBackground()
+	{
+		// Each raiser logs and invokes only when someone subscribed, so an unheard event leaves no
+		// log line.
+		if(FalseBackFromBackgroundEvent != null) 
+		{
+			Debug.Log("AM on false back from background event");
+			
+			FalseBackFromBackgroundEvent();
+		}
+	}
+	
+	void OnEndOfAd()
+	{
+		if(EndOfAdEvent != null) 
+		{
+			Debug.Log("AM end of ad event");
+			
+			Debug.Log("EndOfAdEvent event not null");
+			
+			EndOfAdEvent();
+		}
+	}
+	
+	void OnAdFail()
+	{
+		if(AdFailEvent != null) 
+		{
+			Debug.Log("AM on ad fail event");
+
+			AdFailEvent();
+		}
+	}
+	
+	void OnEndOfMoreGames()
+	{
+		if(EndOfMoreGamesEvent != null) 
+		{
+			Debug.Log("AM on end of more games event");
+
+			EndOfMoreGamesEvent();
+		}
+	}
+	
+	void OnShowAd()
+	{
+		if(ShowAdEvent != null) 
+		{
+			Debug.Log("AM show ad event");
+
+			ShowAdEvent();
+		}
+	}
+	
+	void OnShowMoreGames()
+	{
+		if(ShowMoreGamesEvent != null) 
+		{
+			Debug.Log("AM on more games show event");
+
+			ShowMoreGamesEvent();
+		}
+	}
+	
+	void OnBannerHide()
+	{
+		if(BannerHideEvent != null) 
+		{
+			Debug.Log("AM on banner hide event");
+
+			BannerHideEvent();
+		}
+	}
+	
+	void OnBannerNotShown()
+	{
+		if(BannerIsNotShownEvent != null) 
+		{
+			Debug.Log("AM banner not shown event");
+
+			BannerIsNotShownEvent();
+		}
+	}
+	
+	void ShowBannerFail(string text)
+	{
+		Debug.Log("AdMob show banner " + text);
+	}
+
+	public void Initialize(Transform parent, string[] ids)
+	{
+		Initialize(ids);
+	}
+
+	public void Initialize(string[] ids)
+	{
+		Debug.Log("Initializate AdMob");
+		
+		// Only the first id is used. An empty array throws IndexOutOfRangeException, and a null
+		// one throws NullReferenceException.
+		interestitalId = ids[0];
+
+		// The provider starts disabled and is enabled only through IsProviderEnable.
+		isProviderEnable = false;
+	}
+
+	/// <summary>
+	/// Write-only, so the enabled state cannot be read back through this property.
+	/// </summary>
+	public bool IsProviderEnable
+	{
+		set
+		{
+			isProviderEnable = value;
+		}
+	}
+
+	static void interstitionalReceived()
+	{
+	}
+
+	static void interstitionalFailedToReceive(string text)
+	{
+	}
+
+	void ShowCachedFullscreen()
+	{
+	}
+}

@@ -1,0 +1,204 @@
+using UnityEngine;
+
+public partial class IOSMoPubProvider : MonoBehaviour, IAdsProvider
+{
+    /// <summary>
+    /// While false, no event of this provider reaches subscribers.
+    /// </summary>
+    bool isProviderEnable = false;
+    bool isBannerShow = false;
+	bool isAdShow = false;
+    
+    string adUnitId;
+    string[] ids;
+    
+    BannerPosition lastPosition;
+    
+    bool isCached = false;
+    
+    AdAction falseBackFromBackgroundEvent;
+    AdAction adFailEvent;
+    AdAction endOfAdEvent;
+    AdAction endOfMoreGamesEvent;
+    AdAction showAdEvent;
+    AdAction showMoreGamesEvent;
+    AdAction bannerHideEvent;
+    AdAction bannerIsNotShownEvent;
+    
+    public event AdAction FalseBackFromBackgroundEvent
+    {
+        add
+        {
+            falseBackFromBackgroundEvent += value;
+        }
+        
+        remove
+        {
+            falseBackFromBackgroundEvent -= value;
+        }
+    }
+
+    public event AdAction AdFailEvent
+    {
+        add
+        {
+            adFailEvent += value;
+        }
+        
+        remove
+        {
+            adFailEvent -= value;
+        }
+    }
+    
+    public event AdAction EndOfAdEvent
+    {
+        add
+        {
+            endOfAdEvent += value;
+        }
+        
+        remove
+        {
+            endOfAdEvent -= value;
+        }
+    }
+    
+    public event AdAction EndOfMoreGamesEvent
+    {
+        add
+        {
+            endOfMoreGamesEvent += value;
+        }
+        
+        remove
+        {
+            endOfMoreGamesEvent -= value;
+        }
+    }
+    
+    public event AdAction ShowAdEvent
+    {
+        add
+        {
+            showAdEvent += value;
+        }
+        
+        remove
+        {
+            showAdEvent -= value;
+        }
+    }
+    
+    public event AdAction ShowMoreGamesEvent
+    {
+        add
+        {
+            showMoreGamesEvent += value;
+        }
+        
+        remove
+        {
+            showMoreGamesEvent -= value;
+        }
+    }
+    
+    public event AdAction BannerHideEvent
+    {
+        add
+        {
+            bannerHideEvent += value;
+        }
+        
+        remove
+        {
+            bannerHideEvent -= value;
+        }
+    }
+    
+    public event AdAction BannerIsNotShownEvent
+    {
+        add
+        {
+            bannerIsNotShownEvent += value;
+        }
+        
+        remove
+        {
+            bannerIsNotShownEvent -= value;
+        }
+    }
+
+    /// <summary>
+    /// Raisers fire only when enabled and subscribed, which avoids a null delegate call.
+    /// </summary>
+    void OnEndOfAd()
+    {
+        if(isProviderEnable && endOfAdEvent != null)
+        {
+            endOfAdEvent();
+        }
+    }
+    void OnAdFail()
+    {
+        if(isProviderEnable && adFailEvent != null)
+        {
+            adFailEvent();
+        }
+    }
+    /// <summary>
+    /// Left empty, so more-games end, more-games show and banner-hide events are never raised by
+    /// this class.
+    /// </summary>
+    void OnEndOfMoreGames()
+    {
+        
+    }
+    void OnShowAd()
+    {
+        if(isProviderEnable && showAdEvent != null)
+        {
+            showAdEvent();
+        }
+    }
+    void OnShowMoreGames()
+    {
+        
+    }
+    void OnBannerHide()
+    {
+        
+    }
+
+    void OnBannerNotShown()
+    {
+        if(isProviderEnable && bannerIsNotShownEvent != null)
+        {
+            bannerIsNotShownEvent();
+        }
+    }
+    void ShowBannerFail(string text)
+    {
+        Log("IOSMoPubProvider ShowBannerFail: " + text);
+    }
+
+    /// <summary>
+    /// Only turns delivery on; the ids and parent are not stored.
+    /// </summary>
+    public void Initialize(Transform parent, string[] ids)
+    {
+        isProviderEnable = true;
+    }
+    public void Initialize(string[] ids)
+    {
+		Initialize(transform, ids);
+    }
+    
+    /// <summary>
+    /// Setter only, used to silence this provider from outside.
+    /// </summary>
+    public bool IsProviderEnable
+    {
+        set { isProviderEnable = value; }
+    }
+}

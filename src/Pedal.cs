@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class Pedal : InputControll {
+	
+	private exSprite model;
+	private ObserverCollider collider;
+	private float animationScale;
+	private float targetValue;
+	private float increaseSpeed;
+	
+	private float animationValue;
+	
+	void Start () {
+		collider = GetComponent<ObserverCollider>();
+		collider.BeginTouchEvent += HandleColliderTouchDown;
+		collider.EndTouchEvent += HandleColliderTouchUp;
+		
+		model = GetComponent<exSprite>();
+		
+		animationScale = 0.1f;
+		increaseSpeed = 3.5f;
+	}
+
+	/// <summary>
+	/// Releasing the pedal drops it by one animation step straight away, but never below -0.5, so
+	/// it springs back from below zero.
+	/// </summary>
+	public void HandleColliderTouchUp(ObserverTouch touch)
+	{
+		targetValue = 0;
+		
+		animationValue -= animationScale;
+		
+		if(animationValue < -0.5f)
+			animationValue = -0.5f;
+	}
+	
+	public void HandleColliderTouchDown (ObserverTouch touch)
+	{
+		targetValue = 1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// The collider height follows the animation value, so it goes to zero or below while the
+		// pedal is released.
+		collider.Size = new Vector3(collider.Size.x, animationValue, collider.Size.z);
+		
+		if(animationValue < targetValue)
+		{
+			animationValue += Time.deltaTime * increaseSpeed;
+			
+			// Touches are only taken again once the pedal is at least 0.2 of the way up.
+			if(animationValue >= 0.2f)
+			{
+				collider.enabled = true;
+			}
+		}
+		
+		// When the pedal overshoots its target it is pulled back at the same speed it rises.
+		if(animationValue > targetValue)
+			animationValue -= Time.deltaTime * increaseSpeed;
+		
+		// A negative value means the pedal is fully released, so it stops taking touches.
+		if(animationValue < 0)
+		{
+			collider.enabled = false;
+		}
+		
+		model.Scale = new Vector3(model.Scale.x, animationValue, model.Scale.z);
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens a popup or starts a star purchase, depending on how requiredStars compares with the
+/// player's stars.
+/// </summary>
+public class StarUnlockOrIAPDelayButton : ScalingDelayButton
+{
+	public IAP.IAPItemID itemID;
+	public string menuPopupName;
+	private int requiredStars;
+
+	protected override void Start()
+	{
+		base.Start();
+	}
+
+	protected override void PostDelayAction()
+	{
+		// Stars that were bought only count when there is at least one.
+		if ( requiredStars <= Glob.Player.StarsProgress || ( requiredStars <= Glob.Player.StarsBought && Glob.Player.StarsBought != 0 ) )
+		{
+			var popUp = GameGUI.Instance.DisplayMenuPopup( menuPopupName );
+			popUp.onEnable += RestoreMenu;
+            // Bought stars may exceed progress. In that case progress is raised to requiredStars,
+            // and the shop count is refreshed.
+            if (requiredStars > Glob.Player.StarsProgress)
+            {
+                Glob.Player.StarsProgress = requiredStars;
+               
+                GameGUI.Instance.shopScreen.GoldCount = Glob.Player.StarsProgress;
+            }
+                
+              
+		}
+		else 
+		if ( requiredStars == Glob.Player.StarsProgress + 1 )
+		{
+			// StarsBought is recorded before the purchase request is sent.
+			Glob.Player.StarsBought = requiredStars;
+			StoreManager.Instance.Purchuase( itemID );
+		}
+		else
+		{
+			var popUp = GameGUI.Instance.DisplayMenuPopup( menuPopupName );
+			popUp.onEnable += RestoreMenu;
+		}
+	}
+}

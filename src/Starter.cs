@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Starter: MonoBehaviour
+{
+	/// <summary>
+	/// Static, so one value is shared by every Starter and stays set across scene loads.
+	/// </summary>
+	public static bool engine = false;
+	public Starter ()
+	{
+	}
+
+	void Start ()
+	{
+	}
+
+	void OnGUI ()
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[RequireComponent( typeof( ObserverCollider ) )]
+public class SwitchEnablingButton : SwitchButton
+{
+	/// <summary>
+	/// Needs at least two entries. Entry 1 is active when defaultState is true, and entry 0
+	/// otherwise.
+	/// </summary>
+	public GameObject[] states;
+
+	protected override void SetButtonVisualState()
+	{
+		states[0].SetActive( !defaultState );
+		states[1].SetActive( defaultState );
+	}
+}

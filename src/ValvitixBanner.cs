@@ -1,0 +1,272 @@
+using UnityEngine;
+
+//<summary>
+//script responsible for drawing ad on playing field.
+//</summary>
+
+public class ValvitixBanner : MonoBehaviour
+{
+	//agument graphical files prefix
+	// Full Screen Banners
+	public const string FULLSCREEN_PREFIX = "FullScreen_";
+	// Small sizes+ und Pop-Up
+	public const string BANNER_PREFIX = "Banner_";
+	//valvitix banner types
+	private enum TYPE
+	{
+		FULLSCREEN,	//full screen banner
+		BANNER,		//small banner
+		POP_UP		//pop-up
+	}
+
+	/// <summary>
+	/// InterestitialProvider used for measuring showtimes of each AD provider
+	/// </summary>
+	public enum InterestitialProvider
+	{
+		// In-House Ads
+		AM,
+		// Revmob
+		RM,
+		// Chartboost
+		CB,
+		// Playhaven
+		PH,
+		// iAd
+		IA, 
+		// Mopub
+		MP,
+		// Millennial Media
+		MM,
+		// Bond Peek
+		BP,
+		// Apple Location + Appstore
+		AL,
+		/// <summary>
+		/// whatever has the value 9, one past AL at 8. Inserting a provider above it changes its
+		/// value and the value of every member after the insertion point.
+		/// </summary>
+		whatever
+	}
+
+	/// <summary>
+	/// Listeners take no arguments, so they learn only that a fullscreen ad ended, not which
+	/// provider showed it.
+	/// </summary>
+	public delegate void ValvitixBannerDelegate();
+	public event ValvitixBannerDelegate EndOfFullscreenAdEvent;
+	
+	//if resolution for splash screen is 1024x768 then choose IPAD and xcale = 1.0f else
+	//if resolution for splash screen is 480x320 then choose IPHONE and xcale = 1.0f
+	private const float IPAD_WIDTH = 1024.0f;
+	/// <summary>
+	/// Landscape order: width 1024 exceeds height 768, just as 480 exceeds 320 in the iPhone pair.
+	/// </summary>
+	private const float IPAD_HEIGHT = 768.0f;
+	
+	private const float IPHONE_WIDTH = 480.0f;
+	private const float IPHONE_HEIGHT = 320.0f;
+
+	//maximum number of graphics
+	public const int maxFullscreen = 9;
+	public const int maxBanners = 5;
+	
+	//ads provider
+	public InterestitialProvider interestitialProvider;
+	
+	public Camera ValvitixCamera;	//valvitix render camera
+	public GameObject ValvitixFullScreenBanner;	//plate for fullscreen
+	public GameObject ValvitixSmallBanner;			//plate for small banner
+	public GameObject ValvitixSmallBannerTopLeftPoint; //top-left corner :)
+	public GameObject ValvitixCloseButton;			//plate for close button
+	public GameObject ValvitixScreen;				//plate for screen behind small things
+	public GameObject TopLeftPoint;				//top-left point for positioning
+	public GameObject Lights;					//"lights" for controling visibility of the root
+
+	public RevMob revmob;						//revmob object
+
+	//singleton instance
+	static ValvitixBanner instance;
+	
+	//controll for button hit...used for detecting mouse clicks
+	bool buttonHitted;
+	
+	//status of showing banners
+	public bool ValvitixBannersOn;
+	public string ValvitixPopUpTitle;
+	public string ValvitixPopUpText;
+		
+	//resolution of application
+	float actWidth;
+	float actHeight;
+	
+	//counter for banners, shifting in banner textures
+	int bannerCounter;
+	//counter for fullscreens, shifting in banner textures
+	int fullscreenCounter;
+
+	/// <summary>
+	/// Each string pairs with the int array and read position of the same prefix below, and the
+	/// three sets must stay in step.
+	/// </summary>
+	public string moreScreenSeqString;
+	public string backgroundSeqString;
+	public string mainMenuSeqString;
+
+	int[] moreScreenSeq;
+	int[] backgroundSeq;
+	int[] mainMenuSeq;
+
+	int moreScreenSeqPos;
+	int backgroundSeqPos;
+	int mainMenuSeqPos;
+
+	//device type
+	public DeviceType actDeviceType;
+	//defines diferent scales for graphics
+	public enum DeviceType
+	{
+		/// <summary>
+		/// Values run 0 to 3 in the order listed, so reordering entries changes any stored or
+		/// compared number.
+		/// </summary>
+		IPAD2,
+		IPAD3,
+		IPHONE3GS,
+		IPHONE4
+	}
+	//choose screen orientation in order to scale and position graphical elements properly.
+	public bool landscapeOrientation;
+	
+	//define what types of bannners can be launchet from sender script
+	public enum SEQ_TYPE
+	{
+		MORE_SCREEN,	//call when opening more games screen
+		MAIN_MENU,		//call when play game finished
+		BACKGROUND		//call when user hit the button from the last banner
+	}
+	
+	public BubblesManager bubbleManager;
+
+	//initialization
+	void Awake()
+	{
+		//create instance
+		instance = this;
+
+		// The last ValvitixBanner to wake holds the static instance. Read positions restart at
+		// zero on every Awake, so each sequence begins from its first entry.
+		moreScreenSeqPos = 0;
+		backgroundSeqPos = 0;
+		mainMenuSeqPos = 0;
+		
+		//call new screen setting
+		SetScreenSize();
+	}
+
+	void Update()
+	{
+
+	}
+
+	//load graphics and set up it properly
+	void LoadGraphics(TYPE actType, int number)
+	{
+	}
+	
+	//set single fullscreen graphics
+	void SetFullScreenBkg()
+	{
+	}
+	void OnEndOfFullscreenAd()
+	{
+		// An event with no subscribers is null, and invoking it unchecked would throw.
+		if(EndOfFullscreenAdEvent != null) EndOfFullscreenAdEvent();
+	}
+	//should be public because called from ValvitixGUI
+	public void ShowFullScreen()
+	{
+	}
+	
+	//should be public because called from ValvitixGUI
+	public void ShowSmallBanner()
+	{
+	}
+
+	/// <summary>
+	/// Arguments run left, top, width, height, while ShowSmallBanner takes none.
+	/// </summary>
+	public void ShowSmallBannerWithSpecificPosition(float left, float top, float width, float height)
+	{
+	}
+
+	public void HideSmallBanner()
+	{
+	}
+
+	public void ShowPopUp()
+	{
+	}
+
+	public void Sequencer()
+	{
+	}
+	
+	void SetScreenSize()
+	{
+	}
+	
+	void SetBanners(bool status)
+	{
+	}
+
+	void CloseButtonClicked()
+	{
+	}
+	
+	//hited banner
+	void BannerClicked()
+	{
+		//ensure only one hit
+		buttonHitted = true;
+	}
+
+	//public functions
+	//set lights on to allow rendering orbits and banners
+	public void LightsOn()
+	{
+		// Lights must be assigned in the inspector or this throws. GameObject.active switches only
+		// this object, and children keep their own active flags.
+		Lights.active = true;
+	}
+	
+	//set lights off causes no rendering both orbits and banners
+	public void LightsOff()
+	{
+		Lights.active = false;
+	}
+
+	public void UpdateSequences()
+	{
+	}
+
+	/// <summary>
+	/// This is the public entry point; the private overload also takes the read position and array
+	/// for one sequence.
+	/// </summary>
+	public void SeqAction(SEQ_TYPE actType)
+	{
+	}
+
+	void SeqAction(SEQ_TYPE actType, int actPos, int[] intSeq)
+	{
+	}
+
+	public void DiscoverDeviceType()
+	{
+	}
+
+	public void CreateRayCastOnButton()
+	{
+	}
+}
