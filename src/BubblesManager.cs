@@ -34,6 +34,11 @@ public class BubblesManager : MonoBehaviour
 	
 	//tags sequence
 	Queue<string> tags;
+
+	//paths of the icons shown in bubbles
+	public List<string> iconsPaths = new List<string>();
+	//icons used when too few were loaded
+	public static string[] defsIcons = new string[] { "BubbleIcons/default_0", "BubbleIcons/default_1", "BubbleIcons/default_2" };
 	
 	//wait for spawn
 	bool waitForSpawn;

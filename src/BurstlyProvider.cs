@@ -189,9 +189,46 @@ public class BurstlyProvider : MonoBehaviour, IAdsProvider {
 	#region Properties
 	
 	public bool IsProviderEnable {
+		get { return isProviderEnable; }
 		set {
 			isProviderEnable = value;
 		}
+	}
+
+	public bool IsCached {
+		get { return isCached; }
+	}
+
+	public bool IsAdShowed {
+		get { return isAdShow; }
+	}
+
+	public bool IsBannerShowed {
+		get { return isBannerShow; }
+	}
+
+	public AdType[] GetAdTypes() {
+		return new AdType[] { AdType.fullscreen };
+	}
+
+	public bool ShowAd() {
+		return false;
+	}
+
+	public bool ShowAd(AdType type) {
+		return false;
+	}
+
+	public bool ShowMoreGames() {
+		return false;
+	}
+
+	public bool ShowBanner(BannerPosition bannerPosition) {
+		return false;
+	}
+
+	public bool HideBanner() {
+		return false;
 	}
 	
 	#endregion

@@ -74,14 +74,14 @@ public class Credits : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		MenuManagerInstance.MenuClosed += HandleMenuManagerInstanceMenuClosed;
-		MenuManagerInstance.MenuOpened += HandleMenuManagerInstanceMenuOpened;
+		MenuManager.Instance.MenuClosed += HandleMenuManagerInstanceMenuClosed;
+		MenuManager.Instance.MenuOpened += HandleMenuManagerInstanceMenuOpened;
 	}
 	
 	void OnDestroy()
 	{
-		MenuManagerInstance.MenuClosed -= HandleMenuManagerInstanceMenuClosed;
-		MenuManagerInstance.MenuOpened -= HandleMenuManagerInstanceMenuOpened;
+		MenuManager.Instance.MenuClosed -= HandleMenuManagerInstanceMenuClosed;
+		MenuManager.Instance.MenuOpened -= HandleMenuManagerInstanceMenuOpened;
 	}
 
 	/// <summary>

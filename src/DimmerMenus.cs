@@ -22,14 +22,14 @@ public class DimmerMenus : MonoBehaviour {
 	
 	void Start () 
 	{
-		MenuManagerInstance.MenuOpen += HandleMenuManagerInstanceMenuOpen;
-		MenuManagerInstance.MenuClose	+= HandleMenuManagerInstanceMenuClose;
+		MenuManager.Instance.MenuOpen += HandleMenuManagerInstanceMenuOpen;
+		MenuManager.Instance.MenuClose	+= HandleMenuManagerInstanceMenuClose;
 	}
 	
 	void OnDestroy()
 	{
-		MenuManagerInstance.MenuOpen -= HandleMenuManagerInstanceMenuOpen;
-		MenuManagerInstance.MenuClose	-= HandleMenuManagerInstanceMenuClose;	
+		MenuManager.Instance.MenuOpen -= HandleMenuManagerInstanceMenuOpen;
+		MenuManager.Instance.MenuClose	-= HandleMenuManagerInstanceMenuClose;	
 	}
 	
 	#endregion

@@ -14,6 +14,29 @@ public class EditorPluginManager : PlatformPluginManager {
 	private string message;
 	private string[] buttons;
 	private string[] placeholders;
+	
+	// Prompt text and the autocomplete answer
+	private string text;
+	private string userName;
+	private string userMail;
+	
+	// Timers in microseconds
+	public float UIUpdateTime;
+	public float UIBannerTimeSecond;
+	public float updateTime;
+	private int UIUpdateCount;
+	private float UIBannerTime;
+	private float UINextUpdateTime;
+	private int AdsUpdateCount;
+	private float AdsNextUpdateTime;
+	
+	// Banner tags in the order they are shown, filled by UpdateBannerSequence
+	private new string[] bannerSequence;
+	
+	private IAdsProvider adProvider;
+	private IAdsProvider interstialAdProvider;
+	
+	private Dictionary<string, ValvitixButtonParams> buttonsParameters;
 
     #region Events
 
@@ -189,7 +212,7 @@ public class EditorPluginManager : PlatformPluginManager {
 		// Autocomplete answers at once with name and mail and opens no window.
 		if (autocomplete) {
 			text = string.Format(userName + " " + userMail);
-			PromptCallback(text);
+			OnPomptFinished(text);
 		} else {
 			this.placeholders = placeHolders;
 			promptActive = true;
@@ -290,6 +313,19 @@ public class EditorPluginManager : PlatformPluginManager {
 			adsProviders.Add(tag, provider);
 	}
 	
+	/**
+	 *	Ad object for the tag on the given network.
+	 */
+	private Ad GetObjectWithTag(string tag, ValvitixBanner.BannerNetwork network) {
+		return null;
+	}
+	
+	/**
+	 *	Fill the banner sequence with the tags.
+	 */
+	private void UpdateBannerSequence(string[] tags, int count, float promotionChance) {
+	}
+	
 	private void InitParams() {
 		if (buttonsParameters == null) {
 			buttonsParameters = new Dictionary<string, ValvitixButtonParams>();
@@ -353,7 +389,7 @@ public class EditorPluginManager : PlatformPluginManager {
 		// Every button, placeholder ones included, submits the current text.
 		foreach(string button in originalButtons) {
 			if (GUILayout.Button(button)) {
-				PromptCallback(text);
+				OnPomptFinished(text);
 				promptActive = false;
 			}
 			GUILayout.Space(70);
@@ -382,7 +418,7 @@ public class EditorPluginManager : PlatformPluginManager {
 		// Throws if ShowPopup was never called, because buttons is still null.
 		foreach (string button in buttons) {
 			if (GUILayout.Button(button)) {
-				AlertCallback(button);
+				OnPopupClick(button);
 				alertActive = false;
 			}
 			GUILayout.Space(70);

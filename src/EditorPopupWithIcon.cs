@@ -60,6 +60,13 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon {
 		StartCoroutine(LoadIcon(appId));
 	}
 	
+	/**
+	 *	No app is installed in the editor.
+	 */
+	public bool IsAppInstalled (string appId) {
+		return false;
+	}
+	
 	#endregion
 	
 	#region GUI

@@ -118,9 +118,46 @@ public class EmptyAdProvider : MonoBehaviour, IAdsProvider {
 	#region Properties
 	
 	public bool IsProviderEnable {
+		get { return isProviderEnable; }
 		set {
 			isProviderEnable = value;
 		}
+	}
+
+	public bool IsCached {
+		get { return isCached; }
+	}
+
+	public bool IsAdShowed {
+		get { return false; }
+	}
+
+	public bool IsBannerShowed {
+		get { return isBannerShowed; }
+	}
+
+	public AdType[] GetAdTypes() {
+		return new AdType[] { AdType.fullscreen };
+	}
+
+	public bool ShowAd() {
+		return false;
+	}
+
+	public bool ShowAd(AdType type) {
+		return false;
+	}
+
+	public bool ShowMoreGames() {
+		return false;
+	}
+
+	public bool ShowBanner(BannerPosition bannerPosition) {
+		return false;
+	}
+
+	public bool HideBanner() {
+		return false;
 	}
 	
 	#endregion

@@ -7,7 +7,7 @@ public class EnableInCabView : MonoBehaviour
 {
     private void Start()
     {
-        SetState(cameraSettingsMAnager.cameraType == CameraType.Cab);
+        SetState(Glob.CurrentCameraType == CameraType.Cabin);
         // Static events are removed in OnDestroy, so a destroyed object does not keep receiving
         // callbacks.
         Glob.CameraPositionChanged += HandleCameraSettingsManagerInstanceCameraPositionChanged;
@@ -28,7 +28,7 @@ public class EnableInCabView : MonoBehaviour
 	
     private void HandleCameraSettingsManagerInstanceCameraPositionChanged( RelativePosition arg1, CameraType arg2 )
     {
-        SetState( arg2 == CameraType.Cab );
+        SetState( arg2 == CameraType.Cabin );
     }
 	
     private void SetState( bool type )

@@ -13,6 +13,10 @@ public class GameCenterProvider : MonoBehaviour
 	public event AdActionString GetWorldRankSucesfullEvent;
 	public event AdAction GetWorldRankFailEvent;
 	public event AdAction FalseBackFromBackgroundEvent;
+	public event System.Action<string, float> AchievementUpdatedEvent;
+	public event System.Action<string, long> ScoreSendedEvent;
+	public event AdAction LeaderBoardsClosedEvent;
+	public event AdAction LeaderBoardsShoewedEvent;
 	
 	void OnFalseBackFromBackground()
 	{

@@ -6,7 +6,7 @@ using UnityEngine;
 /// in z.
 /// </summary>
 [ExecuteInEditMode]
-public class Grid : MonoBehaviour
+public class Grid : ListElement
 {
 	public float depthElementOffset;
 	private List<GameObject> boundElements;
@@ -17,6 +17,29 @@ public class Grid : MonoBehaviour
 	{ set { gridMaxBounds.size = ( Vector3 )value; CalculateGridSlots(); } }
 	public Bounds GridCellSize
 	{ set { _GridCellSize = value; CalculateGridSlots(); } }
+	/// <summary>
+	/// Cell size in percent of the page: 25 gives 4 columns.
+	/// </summary>
+	public float HorizontalOffset;
+	public float VerticalOffset;
+	public float Width;
+	public float Height;
+	/// <summary>
+	/// Texture scale and offset of the page background.
+	/// </summary>
+	public Vector2 Scale { get; private set; }
+	public Vector2 Offset { get; private set; }
+
+	/// <summary>
+	/// Places the items into the cells of this page.
+	/// </summary>
+	public void SetItems( GameObject[] items, float horizontal, float vertical )
+	{
+	}
+
+	public void CalculateScale( float horizontalOffset, float verticalOffset )
+	{
+	}
 
 	private void Update()
 	{

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public delegate void HoldButtonHandler();
-
 [RequireComponent( typeof( ObserverCollider ) )]
 public class HoldButton : Button
 {

@@ -116,14 +116,60 @@ public class IOSAppLovinProvider : MonoBehaviour, IAdsProvider
 	}
 
 	/// <summary>
-	/// This property has only a setter, so callers can switch the provider on or off but cannot
-	/// read its state back.
+	/// Callers switch the provider on or off through this property.
 	/// </summary>
 	public bool IsProviderEnable
 	{
+		get { return isProviderEnable; }
 		set
 		{
+			isProviderEnable = value;
 		}
+	}
+
+	public bool IsCached
+	{
+		get { return isCached; }
+	}
+
+	public bool IsAdShowed
+	{
+		get { return isAdShow; }
+	}
+
+	public bool IsBannerShowed
+	{
+		get { return isBannerShow; }
+	}
+
+	public AdType[] GetAdTypes()
+	{
+		return new AdType[] { AdType.fullscreen };
+	}
+
+	public bool ShowAd()
+	{
+		return false;
+	}
+
+	public bool ShowAd(AdType type)
+	{
+		return false;
+	}
+
+	public bool ShowMoreGames()
+	{
+		return false;
+	}
+
+	public bool ShowBanner(BannerPosition bannerPosition)
+	{
+		return false;
+	}
+
+	public bool HideBanner()
+	{
+		return false;
 	}
 
 	/// <summary>

@@ -142,13 +142,100 @@ public class IOSChartBoostProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 	}
 
 	/// <summary>
-	/// This property has only a setter, so the enabled state cannot be read back through it.
+	/// Switches the provider on or off.
 	/// </summary>
 	public bool IsProviderEnable
 	{
+		get { return isProviderEnable; }
 		set
 		{
+			isProviderEnable = value;
 		}
+	}
+
+	public bool IsCached
+	{
+		get { return isCached; }
+	}
+
+	public bool IsAdShowed
+	{
+		get { return isAdShow; }
+	}
+
+	public bool IsBannerShowed
+	{
+		get { return false; }
+	}
+
+	public AdType[] GetAdTypes()
+	{
+		return new AdType[] { AdType.fullscreen };
+	}
+
+	public bool ShowAd()
+	{
+		return false;
+	}
+
+	public bool ShowAd(AdType type)
+	{
+		return false;
+	}
+
+	public bool ShowMoreGames()
+	{
+		return false;
+	}
+
+	public bool ShowBanner(BannerPosition bannerPosition)
+	{
+		return false;
+	}
+
+	public bool HideBanner()
+	{
+		return false;
+	}
+
+	public bool PrepareCustomAd()
+	{
+		return false;
+	}
+
+	public bool PrepareCustomAd(string location)
+	{
+		return false;
+	}
+
+	public bool HavePreparedCustomAd()
+	{
+		return false;
+	}
+
+	public bool HavePreparedCustomAd(string location)
+	{
+		return false;
+	}
+
+	public bool ShowCustomAd()
+	{
+		return false;
+	}
+
+	public bool ShowCustomAd(string location)
+	{
+		return false;
+	}
+
+	public bool ShowAdWithLocation(string location)
+	{
+		return false;
+	}
+
+	public bool ShowMoreGamesWithLocation(string location)
+	{
+		return false;
 	}
 
 	private void didCacheInPlayInterestitial(string ad)

@@ -23,6 +23,19 @@ public class IOSEtceteraProvider : MonoBehaviour
 
 	public event AdAction UpdatePopupFinnishedEvent;
 
+	public event AdAction PopupShowedEvent;
+
+	public event AdAction PopupHidedEvent;
+
+	public event AdAction PromptShowedEvent;
+
+	public event AdAction PromptHidedEvent;
+
+	/// <summary>
+	/// Pending, returned and issued challenge counts.
+	/// </summary>
+	public event System.Action<int, int, int> GetChallengeCountsEvent;
+
 	private void OnFalseBackFromBackground()
 	{
 	}
@@ -76,6 +89,14 @@ public class IOSEtceteraProvider : MonoBehaviour
 	}
 
 	public void ShowUpdatePopup(string actualVersion, string updateDescription)
+	{
+	}
+
+	public void DisplayAppInStore(string appId)
+	{
+	}
+
+	public void GetChallengeCounts()
 	{
 	}
 }

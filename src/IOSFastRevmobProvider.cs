@@ -135,12 +135,59 @@ public class IOSFastRevmobProvider : MonoBehaviour, IAdsProvider
 	}
 
 	/// <summary>
-	/// This property has only a setter, so the enabled state cannot be read back.
+	/// Switches the provider on or off.
 	/// </summary>
 	public bool IsProviderEnable
 	{
+		get { return isProviderEnable; }
 		set
 		{
+			isProviderEnable = value;
 		}
+	}
+
+	public bool IsCached
+	{
+		get { return isCached; }
+	}
+
+	public bool IsAdShowed
+	{
+		get { return isAdShow; }
+	}
+
+	public bool IsBannerShowed
+	{
+		get { return isBannerShow; }
+	}
+
+	public AdType[] GetAdTypes()
+	{
+		return new AdType[] { AdType.fullscreen };
+	}
+
+	public bool ShowAd()
+	{
+		return false;
+	}
+
+	public bool ShowAd(AdType type)
+	{
+		return false;
+	}
+
+	public bool ShowMoreGames()
+	{
+		return false;
+	}
+
+	public bool ShowBanner(BannerPosition bannerPosition)
+	{
+		return false;
+	}
+
+	public bool HideBanner()
+	{
+		return false;
 	}
 }

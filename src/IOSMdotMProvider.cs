@@ -246,10 +246,11 @@ public partial class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     }
     
     /// <summary>
-    /// Write-only switch that lets the manager mute this provider without unsubscribing listeners.
+    /// Switch that lets the manager mute this provider without unsubscribing listeners.
     /// </summary>
     public bool IsProviderEnable
     {
+        get { return isProviderEnable; }
         set { isProviderEnable = value; }
     }
     

@@ -195,10 +195,11 @@ public partial class IOSMoPubProvider : MonoBehaviour, IAdsProvider
     }
     
     /// <summary>
-    /// Setter only, used to silence this provider from outside.
+    /// Used to silence this provider from outside.
     /// </summary>
     public bool IsProviderEnable
     {
+        get { return isProviderEnable; }
         set { isProviderEnable = value; }
     }
 }

@@ -172,6 +172,7 @@ public partial class IOSPlayHavenProvider : MonoBehaviour, IAdsProvider
     
     public bool IsProviderEnable
     {
+        get { return isProviderEnable; }
         set { isProviderEnable = value; }
     }
     

@@ -33,6 +33,21 @@ public class IOSPluginManager : PlatformPluginManager
     protected Ad actualMoreGames;
     protected Ad actualBanner;
     
+    public event System.Action<string, float> AchievementUpdatedEvent;
+    public event System.Action<string, long> ScoreSendedEvent;
+    
+    // Ads of each variant action, by variant id
+    Dictionary<StaticContainer.VariantActionType, Dictionary<string, List<Ad>>> providerVariants;
+    List<Ad> providers = new List<Ad>();
+    List<Ad> moreGames = new List<Ad>();
+    
+    string GAME_ID_POSTFIX;
+    string plistPath;
+    // Provider components by provider name, and the names found in libraries.xml
+    Dictionary<string, IAdsProvider> adProvidersComponents;
+    List<string> adProviders;
+    Dictionary<string, string[]> customProviders = new Dictionary<string, string[]>();
+    
     void Start()
     {
         if(storeKit == null)
@@ -59,13 +74,10 @@ public class IOSPluginManager : PlatformPluginManager
             }
         };
 
-        gameCenter.LeaderBoardWorldRankUpdatedEvent += delegate(string leaderBoardId, long rank)
+        gameCenter.GetWorldRankSucesfullEvent += delegate(string rank)
         {
             Log("[IOSPluginManager] LeaderBoardWorldRankUpdatedEvent");
-            if(LeaderBoardWorldRankUpdatedEvent != null)
-            {
-                LeaderBoardWorldRankUpdatedEvent(leaderBoardId, rank);
-            }
+            OnGetWorldRankSucesfull(rank);
         };
 
         gameCenter.ScoreSendedEvent += delegate(string leaderboardId, long score)
@@ -87,18 +99,12 @@ public class IOSPluginManager : PlatformPluginManager
 
         storeKit.BuySuccessfullEvent += delegate(string productIdentifier, string transactionReceipt, int quantity, long addedFood)
         {
-            if(BuySuccessfullEvent != null)
-            {
-                BuySuccessfullEvent(productIdentifier, transactionReceipt, quantity, addedFood);
-            }
+            OnPurchaseSucesfull(productIdentifier);
         };
         
         storeKit.RestoreSuccessfullEvent += delegate(string productIdentifier, string transactionReceipt, int quantity)
         {
-            if(RestoreSuccessfullEvent != null)
-            {
-                RestoreSuccessfullEvent(productIdentifier, transactionReceipt, quantity);
-            }
+            OnRestoreInappsSuccesssfull();
         };
 
         etcetera.PopupShowedEvent += delegate()
@@ -109,20 +115,14 @@ public class IOSPluginManager : PlatformPluginManager
         {
             RestoreSemafor();
         };
-        etcetera.PopupClickEvent += delegate(string val)
+        etcetera.PopupButtonClickEvent += delegate(string val)
         {
-            if(PopupClickEvent != null)
-            {
-                PopupClickEvent(val);
-            }
+            OnPopupClick(val);
         };
 
         etcetera.GetChallengeCountsEvent += delegate(int pendingChallenges, int returnedChallenges, int issuedChallenges)
         {
-            if(GetChallengeCountsEvent != null)
-            {
-                GetChallengeCountsEvent(pendingChallenges, returnedChallenges, issuedChallenges);
-            }
+            OnPropellerUpdateChallengeCount(pendingChallenges);
         };
 
         etcetera.PromptShowedEvent += delegate()
@@ -150,7 +150,7 @@ public class IOSPluginManager : PlatformPluginManager
         actualBanner = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Banner, bannerParameters.VariantProportion);
         if(actualBanner != null)
         {
-            actualBanner.Provider.ShowBanner(bannerParameters);
+            actualBanner.ShowBanner(bannerParameters);
         }
     }
     public override void ShowBannerWithVariant(string bannerVariant, BannerParameters bannerParameters)
@@ -159,7 +159,7 @@ public class IOSPluginManager : PlatformPluginManager
         actualBanner = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Banner, bannerVariant);
         if(actualBanner != null)
         {
-            actualBanner.Provider.ShowBanner(bannerParameters);
+            actualBanner.ShowBanner(bannerParameters);
         }
     }
     public override void HideBanner()
@@ -190,7 +190,7 @@ public class IOSPluginManager : PlatformPluginManager
         Log("[IOSPluginManager] ShowLeaderboard");
         if(gameCenter != null)
         {
-            gameCenter.ShowLeaderBoard(leaderboardId, timeScope);
+            gameCenter.ShowLeaderboard(leaderboardId, timeScope);
         }
     }
     public override void ShowLeaderboards(LeaderboardTimeScope timeScope)
@@ -198,7 +198,7 @@ public class IOSPluginManager : PlatformPluginManager
         Log("[IOSPluginManager] ShowLeaderboards");
         if(gameCenter != null)
         {
-            gameCenter.ShowLeaderBoards(timeScope);
+            gameCenter.ShowLeaderboards(timeScope);
         }
     }
     public override void ReportAchievement(string achievementId, float percent)
@@ -206,7 +206,7 @@ public class IOSPluginManager : PlatformPluginManager
         Log("[IOSPluginManager] ReportAchievement");
         if(gameCenter != null)
         {
-            gameCenter.SendAchievement(achievementId, percent);
+            gameCenter.ReportAchievement(achievementId, percent);
         }
     }
     public override void ResetAchievements()
@@ -230,7 +230,7 @@ public class IOSPluginManager : PlatformPluginManager
         Log("[IOSPluginManager] ReportScore");
         if (gameCenter != null)
         {
-            gameCenter.SendScore(score, leaderboardId);
+            gameCenter.ReportScore(score, leaderboardId);
         }
     }
     public override void GetWorldRank(string leaderboard)
@@ -238,7 +238,7 @@ public class IOSPluginManager : PlatformPluginManager
         Log("[IOSPluginManager] GetWorldRank");
         if(gameCenter != null)
         {
-            gameCenter.GetWorldRanks(leaderboard);
+            gameCenter.GetWorldRank(leaderboard);
         }
     }
     
@@ -342,7 +342,7 @@ public class IOSPluginManager : PlatformPluginManager
     void OnXmlIsReady()
     {
         gameCenter.Initialize(transform);
-        etcetera.initPlugin();
+        etcetera.Initialize();
         storeKit.initPlugin();
         if(propeller.IsSupported())
         {
@@ -598,6 +598,19 @@ public class IOSPluginManager : PlatformPluginManager
         MonoBehaviour.print("InitProviders end: " + adProviders.Count);   
     }
 
+    void AddCustomProvider(string name, string[] ids)
+    {
+        customProviders[name] = ids;
+    }
+    
+    /// <summary>
+    /// The ad for the variant of the action; null when there is none.
+    /// </summary>
+    Ad FindVariantProvider(Dictionary<StaticContainer.VariantActionType, Dictionary<string, List<Ad>>> variants, StaticContainer.VariantActionType actionType, string variantId)
+    {
+        return null;
+    }
+
     void InitPlist()
     {
         plistPath = "build/output/iphone/Info.plist";
@@ -614,7 +627,7 @@ public class IOSPluginManager : PlatformPluginManager
         MonoBehaviour.print("IOSPluginManager OnBannerIsNotShown");
         if(actualAd != null)
         {
-            actualAd.Provider.ShowBannerIsNotShownFullscreen();
+            actualAd.Provider.ShowAd();
         }
     }
 

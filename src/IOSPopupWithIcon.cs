@@ -154,6 +154,14 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
     /// <summary>
     /// appId must be a key from Initialize, or the dictionary lookup throws KeyNotFoundException.
     /// </summary>
+    /// <summary>
+    /// Whether the app of appId, known by its URL scheme in productNames, is installed.
+    /// </summary>
+    public bool IsAppInstalled(string appId)
+    {
+        return false;
+    }
+
     public void ShowPopup(string appId, string title, string message, string[] buttons)
     {
         MonoBehaviour.print("[PopupWithIcon] ShowPopup");

@@ -370,6 +370,7 @@ public partial class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAds
     
     public bool IsProviderEnable
     {
+        get { return isProviderEnable; }
         set { isProviderEnable = value; }
     }  
 }

@@ -111,10 +111,11 @@ public partial class IOSSmallRevmobProvider : MonoBehaviour, IAdsProvider
     }
     
     /// <summary>
-    /// Setter only; nothing here reads the flag back.
+    /// Switches the event gate of this provider.
     /// </summary>
     public bool IsProviderEnable
     {
+        get { return isProviderEnable; }
         set { isProviderEnable = value; }
     }
 }

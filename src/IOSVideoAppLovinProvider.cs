@@ -151,6 +151,7 @@ public partial class IOSVideoAppLovinProvider : MonoBehaviour, IAdsProvider
     }
     public bool IsProviderEnable
     {
+        get { return isProviderEnable; }
         set { isProviderEnable = value; }
     }
     #endregion

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Implements both provider interfaces, but every handler, both Initialize overloads and the
-/// IsProviderEnable setter have empty bodies, so no event is ever raised from this class.
+/// Implements both provider interfaces, but every handler and both Initialize overloads have
+/// empty bodies, so no event is ever raised from this class.
 /// </summary>
 public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocationAdsProvider
 {
@@ -58,12 +58,69 @@ public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocation
     }
 
     /// <summary>
-    /// Write-only property: it has a setter and no getter, and the value assigned is discarded.
+    /// Switches the provider on or off.
     /// </summary>
     public bool IsProviderEnable
     {
+        get { return isProviderEnable; }
         set
         {
+            isProviderEnable = value;
         }
+    }
+
+    public bool IsCached
+    {
+        get { return isCached; }
+    }
+
+    public bool IsAdShowed
+    {
+        get { return false; }
+    }
+
+    public bool IsBannerShowed
+    {
+        get { return false; }
+    }
+
+    public AdType[] GetAdTypes()
+    {
+        return new AdType[] { AdType.fullscreen };
+    }
+
+    public bool ShowAd()
+    {
+        return false;
+    }
+
+    public bool ShowAd(AdType type)
+    {
+        return false;
+    }
+
+    public bool ShowMoreGames()
+    {
+        return false;
+    }
+
+    public bool ShowBanner(BannerPosition bannerPosition)
+    {
+        return false;
+    }
+
+    public bool HideBanner()
+    {
+        return false;
+    }
+
+    public bool ShowAdWithLocation(string location)
+    {
+        return false;
+    }
+
+    public bool ShowMoreGamesWithLocation(string location)
+    {
+        return false;
     }
 }

@@ -12,6 +12,11 @@ public class ListManager : MonoBehaviour {
 	public SlideList list;
 	
 	/// <summary>
+	/// Page templates; the first one is copied for every page of the list.
+	/// </summary>
+	public Grid[] elements3D;
+	
+	/// <summary>
 	/// Kept alongside the grid list; both have to be cleared together.
 	/// </summary>
 	protected List<ListElement> elements;

@@ -191,7 +191,8 @@ public enum Ease
     EaseInBounce,
     EaseOutBounce,
     EaseInOutBounce,
-    EaseOutInBounce
+    EaseOutInBounce,
+    none
 }
 
 /// <summary>
@@ -565,14 +566,18 @@ public enum LevelState
 
     Unlocked,
 
-    Gold
+    Gold,
+
+    Completed = Gold
 }
 
 public enum MessageIcon
 {
     Warning,
 
-    None
+    None,
+
+    thumbsUp
 }
 
 public enum MessageType
@@ -599,12 +604,15 @@ public enum OffscreenPlacement
     Top,
     Right,
     Bottom,
-    Left
+    Left,
+    none
 }
 
 public enum PMResourceType
 {
-    bubbles
+    bubbles,
+    Texture,
+    TextAsset
 }
 
 public struct PlistValue

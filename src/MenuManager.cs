@@ -17,6 +17,19 @@ public class MenuManager {
 	
 	private static MenuManager instance;
 	
+	/// <summary>
+	/// The one MenuManager, created on first use.
+	/// </summary>
+	public static MenuManager Instance
+	{
+		get
+		{
+			if(instance == null)
+				instance = new MenuManager();
+			return instance;
+		}
+	}
+	
 #region Public methods
 	
 	public void RegisterElement(Menu menu)

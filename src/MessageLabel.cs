@@ -45,7 +45,7 @@ public class MessageLabel : Label
             case MessageIcon.None:
                     icon = icons[0];
                 break;
-            case MessageIcon.exclamationMark:
+            case MessageIcon.Warning:
                     icon = icons[1];
                 break;
             case MessageIcon.thumbsUp:
@@ -62,7 +62,7 @@ public class MessageLabel : Label
     {
         // The icon moves left by 60 units per character, offset 4.5 to the right. For example, 3
         // characters puts it at x = -175.5.
-        activeIcon.transform.localPosition = spriteFont.Length * 60 * Vector3.left + Vector3.right * 4.5f;
+        activeIcon.transform.localPosition = spriteFont.Text.Length * 60 * Vector3.left + Vector3.right * 4.5f;
     }
 
     private void HandleGameOver()

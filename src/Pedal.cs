@@ -10,6 +10,8 @@ public class Pedal : InputControll {
 	
 	private float animationValue;
 	
+	public bool ignoreRelease;
+	
 	void Start () {
 		collider = GetComponent<ObserverCollider>();
 		collider.BeginTouchEvent += HandleColliderTouchDown;

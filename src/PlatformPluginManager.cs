@@ -31,7 +31,7 @@ using UnityEngine;
 		/// </summary>
 		private               Stack< Dictionary< string , string > >	xmlConfigs;
 		
-		protected             Dictionary< string , IAdsProvider >		adsProviders;
+		protected             Dictionary< string , Ad >				adsProviders;
 	
 		private               Dictionary< string , string >				adSequencesStrings;
 		private               Dictionary< string , string >				bannerSequencesStrings;
@@ -148,35 +148,35 @@ using UnityEngine;
 
 		public abstract void				ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope);
 		public abstract void				ShowLeaderboards(LeaderboardTimeScope timeScope);
-		public abstract bool				IsAchievementReached(string achievementId);
+		public virtual bool				IsAchievementReached(string achievementId){ return false; }
 		public abstract void				ReportAchievement(string achievementId, float percent);
 		public abstract void				ResetAchievements();
 		public abstract void				ShowAchievements();
 		public abstract void				ReportScore(int score, string leaderboardId);
 		public abstract void				GetWorldRank(string leaderboard);
-		public abstract string				GetGameCenterPlayerName();
+		public virtual string				GetGameCenterPlayerName(){ return null; }
 		public abstract void				InitInapps(string[] keys);
 		public abstract void				BuyInapp(string key);
-		public abstract bool				IsInappBought(string key);
+		public virtual bool				IsInappBought(string key){ return false; }
 		public abstract void				DisplayAppInStore(string appId);
 		public abstract void				RestoreInapps();
 		public abstract void				ShowPopup(string title, string message, string[] buttons);
 		public abstract void				ShowPrompt(string title, string message, string[] placeHolders, bool autocomplete);
 		public abstract void				ShowUpdatePopup();
-		public abstract bool				ShowMailComposer(string toAddress, string subject, string text, bool isHTML);
-		public abstract bool				ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML);
-		public abstract string				GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol);
-		public abstract string				GetAppLink();
-		public abstract bool				IsSocialGamingSignedIn();
-		public abstract bool				LaunchPropeller();
-		public abstract bool				LaunchPropellerAferMatch(int score);
+		public virtual bool				ShowMailComposer(string toAddress, string subject, string text, bool isHTML){ return false; }
+		public virtual bool				ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML){ return false; }
+		public virtual string				GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol){ priceSymbol = null; return null; }
+		public virtual string				GetAppLink(){ return null; }
+		public virtual bool				IsSocialGamingSignedIn(){ return false; }
+		public virtual bool				LaunchPropeller(){ return false; }
+		public virtual bool				LaunchPropellerAferMatch(int score){ return false; }
 		public abstract void				GetChallengeCounts();
 		/// <summary>
 		/// Returns whether the platform accepted the ad, letting callers choose between EndOfAd and
 		/// AdFail.
 		/// </summary>
-		protected abstract bool				TryShowAd(Ad ad);
-		protected abstract bool				TryShowMoreGames(Ad ad);
+		protected virtual bool				TryShowAd(Ad ad){ return false; }
+		protected virtual bool				TryShowMoreGames(Ad ad){ return false; }
 		
    #endregion
 	
@@ -433,7 +433,7 @@ using UnityEngine;
 			{
 				if(actualAd.ClickToRemote == adsProviders["RevMob"].adNameToSend)
 				{
-					TryShowAd(adsProviders["Chartboost"].adName+"."+adsProviders["Chartboost"].adVariants[0]);
+					TryShowAd(new Ad(adsProviders["Chartboost"].adName+"."+adsProviders["Chartboost"].adVariants[0]));
 				}
 			}
 		}
@@ -731,7 +731,7 @@ using UnityEngine;
 			{
 						adSequencesStrings[seq.Key] = config[seq.Key];
 					try{
-						adSequences[seq.Key].ReloadSequence(config[seq.Key]);
+						adSequences[seq.Key].LoadAdSequence(config[seq.Key]);
 					}catch(Exception e){
 						Console.WriteLine(getTime()+"#PlatformPluginManager#SequenceRload: "+e.ToString());
 					}
@@ -814,7 +814,7 @@ using UnityEngine;
 			try
 			{
 				LogAdsiOS.Log("update ad weight "+ad);
-				adSequence.setWeight(ad, weight);
+				adSequence.UpdateAdWeight(ad, weight);
 			}catch(Exception e)
 			{Console.WriteLine(getTime()+"#PlatformPluginManager#UpdateWeight: "+e.ToString());}
 			try

@@ -154,7 +154,28 @@ using UnityEngine;
 		 * ********************/
 		
 		public static void StartPluginManager(){
-
+			GameObject pluginManagerObject = new GameObject("[PluginManager]");
+			DontDestroyOnLoad(pluginManagerObject);
+			instance = pluginManagerObject.AddComponent<PluginManager>();
+			switch(Application.platform){
+			case RuntimePlatform.IPhonePlayer:
+				instance.platformPluginManager = pluginManagerObject.AddComponent<IOSPluginManager>();
+				break;
+			case RuntimePlatform.Android:
+				instance.platformPluginManager = pluginManagerObject.AddComponent<AndroidPluginManager>();
+				break;
+			case RuntimePlatform.WP8Player:
+			case RuntimePlatform.MetroPlayerX86:
+			case RuntimePlatform.MetroPlayerX64:
+			case RuntimePlatform.MetroPlayerARM:
+				instance.platformPluginManager = pluginManagerObject.AddComponent<WPPluginManager>();
+				break;
+			default:
+				instance.platformPluginManager = pluginManagerObject.AddComponent<EditorPluginManager>();
+				break;
+			}
+			Logger.Log(MessageType.start_plugin_manager);
+			instance.platformPluginManager.Initialize();
 		}
 		
 		/// <summary>

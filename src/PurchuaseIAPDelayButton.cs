@@ -55,7 +55,7 @@ public class PurchuaseIAPDelayButton : DelayButton
 		// this button's item id.
 		if( obj == itemID.ToString() && informIfAlreadyPurchuased )
 		{
-			IAcknowlegmentInformedOfLockStatus.LockedState = false;
+			((IAcknowlegmentInformedOfLockStatus)this).LockedState = false;
 		}
 
 		switch ( actionOrder )
@@ -85,7 +85,7 @@ public class PurchuaseIAPDelayButton : DelayButton
 		// The store reports the item as a string, so it is compared with the enum name of itemID.
 		if( obj == itemID.ToString() )
 		{
-			IAcknowlegmentInformedOfLockStatus.LockedState = false;
+			((IAcknowlegmentInformedOfLockStatus)this).LockedState = false;
 		}
 
 		switch ( actionOrder )

@@ -58,7 +58,7 @@ public class PurchuaseIAPScalingButton : ScalingDelayButton
 		// matches.
 		if( obj == itemID.ToString() && informIfAlreadyPurchuased )
 		{
-			IAcknowlegmentInformedOfLockStatus.LockedState = false;
+			((IAcknowlegmentInformedOfLockStatus)this).LockedState = false;
 		}
 
 		switch ( actionOrder )
@@ -88,7 +88,7 @@ public class PurchuaseIAPScalingButton : ScalingDelayButton
 		// The string from the store is matched against itemID.ToString().
 		if( obj == itemID.ToString() )
 		{
-			IAcknowlegmentInformedOfLockStatus.LockedState = false;
+			((IAcknowlegmentInformedOfLockStatus)this).LockedState = false;
 		}
 
 		switch ( actionOrder )

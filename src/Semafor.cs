@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 //Semafor is a monitor-ment with syncronization
 public class Semafor
 {
@@ -9,5 +11,25 @@ public class Semafor
 	
 	public void Unblock()
 	{
+	}
+	
+	/// <summary>
+	/// Providers switched off by RegisterProvider; Unlockall switches them on again.
+	/// </summary>
+	public List<IAdsProvider> blockedProvider = new List<IAdsProvider>();
+	
+	public void RegisterProvider(IAdsProvider provider)
+	{
+		provider.IsProviderEnable = false;
+		blockedProvider.Add(provider);
+	}
+	
+	public void Unlockall()
+	{
+		foreach(IAdsProvider provider in blockedProvider)
+		{
+			provider.IsProviderEnable = true;
+		}
+		blockedProvider.Clear();
 	}
 }

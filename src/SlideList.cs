@@ -46,6 +46,26 @@ public class SlideList : StoringMonoBehaviour
     private Action<int> focusChange;
     private Action<ListElement> elementAdded;
     private Action listCleared;
+    private Vector2 visibleArea;
+
+    /// <summary>
+    /// The list manager that fills this list; set by ListManager.
+    /// </summary>
+    [NonSerialized]
+    public ListManager man;
+
+    /// <summary>
+    /// Raised when SwitchToElementByOne steps forward or back.
+    /// </summary>
+    public event Action<Button> GotoNextFocus;
+    public event Action<Button> GotoPreviousFocus;
+
+    /// <summary>
+    /// Number of element slots (pages) in the list.
+    /// </summary>
+    public int ListSize { get; set; }
+
+    public int FocusedElementIndex { get; private set; }
 
     public event Action BeginMove
     {
@@ -97,8 +117,36 @@ public class SlideList : StoringMonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Other names for BeginMove, FocusChange, ElementAdded and ListVisibleAreaChanged.
+    /// </summary>
+    public event Action ListBeginMove
+    {
+        add { BeginMove += value; }
+        remove { BeginMove -= value; }
+    }
+
+    public event Action<int> FocusChanged
+    {
+        add { FocusChange += value; }
+        remove { FocusChange -= value; }
+    }
+
+    public event Action<ListElement> SlideStateChanged
+    {
+        add { ElementAdded += value; }
+        remove { ElementAdded -= value; }
+    }
+
+    public event Action<Vector2> SlideFinished
+    {
+        add { ListVisibleAreaChanged += value; }
+        remove { ListVisibleAreaChanged -= value; }
+    }
+
     public Vector2 VisibleArea
     {
+        get { return visibleArea; }
         set
         {
         }
@@ -189,6 +237,25 @@ public class SlideList : StoringMonoBehaviour
 
     public void ClearList()
     {
+    }
+
+    /// <summary>
+    /// Focuses the element whose transform is given.
+    /// </summary>
+    public void SetFocus(Transform element)
+    {
+    }
+
+    /// <summary>
+    /// Stops any slide; the focused index is kept.
+    /// </summary>
+    public void ClearFocus()
+    {
+    }
+
+    public void RemoveLists()
+    {
+        ClearList();
     }
 
     private void SetUpelementsColliders(ListElement element)

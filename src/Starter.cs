@@ -12,6 +12,10 @@ public class Starter: MonoBehaviour
 
 	void Start ()
 	{
+		if (engine)
+			return;
+		engine = true;
+		PluginManager.StartPluginManager();
 	}
 
 	void OnGUI ()

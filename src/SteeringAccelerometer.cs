@@ -15,7 +15,7 @@ public class SteeringAccelerometer : InputControll {
 		// Smooths the input so sensor jitter does not jerk the steering.
 		input = Mathf.Lerp(input, targetValue, Time.deltaTime * 7);
 		
-		currState = input;
+		Value = input;
 			
 	}
 }

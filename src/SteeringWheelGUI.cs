@@ -59,7 +59,7 @@ public class SteeringWheelGUI : InputControll {
 			{
 				rotateBack = false;
 				currentAngle = 0;
-				currState = currentAngle;
+				Value = currentAngle;
 			}
 		}
 		
@@ -139,7 +139,7 @@ public class SteeringWheelGUI : InputControll {
 			currentAngle = Mathf.Clamp(currentAngle + tempAngle * rotationIncreaseModifier, -maximumAngle/2, maximumAngle/2);
 		
 		// Maps the angle to a state from -0.5 to 0.5, with the sign flipped.
-		currState = - (currentAngle/maximumAngle);
+		Value = - (currentAngle/maximumAngle);
 	}
 	
 #endregion

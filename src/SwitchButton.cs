@@ -88,6 +88,16 @@ public partial class SwitchButton : Button
 		SetButtonVisualState();
 	}
 
+	/// <summary>
+	/// Sets the state, refreshes the visuals and notifies the StateChange listeners.
+	/// </summary>
+	public void SetState( bool state )
+	{
+		this.state = state;
+		SetButtonVisualState();
+		OnStateChange();
+	}
+
 	protected virtual void SetButtonVisualState()
 	{
 		

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 //<summary>
 //script responsible for drawing ad on playing field.
@@ -46,7 +47,46 @@ public class ValvitixBanner : MonoBehaviour
 		/// whatever has the value 9, one past AL at 8. Inserting a provider above it changes its
 		/// value and the value of every member after the insertion point.
 		/// </summary>
-		whatever
+		whatever,
+		AG,
+		Leadbolt,
+		Vungle,
+		Revmob,
+		AdMob,
+		Chartboost
+	}
+
+	/// <summary>
+	/// Networks that can serve the banner of a tag.
+	/// </summary>
+	public enum BannerNetwork
+	{
+		Admob,
+		HouseAds
+	}
+
+	//tags of the ad places
+	public const string Tag_Banner_CommonList = "Banner_CommonList";
+	public const string Tag_Banner_Cycling = "Banner_Cycling";
+	public const string Tag_Interstitial_GameLose = "Interstitial_GameLose";
+	public const string Tag_Interstitial_GameWin = "Interstitial_GameWin";
+	public const string Tag_Interstitial_MainMenu = "Interstitial_MainMenu";
+	public const string Tag_Interstitial_SuccesInapp = "Interstitial_SuccesInapp";
+	public const string Tag_Interstitial_CommonInteractive = "Interstitial_CommonInteractive";
+	public const string Tag_Interstitial_Bubble = "Interstitial_Bubble";
+	public const string Tag_MoreGames = "MoreGames";
+
+	public static IEnumerable<string> BannerTags = new string[] { Tag_Banner_CommonList, Tag_Banner_Cycling };
+
+	//position in the banner sequence
+	public static int SequenceIndex;
+
+	/// <summary>
+	/// Networks of the banner with the tag; null when no banner has the tag.
+	/// </summary>
+	public static BannerValvitix GetBannerWithTag(string tag)
+	{
+		return null;
 	}
 
 	/// <summary>

@@ -1,6 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+public delegate void XmlLoadDelegate(Dictionary<string, string> xmlParams);
+
+public delegate void XmlLoadFailDelegate();
+
 public class XmlLoader : MonoBehaviour 
 {
 	Dictionary<string, string> xmlParamsDict;

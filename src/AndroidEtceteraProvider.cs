@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Native Android popups and prompts.
+/// </summary>
+public class AndroidEtceteraProvider : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+namespace Performance
+{
+    /// <summary>
+    /// Performance classes of devices.
+    /// </summary>
+    public enum DevicePerformanceClass
+    {
+    }
+}

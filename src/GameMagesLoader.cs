@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Interactive ad of game images, under the common interactive tag.
+/// </summary>
+public class GameMagesLoader : MonoBehaviour, IInteractiveAd
+{
+	private bool isActive;
+
+	public event AdAction WasFinishedEvent;
+
+	private void OnWasFinished() {
+		if (WasFinishedEvent != null) {
+			WasFinishedEvent();
+		}
+	}
+
+	public bool InProgress {
+		get { return isActive; }
+	}
+
+	public void Init(Transform parent) {
+	}
+
+	public bool StartAd() {
+		return false;
+	}
+
+	public void EndAd() {
+	}
+}

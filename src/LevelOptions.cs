@@ -1,0 +1,7 @@
+/// <summary>
+/// Options of the level being played.
+/// </summary>
+public class LevelOptions
+{
+    public SteeringSetupName CurrentControlls;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the helpers that move level objects.
+/// </summary>
+public class MovementHelper : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Axis names; InputControll.name must equal one of these.
+/// </summary>
+public enum MyInput
+{
+    steer
+}

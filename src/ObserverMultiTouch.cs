@@ -1,0 +1,6 @@
+/// <summary>
+/// Several ObserverTouch fingers at once, for MultiTouchDelegate.
+/// </summary>
+public class ObserverMultiTouch
+{
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Propeller challenges on iOS.
+/// </summary>
+public class PropellerSDKProvider : MonoBehaviour
+{
+	public bool IsSupported()
+	{
+		return false;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The Valvitix prompt shown through IPlatformPluginManager.ShowValvitixPrompt.
+/// </summary>
+public class ValvitixPrompt : MonoBehaviour
+{
+}

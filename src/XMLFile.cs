@@ -1,0 +1,6 @@
+/// <summary>
+/// An XML file (or directory) that Serialization writes to.
+/// </summary>
+public class XMLFile
+{
+}
