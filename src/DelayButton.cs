@@ -3,8 +3,13 @@ using UnityEngine;
 /// <summary>
 /// Button that shows its pressed look and runs PostDelayAction a short delay after a valid release.
 /// </summary>
-public class DelayButton : Button
+public class DelayButton : Button, IAcknowlegmentInformedOfLockStatus
 {
+	/// <summary>
+	/// Whether the item behind this button is still locked.
+	/// </summary>
+	bool IAcknowlegmentInformedOfLockStatus.LockedState { get; set; }
+
 	/// <summary>
 	/// Hook for subclasses to show the pressed look.
 	/// </summary>

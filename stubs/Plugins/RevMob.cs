@@ -45,7 +45,9 @@ public class RevMobBanner
 {
 	public void ShowBanner()
 	{
-		if (SdkStandIn.AdAvailable("RevMob")) RevMob.Tell(l => l.AdDisplayed("banner"));
+		bool shown = SdkStandIn.AdAvailable("RevMob");
+		SdkStandIn.Banner("RevMob", shown);
+		if (shown) RevMob.Tell(l => l.AdDisplayed("banner"));
 		else RevMob.Tell(l => l.AdDidFail("banner"));
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in support shared by the SDK stand-ins in this folder (no vendor SDK): the ad outcomes a host or test sets,
+// Stand-in for the native side the SDK stand-ins in this folder share (no vendor SDK): the ad outcomes a host or test sets,
 // the ads now on screen (closed by the host), and answers delivered on the next frame, as native callbacks arrive.
 using System;
 using System.Collections.Generic;
@@ -10,6 +10,7 @@ public class SdkStandIn : MonoBehaviour
 {
 	static readonly HashSet<string> noAd = new HashSet<string>();
 	static readonly List<KeyValuePair<string, Action>> open = new List<KeyValuePair<string, Action>>();
+	static readonly List<string> banners = new List<string>();
 	static readonly List<Action> pending = new List<Action>();
 	static SdkStandIn runner;
 
@@ -19,6 +20,9 @@ public class SdkStandIn : MonoBehaviour
 
 	// Ads (and native views) on screen now, oldest first, as "sdk:kind".
 	public static string[] OpenAds { get { return open.Select(o => o.Key).ToArray(); } }
+
+	// SDKs whose banner is on screen now.
+	public static string[] Banners { get { return banners.ToArray(); } }
 
 	// Host/test closes the newest open ad (of that SDK if named); the SDK answers through its close callback. False if none is open.
 	public static bool CloseAd(string sdk = null)
@@ -31,15 +35,22 @@ public class SdkStandIn : MonoBehaviour
 		return true;
 	}
 
-	// Host/test: every ad available, none open, no answer pending.
+	// Host/test: every ad available, none open, no banner, no answer pending.
 	public static void Reset()
 	{
 		noAd.Clear();
 		open.Clear();
+		banners.Clear();
 		pending.Clear();
 	}
 
 	internal static void Opened(string sdk, string kind, Action onClose) { open.Add(new KeyValuePair<string, Action>(sdk + ":" + kind, onClose)); }
+
+	internal static void Banner(string sdk, bool shown)
+	{
+		banners.Remove(sdk);
+		if (shown) banners.Add(sdk);
+	}
 
 	// Runs the answer at the next Update of a hidden runner object (made again after the engine is reset).
 	internal static void Later(Action answer)

@@ -84,7 +84,7 @@ public class iTween : MonoBehaviour
 			return;
 		}
 		from = Current();
-		object goal = args[kind == "move" ? "position" : kind];
+		object goal = args[kind == "move" ? "position" : kind == "rotate" ? "rotation" : kind];
 		to = goal is Transform tr ? (kind == "move" ? tr.position : kind == "scale" ? tr.localScale : tr.eulerAngles)
 			: goal is Vector3 v ? v : goal is Vector2 v2 ? new Vector3(v2.x, v2.y, from.z)
 			: goal != null ? new Vector3(from.x, from.y, Convert.ToSingle(goal)) : from;

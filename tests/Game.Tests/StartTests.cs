@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +16,7 @@ public class StartTests : EngineTest
 		new GameObject("Starter").AddComponent<Starter>();
 		EngineHost.Step(3);
 
-		GameObject pm = GameObject.Find("[PluginManager]");
+		GameObject pm = EngineHost.AllObjects.FirstOrDefault(g => g.name == "[PluginManager]");
 		Assert.NotNull(pm);
 		Assert.NotNull(pm.GetComponent<PluginManager>());
 		Assert.NotNull(pm.GetComponent(manager));
