@@ -11,7 +11,7 @@ public class AdSequenceReader
 	
 	public AdSequenceReader()
 	{
-
+		adQueue = new Queue<Ad>();
 	}
 
 	/// <summary>
@@ -19,7 +19,12 @@ public class AdSequenceReader
 	/// </summary>
 	public virtual void LoadAdSequence(string sequence)
 	{
-
+		// A last token that is a number is the index stored by EndOfAd, e.g. "admob.banner.3".
+		List<string> tokens = new List<string>(sequence.Split(new char[]{'.'}, System.StringSplitOptions.RemoveEmptyEntries));
+		int start = 0;
+		if(tokens.Count > 1 && int.TryParse(tokens[tokens.Count - 1], out start))
+			tokens.RemoveAt(tokens.Count - 1);
+		FillSequenceWithTags(tokens.ToArray(), start, tokens.Count);
 	}
 
 	/// <summary>
@@ -33,14 +38,37 @@ public class AdSequenceReader
 
 	protected int index;
 
-	public Ad Next()
+	/// <summary>
+	/// The ad at the current position of the sequence.
+	/// </summary>
+	public Ad Current
 	{
-		return null;
+		get { return adQueue.Peek(); }
+	}
+
+	/// <summary>
+	/// Moves to the next ad, back to the first after the last, and returns it.
+	/// </summary>
+	public virtual Ad Next()
+	{
+		Rotate();
+		return adQueue.Peek();
+	}
+
+	void Rotate()
+	{
+		adQueue.Enqueue(adQueue.Dequeue());
+		index = (index + 1) % adQueue.Count;
 	}
 
 	public void FillSequenceWithTags(string[] tags, int index, int count)
 	{
-
+		adQueue.Clear();
+		this.index = 0;
+		for(int i = 0; i < count; i++)
+			adQueue.Enqueue(new Ad(tags[i]));
+		for(int i = 0; count > 0 && i < index % count; i++)
+			Rotate();
 	}
 }
 
@@ -53,6 +81,11 @@ public class Ad
 
 	public void Clear()
 	{
+		adName = null;
+		adLocation = null;
+		adAlternative = null;
+		adParams = null;
+		alwaysMoreGames = false;
 	}
 
 	public string adName;
@@ -67,7 +100,12 @@ public class Ad
 	/// </summary>
 	public Ad(string name) : this()
 	{
-		
+		// "name&location&params"
+		string[] parts = name.Split(separatos);
+		adName = parts[0];
+		adNameToSend = adName;
+		adLocation = parts.Length > 1 ? parts[1] : null;
+		adParams = parts.Length > 2 ? parts[2] : null;
 	}
 
 	public Ad()
@@ -77,6 +115,7 @@ public class Ad
 	public Ad(string key, IAdsProvider provider, bool active)
 	{
 		adName = key;
+		adNameToSend = key;
 		Provider = provider;
 		IsActual = active;
 	}
@@ -92,7 +131,7 @@ public class Ad
 
 	public string adNameToSend;
 	public string[] adVariants;
-	public Dictionary<string, float> adVariantsWeights;
+	public Dictionary<string, float> adVariantsWeights = new Dictionary<string, float>();
 
 	public AdType AdType;
 
@@ -114,11 +153,17 @@ public class Ad
 	/// </summary>
 	public bool Locked
 	{
-		set { Provider.IsProviderEnable = !value; }
+		set { locked = value; Provider.IsProviderEnable = !value; }
 	}
 
+	bool locked;
+
+	/// <summary>
+	/// Off while the app is in the background, on again when it returns unless the ad is locked.
+	/// </summary>
 	public void RefreshProvider(bool active)
 	{
+		Provider.IsProviderEnable = active && !locked;
 	}
 
 	public bool ShowBanner(BannerParameters bannerParameters)

@@ -12,7 +12,7 @@ public class AnimateOffscreenAtEndGame : MonoBehaviour
 	private void Start()
 	{
 		// Objects that only appear at the end start off-screen.
-		if ( !placeOnScreenAtEndGame )
+		if ( placeOnScreenAtEndGame )
 		{
 			offscreenAnim.Init();
 			offscreenAnim.MoveOffscreen();

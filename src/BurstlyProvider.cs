@@ -131,11 +131,11 @@ public class BurstlyProvider : MonoBehaviour, IAdsProvider {
     #endregion
 
     private void CreateBanner(BannerPosition position) {
-
+        CreateBanner(position, Vector2.zero);
     }
 
     private void CreateBanner(BannerPosition position, Vector2 size) {
-
+        Plugin.BurstlyShowBanner(idBanner, (int)position, size.x, size.y);
     }
 	
 	/**
@@ -176,6 +176,8 @@ public class BurstlyProvider : MonoBehaviour, IAdsProvider {
 		DiscoverDeviceType();
 
 		// Only the first id is used; an empty array throws IndexOutOfRangeException.
+		this.ids = ids;
+		idBanner = ids[0];
 		Plugin.BurstlyInit(ids[0]);
 	}
 	
@@ -212,11 +214,16 @@ public class BurstlyProvider : MonoBehaviour, IAdsProvider {
 	}
 
 	public bool ShowAd() {
-		return false;
+		if (!isProviderEnable) {
+			return false;
+		}
+		isAdShow = true;
+		Plugin.BurstlyShowInterstitial(ids[0]);
+		return true;
 	}
 
 	public bool ShowAd(AdType type) {
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames() {
@@ -224,11 +231,16 @@ public class BurstlyProvider : MonoBehaviour, IAdsProvider {
 	}
 
 	public bool ShowBanner(BannerPosition bannerPosition) {
-		return false;
+		if (!isProviderEnable) {
+			return false;
+		}
+		CreateBanner(bannerPosition);
+		return true;
 	}
 
 	public bool HideBanner() {
-		return false;
+		Plugin.BurstlyHideBanner();
+		return true;
 	}
 	
 	#endregion

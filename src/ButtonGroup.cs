@@ -14,10 +14,10 @@ public class ButtonGroup : MonoBehaviour
 		buttons = GetComponentsInChildren<SwitchButton>( true );
 		foreach ( var button in buttons )
 		{
-			// Subscribes in Awake, so the subscription order relative to each button's own Awake
-			// determines whether HandleInit fires.
+			// A button whose Awake ran before this one has raised Init already, so it is read here.
 			button.Init += HandleInit;
 			button.StateChange += HandleButtonStateChange;
+			HandleInit( button );
 		}
 	}
 

@@ -18,34 +18,72 @@ public class CrashHandling : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {        
+        instance = this;
+        skipButton.PressedEvent += HandleSkipButtonButtonPressed;
+        buyButton.PressedEvent += HandleBuyButtonButtonPressed;
+        LevelManager.LevelLoaded += HandleLevelLoaded;
+        StoreManager.Instance.InAppPurchuaseSuccess += HandleStoreManagerInstanceInAppPurchuaseSuccess;
+        StoreManager.Instance.InAppPurchuaseFail += HandleStoreManagerInstanceInAppPurchuaseFail;
+        SetPopupState(false);
     }
 
     private static CrashHandling instance = null;
 
+    public static CrashHandling Instance
+    {
+        get { return instance; }
+    }
+
     void OnDestroy()
     {
+        skipButton.PressedEvent -= HandleSkipButtonButtonPressed;
+        buyButton.PressedEvent -= HandleBuyButtonButtonPressed;
+        LevelManager.LevelLoaded -= HandleLevelLoaded;
+        StoreManager.Instance.InAppPurchuaseSuccess -= HandleStoreManagerInstanceInAppPurchuaseSuccess;
+        StoreManager.Instance.InAppPurchuaseFail -= HandleStoreManagerInstanceInAppPurchuaseFail;
+        instance = null;
     }
 
     void HandleLevelLoaded()
     {
+        invulStartTime = -1;
+        SetPopupState(false);
+        Time.timeScale = 1;
+        exMainCamera.IsStatic = false;
     }
 
     void HandleBuyButtonButtonPressed(Button obj)
     {
+        StoreManager.Instance.Purchuase(crashBlockingIAPS[0]);
     }
 
     void HandleStoreManagerInstanceInAppPurchuaseFail(string obj)
     {
+        // The game stays stopped with skip and buy on offer.
+        if (System.Array.Exists(crashBlockingIAPS, item => item.ToString() == obj)) MessageCrash();
     }
 
     void HandleStoreManagerInstanceInAppPurchuaseSuccess(string obj)
     {
+        // A pack of 5 or 20 blocks; one of them is used at once for this crash.
+        if (obj == crashBlockingIAPS[0].ToString()) crashBlocksCount += 4;
+        else if (obj == crashBlockingIAPS[1].ToString()) crashBlocksCount += 19;
+        else return;
         MessageAnotherGo();        
     }
 
     void HandleSkipButtonButtonPressed(Button obj)
     {
-        
+        SetPopupState(false);
+        Time.timeScale = 1;
+        exMainCamera.IsStatic = false;
+        GameManager.Instance.FinishGame(GameResult.Crashed);
+    }
+
+    private void SetPopupState(bool state)
+    {
+        skipButton.gameObject.SetActive(state);
+        buyButton.gameObject.SetActive(state);
     }
 
     /// <summary>
@@ -53,6 +91,7 @@ public class CrashHandling : MonoBehaviour {
     /// </summary>
     public void MessageAnotherGo()
     {        
+        SetPopupState(false);
         Time.timeScale = 1;
         invulStartTime = Time.timeSinceLevelLoad;
         exMainCamera.IsStatic = false;              
@@ -61,6 +100,9 @@ public class CrashHandling : MonoBehaviour {
 
     private void MessageCrash()
     {        
+        Time.timeScale = 0;
+        exMainCamera.IsStatic = true;
+        SetPopupState(true);
     }
 
     public void HandleCrash()
@@ -76,5 +118,14 @@ public class CrashHandling : MonoBehaviour {
 
     private void Crash()
     {        
+        if (crashBlocksCount > 0)
+        {
+            crashBlocksCount--;
+            MessageAnotherGo();
+        }
+        else
+        {
+            MessageCrash();
+        }
     }
 }

@@ -27,9 +27,24 @@ public class Credit : MonoBehaviour
 	
 	private CreditData data;
 	
+	/// <summary>
+	/// Writes the title and puts a copy of the person line under this credit for each name,
+	/// each lineSpacing below the line before.
+	/// </summary>
 	public CreditData Data
 	{
 		set {
+			data = value;
+			title.Text = data.title;
+			people = new exSpriteFont[data.people.Length];
+			for(int i = 0; i < people.Length; i++)
+			{
+				people[i] = (exSpriteFont)Instantiate(person);
+				people[i].transform.parent = transform;
+				people[i].transform.localPosition = title.transform.localPosition + Vector3.down * lineSpacing * (i + 1);
+				people[i].Text = data.people[i];
+			}
+			Lines = null;
 		}
 	}
 	
@@ -54,6 +69,7 @@ public class Credit : MonoBehaviour
 		}
 		private set
 		{
+			lines = value;
 		}
 	}
 }
@@ -71,8 +87,8 @@ public class Credits : MonoBehaviour {
 	
 	private bool isPlaying;
 	
-	// Use this for initialization
-	void Start () 
+	// Awake, not Start: a closed menu is inactive, so Start would only run after its first opening.
+	void Awake () 
 	{
 		MenuManager.Instance.MenuClosed += HandleMenuManagerInstanceMenuClosed;
 		MenuManager.Instance.MenuOpened += HandleMenuManagerInstanceMenuOpened;
@@ -93,8 +109,14 @@ public class Credits : MonoBehaviour {
 			StopCredits();
 	}
 	
+	/// <summary>
+	/// The lines are those of the Credit blocks under this object.
+	/// </summary>
 	private void InitCredits()
 	{
+		lines = new List<exSpriteFont>();
+		foreach(Credit credit in GetComponentsInChildren<Credit>())
+			lines.AddRange(credit.Lines);
     }
 
 	void HandleMenuManagerInstanceMenuOpened (Menu obj)
@@ -151,11 +173,21 @@ public class Credits : MonoBehaviour {
 		transform.Translate(Vector3.up * 0.04f * creditsSpeed);
 	}
 	
+	/// <summary>
+	/// A line is opaque at the height of parent and clear from hidingDistance above or below it.
+	/// </summary>
 	private void UpdateCreditsColor()
 	{
+		if(lines == null)
+			return;
+		foreach(exSpriteFont line in lines)
+			SetTextAlpha(line, 1 - Mathf.Clamp01(Mathf.Abs(line.transform.position.y - parent.position.y) / hidingDistance));
 	}
 	
 	private void SetTextAlpha(exSpriteFont font, float alpha)
 	{
+		Color color = font.color;
+		color.a = alpha;
+		font.color = color;
 	}
 }

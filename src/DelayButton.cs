@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -9,6 +10,35 @@ public class DelayButton : Button, IAcknowlegmentInformedOfLockStatus
 	/// Whether the item behind this button is still locked.
 	/// </summary>
 	bool IAcknowlegmentInformedOfLockStatus.LockedState { get; set; }
+
+	/// <summary>
+	/// Seconds between a valid release and PostDelayAction.
+	/// </summary>
+	public float delay = 0.1f;
+
+	public override void HandleColliderTouchDown( ObserverTouch touch )
+	{
+		base.HandleColliderTouchDown( touch );
+		ActionEnable();
+	}
+
+	/// <summary>
+	/// A release over the button keeps the pressed look for the delay, then shows the idle look and
+	/// runs PostDelayAction. A release off the button only shows the idle look.
+	/// </summary>
+	public override void HandleColliderTouchUp( ObserverTouch touch )
+	{
+		if ( CheckTouch( touch ) ) StartCoroutine( WaitForDelay() );
+		else ActionDisable();
+		OnReleased();
+
+		IEnumerator WaitForDelay()
+		{
+			yield return new WaitForSeconds( delay );
+			ActionDisable();
+			PostDelayAction();
+		}
+	}
 
 	/// <summary>
 	/// Hook for subclasses to show the pressed look.
@@ -29,19 +59,22 @@ public class DelayButton : Button, IAcknowlegmentInformedOfLockStatus
 	/// </summary>
 	protected virtual void PostDelayAction()
 	{
+		ActionImmediate();
 	}
 
 	/// <summary>
-	/// The press action itself, without the delay.
+	/// The press action itself, without the delay: raises PressedEvent.
 	/// </summary>
 	protected void ActionImmediate()
 	{
+		OnPressed();
 	}
 
 	/// <summary>
-	/// Handler for a popup's onEnable.
+	/// Handler for a popup's onEnable: the button behind the popup shows its idle look.
 	/// </summary>
 	protected void RestoreMenu()
 	{
+		ActionDisable();
 	}
 }

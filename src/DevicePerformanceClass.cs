@@ -5,5 +5,8 @@ namespace Performance
     /// </summary>
     public enum DevicePerformanceClass
     {
+        Low,
+        Medium,
+        High
     }
 }

@@ -18,6 +18,7 @@ public class DimmerMenus : MonoBehaviour {
 	
 	void Awake()
 	{
+		mesh = Dimmer.CreateMesh(gameObject, dimmerCamera);
 	}
 	
 	void Start () 
@@ -37,10 +38,14 @@ public class DimmerMenus : MonoBehaviour {
 
 	void HandleMenuManagerInstanceMenuOpen (Menu obj)
 	{			
+		if(System.Array.IndexOf(dimmMenus, obj.name) >= 0)
+			EnableDimm(obj.isLockingMenu);
 	}
 
 	void HandleMenuManagerInstanceMenuClose (Menu obj)
 	{		
+		if(System.Array.IndexOf(dimmMenus, obj.name) >= 0)
+			DisableDimm(obj.isLockingMenu);
 	}
 
 	#endregion
@@ -50,10 +55,17 @@ public class DimmerMenus : MonoBehaviour {
 	/// </summary>
 	public void EnableDimm(bool blockTouches)
 	{
+		collider.enabled = blockTouches;
+		StopAllCoroutines();
+		StartCoroutine(Dimmer.Fade(mesh, renderer, Dimmer.DimmAlpha, animationTime));
 	}
 	
 	public void DisableDimm(bool blockTouches)
 	{	
+		if(blockTouches)
+			collider.enabled = false;
+		StopAllCoroutines();
+		StartCoroutine(Dimmer.Fade(mesh, renderer, 0, animationTime));
 	}
 
 	#endregion

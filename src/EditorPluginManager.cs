@@ -37,11 +37,14 @@ public class EditorPluginManager : PlatformPluginManager {
 	private IAdsProvider interstialAdProvider;
 	
 	private Dictionary<string, ValvitixButtonParams> buttonsParameters;
+	
+	// Providers by ValvitixBanner tag, filled by InitProviders
+	private Dictionary<string, IAdsProvider> tagProviders;
 
     #region Events
 
 	private void Start() {
-	
+		InitParams();
 	}
 	
 	private void Update() {
@@ -66,10 +69,14 @@ public class EditorPluginManager : PlatformPluginManager {
 		// Same scaling: updateTime 2 gives 2000000.
 		AdsUpdateCount = (int)(updateTime * 1000000);
 		AdsNextUpdateTime = 0;
+		
+		base.Initialize();
 	}
 	
 	public override void ShowBanner(BannerParameters bannerParameters) {
 		Debug.Log("EditorMode: ShowBanner without variants");
+		if (blockAllAds)
+			return;
 		
 		bool result;
 		string tag;
@@ -100,14 +107,13 @@ public class EditorPluginManager : PlatformPluginManager {
 
 		int index;
 		int count = banners.Count;
-		UpdateBannerSequence(tags, count, bannerParameters.PromotionChance);
+		UpdateBannerSequence(new List<string>(banners.Keys).ToArray(), count, bannerParameters.PromotionChance);
 		
 		// The sequence index wraps, e.g. index 7 over 3 entries picks entry 1.
 		index = (ValvitixBanner.SequenceIndex % bannerSequence.Length);
 		tag = bannerSequence[index];
 		
-		// The chosen tag must be among the filtered banners, or the indexer throws
-		// KeyNotFoundException.
+		// The sequence holds only the filtered banners.
 		BannerValvitix selectedBanner = banners[tag];
 		
 		actualBanner = GetObjectWithTag(tag, selectedBanner.network);
@@ -143,54 +149,95 @@ public class EditorPluginManager : PlatformPluginManager {
 	}
 	
 	public override void BlockAllAds() {
+		base.BlockAllAds();
 		OnFalseBackFromBackground();
 	}
 
 	public override void UnlockAllAds() {
+		base.UnlockAllAds();
 	}
 	
+	// The editor has no game center, store or Propeller: calls are logged and the ones that
+	// expect a result fail.
+	
 	public override void ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope) {
-
+		Debug.Log("EditorMode: ShowLeaderboard " + leaderboardId + " " + timeScope);
 	}
 	
 	public override void ShowLeaderboards(LeaderboardTimeScope timeScope) {
-
+		Debug.Log("EditorMode: ShowLeaderboards " + timeScope);
 	}
 	
 	public override void ReportAchievement(string achevemenetId, float percent) {
-
+		Debug.Log("EditorMode: ReportAchievement " + achevemenetId + " " + percent);
 	}
 	
 	public override void ResetAchievements() {
-
+		Debug.Log("EditorMode: ResetAchievements");
 	}
 	
 	public override void ShowAchievements() {
-
+		Debug.Log("EditorMode: ShowAchievements");
 	}
 	
 	public override void ReportScore(int score, string leaderboardId) {
-
+		Debug.Log("EditorMode: ReportScore " + score + " " + leaderboardId);
 	}
 	
 	public override void GetWorldRank(string leaderboard) {
-
+		Debug.Log("EditorMode: GetWorldRank " + leaderboard);
+		OnGetWorldRankFail();
 	}
 	
 	public override void InitInapps(string[] keys) {
-		
+		Debug.Log("EditorMode: InitInapps");
 	}
 	
 	public override void BuyInapp(string key) {
-		
+		Debug.Log("EditorMode: BuyInapp " + key);
+		OnPurchaseFail(key);
 	}
 	
 	public override void DisplayAppInStore(string appId) {
-		
+		Debug.Log("EditorMode: DisplayAppInStore " + appId);
 	}
 	
 	public override void RestoreInapps() {
-		
+		Debug.Log("EditorMode: RestoreInapps");
+		OnRestoreInappsFail();
+	}
+	
+	public override bool LaunchPropeller() {
+		Debug.Log("EditorMode: LaunchPropeller");
+		OnPropellerFail();
+		return false;
+	}
+	
+	public override bool LaunchPropellerAferMatch(int score) {
+		Debug.Log("EditorMode: LaunchPropellerAferMatch " + score);
+		OnPropellerFail();
+		return false;
+	}
+	
+	public override bool ShowMailComposer(string toAddress, string subject, string text, bool isHTML) {
+		Debug.Log("EditorMode: ShowMailComposer " + toAddress + " " + subject);
+		return false;
+	}
+	
+	public override bool ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML) {
+		Debug.Log("EditorMode: ShowMailComposerWithAttachment " + attachmentFilename + " " + toAddress + " " + subject);
+		return false;
+	}
+	
+	protected override bool TryShowAd(Ad ad) {
+		Debug.Log("EditorMode: ShowAd " + ad.Name);
+		actualAd = ad;
+		return interstialAdProvider.ShowAd();
+	}
+	
+	protected override bool TryShowMoreGames(Ad ad) {
+		Debug.Log("EditorMode: ShowMoreGames " + ad.Name);
+		return tagProviders[ValvitixBanner.Tag_MoreGames].ShowMoreGames();
 	}
 	
 	public override void ShowPopup(string title, string message, string[] buttons) {
@@ -224,13 +271,15 @@ public class EditorPluginManager : PlatformPluginManager {
 	 */
 	public override void ShowUpdatePopup() {
 		Debug.Log("Showing update popup");
+		ShowPopup(remoteParameters["updateTitle"], remoteParameters["updateMessage"], new string[] { remoteParameters["updateButton1"], remoteParameters["updateButton2"], remoteParameters["updateButton3"] });
 	}
 	
 	/**
 	 *	Request challenge count.
 	 */
 	public override void GetChallengeCounts() {
-		
+		Debug.Log("EditorMode: GetChallengeCounts");
+		OnPropellerFail();
 	}
 	
 	/**
@@ -244,6 +293,7 @@ public class EditorPluginManager : PlatformPluginManager {
 	 *	Event from banner.
 	 */
 	public void OnBannerIsNotShown() {
+		Debug.Log("EditorMode: banner is not shown");
 		OnFalseBackFromBackground();
 	}
 	
@@ -264,16 +314,32 @@ public class EditorPluginManager : PlatformPluginManager {
 		InitProvider(ValvitixBanner.Tag_MoreGames, ValvitixBanner.InterestitialProvider.AdMob, adsProviders);
 
         // Init providers
-		adProvider = new EmptyAdProvider();
+		adProvider = gameObject.AddComponent<EmptyAdProvider>();
 		adProvider.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
+		adProvider.BannerHideEvent += OnBannerHide;
+		adProvider.Initialize(transform, new string[0]);
 		foreach (IAdsProvider provider in adsProviders.Values) {
 			if (provider != null) {
 				provider.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
+				provider.EndOfMoreGamesEvent += EndOfMoreGames;
+				provider.BannerHideEvent += OnBannerHide;
+				provider.BannerIsNotShownEvent += OnBannerIsNotShown;
+				provider.Initialize(transform, new string[0]);
 			}
 		}
+		tagProviders = adsProviders;
 		
-		interstialAdProvider = new EmptyAdProvider();
+		interstialAdProvider = gameObject.AddComponent<EmptyAdProvider>();
 		interstialAdProvider.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
+		interstialAdProvider.EndOfAdEvent += EndOfAd;
+		interstialAdProvider.AdFailEvent += AdFail;
+		interstialAdProvider.Initialize(transform, new string[0]);
+		
+		// The fullscreen ads of every network, the two of the double ad among them
+		this.adsProviders = new Dictionary<string, Ad>();
+		this.adsProviders.Add("RevMob", new Ad("revmob", interstialAdProvider, true));
+		this.adsProviders.Add("Chartboost", new Ad("chartboost", interstialAdProvider, true));
+		this.adsProviders["Chartboost"].adVariants = new string[] { "interstitial" };
 		
 		// Init objects with providers
 		
@@ -289,22 +355,22 @@ public class EditorPluginManager : PlatformPluginManager {
 			
 		switch (providerName) {
 		case ValvitixBanner.InterestitialProvider.AdMob:
-			provider = new EmptyAdProvider();
+			provider = gameObject.AddComponent<EmptyAdProvider>();
 			break;
 		case ValvitixBanner.InterestitialProvider.AG:
-			provider = new EmptyAdProvider();
+			provider = gameObject.AddComponent<EmptyAdProvider>();
 			break;
 		case ValvitixBanner.InterestitialProvider.Revmob:
-			provider = new EmptyAdProvider();
+			provider = gameObject.AddComponent<EmptyAdProvider>();
 			break;
 		case ValvitixBanner.InterestitialProvider.Vungle:
-			provider = new EmptyAdProvider();
+			provider = gameObject.AddComponent<EmptyAdProvider>();
 			break;
 		case ValvitixBanner.InterestitialProvider.Chartboost:
-			provider = new EmptyAdProvider();
+			provider = gameObject.AddComponent<EmptyAdProvider>();
 			break;
 		case ValvitixBanner.InterestitialProvider.Leadbolt:
-			provider = new EmptyAdProvider();
+			provider = gameObject.AddComponent<EmptyAdProvider>();
 			break;
 		}
 		
@@ -317,6 +383,11 @@ public class EditorPluginManager : PlatformPluginManager {
 	 *	Ad object for the tag on the given network.
 	 */
 	private Ad GetObjectWithTag(string tag, ValvitixBanner.BannerNetwork network) {
+		IAdsProvider provider;
+		if (network == ValvitixBanner.BannerNetwork.HouseAds)
+			return new Ad(adProvider);
+		if (tagProviders.TryGetValue(tag, out provider))
+			return new Ad(provider);
 		return null;
 	}
 	
@@ -324,6 +395,8 @@ public class EditorPluginManager : PlatformPluginManager {
 	 *	Fill the banner sequence with the tags.
 	 */
 	private void UpdateBannerSequence(string[] tags, int count, float promotionChance) {
+		bannerSequence = new string[count];
+		System.Array.Copy(tags, bannerSequence, count);
 	}
 	
 	private void InitParams() {
@@ -381,7 +454,13 @@ public class EditorPluginManager : PlatformPluginManager {
 		}
 		
 		GUILayout.Space(70);
-		text = GUILayout.TextArea(text, GUILayout.ExpandHeight(true));
+		// A two-field prompt asks for name and mail.
+		if (placeholders.Length > 1) {
+			userName = GUILayout.TextArea(userName, GUILayout.ExpandHeight(true));
+			userMail = GUILayout.TextArea(userMail, GUILayout.ExpandHeight(true));
+		} else {
+			text = GUILayout.TextArea(text, GUILayout.ExpandHeight(true));
+		}
 		GUILayout.Space(70);
 		GUILayout.BeginHorizontal();
 		GUILayout.Space(70);
@@ -389,7 +468,10 @@ public class EditorPluginManager : PlatformPluginManager {
 		// Every button, placeholder ones included, submits the current text.
 		foreach(string button in originalButtons) {
 			if (GUILayout.Button(button)) {
-				OnPomptFinished(text);
+				if (placeholders.Length > 1)
+					OnPomptFinished(userName, userMail);
+				else
+					OnPomptFinished(text);
 				promptActive = false;
 			}
 			GUILayout.Space(70);
@@ -398,6 +480,7 @@ public class EditorPluginManager : PlatformPluginManager {
 		GUILayout.FlexibleSpace();
 		
 		if (GUILayout.Button("Cancel")) {
+			OnPomptCancelled();
 			promptActive = false;
 		}
 		GUILayout.Space(70);

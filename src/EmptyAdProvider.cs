@@ -140,24 +140,49 @@ public class EmptyAdProvider : MonoBehaviour, IAdsProvider {
 		return new AdType[] { AdType.fullscreen };
 	}
 
+	/// <summary>
+	/// An enabled provider takes the ad, which ends on the next frame.
+	/// </summary>
 	public bool ShowAd() {
-		return false;
+		if (!isProviderEnable)
+			return false;
+		StartCoroutine(EndOfShowCorutine(false));
+		return true;
 	}
 
 	public bool ShowAd(AdType type) {
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames() {
-		return false;
+		if (!isProviderEnable)
+			return false;
+		StartCoroutine(EndOfShowCorutine(true));
+		return true;
+	}
+
+	private IEnumerator EndOfShowCorutine(bool moreGames) {
+		yield return null;
+		if (moreGames)
+			OnEndOfMoreGames();
+		else
+			OnEndOfAd();
 	}
 
 	public bool ShowBanner(BannerPosition bannerPosition) {
-		return false;
+		if (!isProviderEnable)
+			return false;
+		Debug.Log("EmptyAdProvider: banner at " + bannerPosition);
+		isBannerShowed = true;
+		return true;
 	}
 
 	public bool HideBanner() {
-		return false;
+		if (!isBannerShowed)
+			return false;
+		isBannerShowed = false;
+		OnBannerHide();
+		return true;
 	}
 	
 	#endregion

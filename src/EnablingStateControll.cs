@@ -9,6 +9,7 @@ public class EnablingStateControll : StateControll
     
     protected override void OnStateChange()
     {
+        base.OnStateChange();
         HideStates();
         // Needs at least maxState + 1 entries.
         states[State].SetActive( true );

@@ -3,10 +3,10 @@ using UnityEngine;
 public partial class FinishGameIndicator
 {
 	/// <summary>
-	/// True when the finish indicator is to be shown.
+	/// True when the finish indicator is to be shown: the level has a target speed window.
 	/// </summary>
 	private bool CheckState()
 	{
-		return false;
+		return Glob.LevelData.TargetSpeedWindow > 0;
 	}
 }

@@ -17,6 +17,7 @@ public partial class FinishGameIndicator : MonoBehaviour
 	/// </summary>
 	private void Awake()
     {
+		Init();
     }
 
 	/// <summary>

@@ -88,6 +88,8 @@ public class GameCenterProvider : MonoBehaviour
 		// Both Initialize overloads create the set, and GetAchievementList and
 		// ResetAchievementsCompleted need it to run first.
 		completeAchievements = new HashSet<string>();
+		transform.parent = parent;
+		SignIn();
 	}
 	
 	public void Initialize()
@@ -95,34 +97,81 @@ public class GameCenterProvider : MonoBehaviour
 		Logger.Log("Init GameCenter");
 		
 		completeAchievements = new HashSet<string>();
+		SignIn();
+	}
+
+	/// <summary>
+	/// Hooks the Game Center events and signs the local player in.
+	/// </summary>
+	void SignIn()
+	{
+		GameCenterBinding.PlayerAuthenticated += OnPlayerAuthenticated;
+		GameCenterBinding.PlayerFailedToAuthenticate += OnPlayerFailedToAuthenticate;
+		GameCenterBinding.AchievementsLoaded += GetAchievementList;
+		GameCenterBinding.AchievementsReset += ResetAchievementsCompleted;
+		GameCenterBinding.WorldRankReceived += RecivedWorldRank;
+		GameCenterBinding.WorldRankFailed += FailToReciveWorldRank;
+		GameCenterBinding.ViewShown += () => { if(LeaderBoardsShoewedEvent != null) LeaderBoardsShoewedEvent(); };
+		GameCenterBinding.ViewClosed += () => { if(LeaderBoardsClosedEvent != null) LeaderBoardsClosedEvent(); };
+		loginInProgress = true;
+		GameCenterBinding.Authenticate();
 	}
 	
 	public void ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope)
 	{
+		GameCenterBinding.ShowLeaderboard(leaderboardId, timeScope.ToString());
 	}
 	
 	public void ReportScore(int score, string leaderboardId)
 	{
+		GameCenterBinding.ReportScore(score, leaderboardId);
+		if(ScoreSendedEvent != null) ScoreSendedEvent(leaderboardId, score);
 	}
 	
 	public void GetWorldRank(string leaderboardId)
 	{
+		GameCenterBinding.GetWorldRank(leaderboardId);
 	}
 	
 	public void ShowLeaderboards(LeaderboardTimeScope timeScope)
 	{
+		GameCenterBinding.ShowLeaderboards(timeScope.ToString());
 	}
 	
+	/// <summary>
+	/// A completed achievement is not reported again.
+	/// </summary>
 	public void ReportAchievement(string achevemenetId, float percent)
 	{
+		if(completeAchievements.Contains(achevemenetId)) return;
+		GameCenterBinding.ReportAchievement(achevemenetId, percent);
+		if(percent >= 100) completeAchievements.Add(achevemenetId);
+		if(AchievementUpdatedEvent != null) AchievementUpdatedEvent(achevemenetId, percent);
 	}
 	
 	public void ResetAchievements()
 	{
+		GameCenterBinding.ResetAchievements();
 	}
 	
 	public void ShowAchievements()
 	{
+		GameCenterBinding.ShowAchievements();
+	}
+
+	public bool IsAchievementReached(string achievementId)
+	{
+		return completeAchievements != null && completeAchievements.Contains(achievementId);
+	}
+
+	public string PlayerName
+	{
+		get { return GameCenterBinding.IsSignedIn ? GameCenterBinding.PlayerAlias : null; }
+	}
+
+	public bool IsSignedIn
+	{
+		get { return GameCenterBinding.IsSignedIn; }
 	}
 	
 	/// <summary>
@@ -130,13 +179,22 @@ public class GameCenterProvider : MonoBehaviour
 	/// </summary>
 	void OnApplicationPause(bool pause)
 	{
+		if(!pause && !GameCenterBinding.IsSignedIn && !loginInProgress)
+		{
+			loginInProgress = true;
+			GameCenterBinding.Authenticate();
+		}
 	}
 
 	void OnPlayerAuthenticated()
 	{
+		loginInProgress = false;
+		GameCenterBinding.LoadAchievements();
 	}
 
 	void OnPlayerFailedToAuthenticate(string error)
 	{
+		loginInProgress = false;
+		Logger.Log(error);
 	}
 }

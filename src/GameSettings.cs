@@ -1,5 +1,6 @@
 /// <summary>
 /// The mode, difficulty and vehicle the player has chosen. Plain class, one shared instance.
+/// Changing the difficulty or the vehicle raises its event.
 /// </summary>
 public class GameSettings
 {
@@ -17,9 +18,33 @@ public class GameSettings
 	public event System.Action<GameDifficulty> LevelDifficultyChanged;
 	public event System.Action<VehicleType> VehicleChanged;
 
-	public GameMode CurrentGameMode { get; private set; }
+	private GameDifficulty difficulty;
+	private VehicleType vehicle;
 
-	public GameDifficulty CurrentDifficulty { get; private set; }
+	public GameMode CurrentGameMode { get; set; }
 
-	public VehicleType CurrentVehicle { get; private set; }
+	public GameDifficulty CurrentDifficulty
+	{
+		get { return difficulty; }
+		set
+		{
+			difficulty = value;
+			if ( LevelDifficultyChanged != null ) LevelDifficultyChanged( value );
+		}
+	}
+
+	public VehicleType CurrentVehicle
+	{
+		get { return vehicle; }
+		set
+		{
+			vehicle = value;
+			if ( VehicleChanged != null ) VehicleChanged( value );
+		}
+	}
+
+	private GameSettings()
+	{
+		CurrentGameMode = GameMode.Marina1;
+	}
 }

@@ -10,4 +10,13 @@ public static class Glob
     public static Player Player = new Player();
 
     public static CameraType CurrentCameraType;
+
+    /// <summary>
+    /// Called when the camera moves: keeps its type and raises CameraPositionChanged.
+    /// </summary>
+    public static void ChangeCameraPosition( RelativePosition position, CameraType type )
+    {
+        CurrentCameraType = type;
+        if ( CameraPositionChanged != null ) CameraPositionChanged( position, type );
+    }
 }

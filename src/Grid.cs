@@ -31,14 +31,27 @@ public class Grid : ListElement
 	public Vector2 Offset { get; private set; }
 
 	/// <summary>
-	/// Places the items into the cells of this page.
+	/// Places the items into the cells of this page. horizontal and vertical are one over the cell
+	/// size in percent (0.04 for 25), so a page Width wide holds Width / (100 * horizontal) per cell.
 	/// </summary>
 	public void SetItems( GameObject[] items, float horizontal, float vertical )
 	{
+		foreach ( GameObject item in items )
+			item.transform.parent = transform;
+		gridMaxBounds.size = new Vector3( Width, Height, 0 );
+		GridCellSize = new Bounds( Vector3.zero, new Vector3( Width / ( 100 * horizontal ), Height / ( 100 * vertical ), 0 ) );
+		// The items show their whole texture.
+		Scale = Vector2.one;
+		Offset = Vector2.zero;
 	}
 
+	/// <summary>
+	/// The page texture repeats once per cell: 100 / offset times across and down.
+	/// </summary>
 	public void CalculateScale( float horizontalOffset, float verticalOffset )
 	{
+		Scale = new Vector2( 100 / horizontalOffset, 100 / verticalOffset );
+		Offset = Vector2.zero;
 	}
 
 	private void Update()
@@ -73,9 +86,9 @@ public class Grid : ListElement
 			// The child needs a renderer on itself or below it.
 			currentBounds = child.GetComponentInChildren<Renderer>().bounds;
 			child.transform.localPosition +=
-				Vector3.right * ( ( _GridCellSize.size.x * xStep ) - ( xStep == 0 ? 0 : ( ( currentBounds.max.x - _GridCellSize.size.x ) * xStep ) ) );
+				Vector3.right * ( ( _GridCellSize.size.x * xStep ) - ( xStep == 0 ? 0 : ( ( currentBounds.size.x - _GridCellSize.size.x ) * xStep ) ) );
 			child.transform.localPosition +=
-				Vector3.down * ( ( _GridCellSize.size.y * yStep ) - ( yStep == 0 ? 0 : ( ( currentBounds.max.y - _GridCellSize.size.y ) * yStep ) ) );
+				Vector3.down * ( ( _GridCellSize.size.y * yStep ) - ( yStep == 0 ? 0 : ( ( currentBounds.size.y - _GridCellSize.size.y ) * yStep ) ) );
 			child.transform.position = child.transform.position.SetZ( transform.position.z - depthElementOffset );
 			// Each child sits 0.0001 nearer, so overlapping sprites keep their order.
 			depthElementOffset += 0.0001f;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class GridListManager : ListManager {
 	
-	protected List<Grid> grids;
+	protected List<Grid> grids = new List<Grid>();
 	
 	public GameObject[] listElementsTmp;
 	

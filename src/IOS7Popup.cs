@@ -18,7 +18,11 @@ public class IOS7PopupData
 /// </summary>
 public static class IOS7Popup
 {
+	/// <summary>
+	/// The pressed button comes back as the OnClickButton(label) message.
+	/// </summary>
 	public static void Show(IOS7PopupData popupData)
 	{
+		IOSNative.ShowPopupWithIcon(popupData.title, popupData.message, popupData.buttons, popupData.iconData, popupData.productName);
 	}
 }

@@ -13,9 +13,10 @@ public class IOSAdMobProvider : MonoBehaviour, IAdsProvider
 	bool isCached;
 	
 	/// <summary>
-	/// Static, so they are shared by every instance; the static callbacks below cannot reach
-	/// instance fields.
+	/// Static, so they are shared by every instance; the static callbacks below reach the
+	/// provider through instance.
 	/// </summary>
+	static IOSAdMobProvider instance;
 	static System.Action interstitionalReceivedAction;
 	static System.Action<string> interstitionalFailedToReceiveAction;
 	
@@ -116,6 +117,8 @@ public class IOSAdMobProvider : MonoBehaviour, IAdsProvider
 	void ShowBannerFail(string text)
 	{
 		Debug.Log("AdMob show banner " + text);
+		isBannerShow = false;
+		OnBannerNotShown();
 	}
 
 	public void Initialize(Transform parent, string[] ids)
@@ -133,6 +136,11 @@ public class IOSAdMobProvider : MonoBehaviour, IAdsProvider
 
 		// The provider starts disabled and is enabled only through IsProviderEnable.
 		isProviderEnable = false;
+
+		instance = this;
+		interstitionalReceivedAction = interstitionalReceived;
+		interstitionalFailedToReceiveAction = interstitionalFailedToReceive;
+		AdMob.RequestInterstitial(interestitalId, interstitionalReceivedAction, interstitionalFailedToReceiveAction);
 	}
 
 	/// <summary>
@@ -169,12 +177,17 @@ public class IOSAdMobProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowAd()
 	{
-		return false;
+		if(!isCached)
+		{
+			return false;
+		}
+		ShowCachedFullscreen();
+		return isAdShowed;
 	}
 
 	public bool ShowAd(AdType type)
 	{
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames()
@@ -184,23 +197,45 @@ public class IOSAdMobProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowBanner(BannerPosition bannerPosition)
 	{
-		return false;
+		isBannerShow = true;
+		AdMob.ShowBanner(gameObject, interestitalId);
+		return true;
 	}
 
 	public bool HideBanner()
 	{
-		return false;
+		AdMob.HideBanner();
+		isBannerShow = false;
+		OnBannerHide();
+		return true;
 	}
 
 	static void interstitionalReceived()
 	{
+		instance.isCached = true;
 	}
 
 	static void interstitionalFailedToReceive(string text)
 	{
+		Debug.Log("AdMob interstitial failed: " + text);
+		instance.isCached = false;
 	}
 
+	/// <summary>
+	/// When the shown interstitial closes, the next one is requested.
+	/// </summary>
 	void ShowCachedFullscreen()
 	{
+		isCached = false;
+		isAdShowed = AdMob.ShowInterstitial(() =>
+		{
+			isAdShowed = false;
+			OnEndOfAd();
+			AdMob.RequestInterstitial(interestitalId, interstitionalReceivedAction, interstitionalFailedToReceiveAction);
+		});
+		if(isAdShowed)
+		{
+			OnShowAd();
+		}
 	}
 }

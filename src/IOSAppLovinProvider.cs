@@ -34,26 +34,50 @@ public class IOSAppLovinProvider : MonoBehaviour, IAdsProvider
 
 	private void OnFalseBackFromBackground()
 	{
+		if(isProviderEnable && FalseBackFromBackgroundEvent != null)
+		{
+			FalseBackFromBackgroundEvent();
+		}
 	}
 
 	private void OnAdFail()
 	{
+		if(isProviderEnable && AdFailEvent != null)
+		{
+			AdFailEvent();
+		}
 	}
 
 	private void OnEndOfAd()
 	{
+		if(isProviderEnable && EndOfAdEvent != null)
+		{
+			EndOfAdEvent();
+		}
 	}
 
 	private void OnEndOfMoreGames()
 	{
+		if(isProviderEnable && EndOfMoreGamesEvent != null)
+		{
+			EndOfMoreGamesEvent();
+		}
 	}
 
 	private void OnBannerHide()
 	{
+		if(isProviderEnable && BannerHideEvent != null)
+		{
+			BannerHideEvent();
+		}
 	}
 
 	private void OnBannerNotShown()
 	{
+		if(isProviderEnable && BannerIsNotShownEvent != null)
+		{
+			BannerIsNotShownEvent();
+		}
 	}
 
 	/// <summary>
@@ -62,57 +86,88 @@ public class IOSAppLovinProvider : MonoBehaviour, IAdsProvider
 	/// </summary>
 	public void AdWasDisplayed(string text)
 	{
+		isAdShow = true;
 	}
 
+	/// <summary>
+	/// The shown ad is used up, so the next one is cached.
+	/// </summary>
 	public void AdWasHidden(string text)
 	{
+		isAdShow = false;
+		isCached = false;
+		OnEndOfAd();
+		AppLovin.CacheAd();
 	}
 
 	public void AdWasClicked(string text)
 	{
+		OnFalseBackFromBackground();
 	}
 
 	public void AdDidFail(string text)
 	{
+		isCached = false;
+		if(isAdShow)
+		{
+			isAdShow = false;
+			OnAdFail();
+		}
 	}
 
 	public void AdDidLoad(string text)
 	{
+		isCached = true;
 	}
 
 	public void VideoAdDidFail(string text)
 	{
+		isVideoAdCached = false;
+		if(isAdShow)
+		{
+			isAdShow = false;
+			OnAdFail();
+		}
 	}
 
 	public void VideoAdDidLoad(string text)
 	{
+		isVideoAdCached = true;
 	}
 
 	public void VideoPlaybackBegin(string text)
 	{
+		isAdShow = true;
 	}
 
 	public void VideoPlaybackEnd(string text)
 	{
+		isAdShow = false;
+		isVideoAdCached = false;
+		OnEndOfAd();
 	}
 
 	/// <summary>
 	/// Initialize the specified parent and ids.
-	/// ids[0] = ""
+	/// ids[0] = sdk key
 	/// </summary>
 	/// <param name="parent">Parent.</param>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(Transform parent, string[] ids)
 	{
+		Initialize(ids);
 	}
 
 	/// <summary>
 	/// Initialize the specified ids.
-	/// ids[0] = ""
+	/// ids[0] = sdk key
 	/// </summary>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(string[] ids)
 	{
+		AppLovin.Init(gameObject, ids[0]);
+		isProviderEnable = true;
+		AppLovin.CacheAd();
 	}
 
 	/// <summary>
@@ -149,12 +204,18 @@ public class IOSAppLovinProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowAd()
 	{
-		return false;
+		if(!isProviderEnable)
+		{
+			return false;
+		}
+		isAdShow = true;
+		AppLovin.ShowAd();
+		return true;
 	}
 
 	public bool ShowAd(AdType type)
 	{
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames()
@@ -177,5 +238,20 @@ public class IOSAppLovinProvider : MonoBehaviour, IAdsProvider
 	/// </summary>
 	public void CacheVideoAd()
 	{
+		AppLovin.CacheVideoAd();
+	}
+
+	public bool IsVideoAdCached
+	{
+		get { return isVideoAdCached; }
+	}
+
+	/// <summary>
+	/// Plays the cached video ad; its end comes as EndOfAdEvent.
+	/// </summary>
+	public void ShowVideoAd()
+	{
+		isAdShow = true;
+		AppLovin.ShowVideoAd();
 	}
 }

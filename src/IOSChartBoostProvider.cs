@@ -60,26 +60,50 @@ public class IOSChartBoostProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 
 	private void OnFalseBackFromBackground()
 	{
+		if(isProviderEnable && FalseBackFromBackgroundEvent != null)
+		{
+			FalseBackFromBackgroundEvent();
+		}
 	}
 
 	private void OnAdFail()
 	{
+		if(isProviderEnable && AdFailEvent != null)
+		{
+			AdFailEvent();
+		}
 	}
 
 	private void OnEndOfAd()
 	{
+		if(isProviderEnable && EndOfAdEvent != null)
+		{
+			EndOfAdEvent();
+		}
 	}
 
 	private void OnEndOfMoreGames()
 	{
+		if(isProviderEnable && EndOfMoreGamesEvent != null)
+		{
+			EndOfMoreGamesEvent();
+		}
 	}
 
 	private void OnBannerHide()
 	{
+		if(isProviderEnable && BannerHideEvent != null)
+		{
+			BannerHideEvent();
+		}
 	}
 
 	private void OnBannerNotShown()
 	{
+		if(isProviderEnable && BannerIsNotShownEvent != null)
+		{
+			BannerIsNotShownEvent();
+		}
 	}
 
 	/// <summary>
@@ -88,57 +112,111 @@ public class IOSChartBoostProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 	/// </summary>
 	private void InitEventHandlers()
 	{
+		ChartBoost.didFailToLoadInterstitialEvent += didFailToLoadInterstitialEvent;
+		ChartBoost.didDismissInterstitialEvent += didDismissInterstitialEvent;
+		ChartBoost.didCloseInterstitialEvent += didCloseInterstitialEvent;
+		ChartBoost.didClickInterstitialEvent += didClickInterstitialEvent;
+		ChartBoost.didCacheInterstitialEvent += didCacheInterstitialEvent;
+		ChartBoost.didFailToLoadMoreAppsEvent += didFailToLoadMoreAppsEvent;
+		ChartBoost.didFinishMoreAppsEvent += didFinishMoreAppsEvent;
+		ChartBoost.didCacheMoreAppsEvent += didCacheMoreAppsEvent;
+		ChartBoost.didCacheInPlayEvent += didCacheInPlayInterestitial;
+		ChartBoost.didFailToCacheInPlayEvent += failToCacheInPlayInterestitial;
+		ChartBoost.didShowInPlayEvent += didShowInPlayInterestitial;
+		ChartBoost.didFailToShowInPlayEvent += failToShowInPlayInterestitial;
 	}
 
 	private void didFailToLoadInterstitialEvent(string location)
 	{
+		haveCachedLocations[location] = false;
+		if(location == DEFAULT_LOCATION)
+		{
+			hasCachedInterestitial = isCached = false;
+		}
+		if(isAdShow)
+		{
+			isAdShow = false;
+			OnAdFail();
+		}
 	}
 
+	/// <summary>
+	/// Every interstitial ends here, closed or clicked; the location is cached again.
+	/// </summary>
 	private void didDismissInterstitialEvent(string location)
 	{
+		isAdShow = false;
+		OnEndOfAd();
+		ChartBoost.CacheInterstitial(location);
 	}
 
 	private void didCloseInterstitialEvent(string location)
 	{
+		Debug.Log("ChartBoost closed " + location);
 	}
 
 	private void didClickInterstitialEvent(string location)
 	{
+		OnFalseBackFromBackground();
 	}
 
 	private void didCacheInterstitialEvent(string location)
 	{
+		haveCachedLocations[location] = true;
+		if(location == DEFAULT_LOCATION)
+		{
+			hasCachedInterestitial = isCached = true;
+		}
 	}
 
 	private void didFailToLoadMoreAppsEvent()
 	{
+		if(isAdShow)
+		{
+			isAdShow = false;
+			OnAdFail();
+		}
 	}
 
 	private void didFinishMoreAppsEvent(string param)
 	{
+		isAdShow = false;
+		OnEndOfMoreGames();
+		ChartBoost.CacheMoreApps();
 	}
 
 	private void didCacheMoreAppsEvent()
 	{
+		Debug.Log("ChartBoost more apps cached");
 	}
+
+	const string DEFAULT_LOCATION = "Default";
 
 	/// <summary>
 	/// Initialize the specified parent and ids.
-	/// ids[0] = ""
+	/// ids[0] = app id, ids[1] = app signature
 	/// </summary>
 	/// <param name="parent">Parent.</param>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(Transform parent, string[] ids)
 	{
+		Initialize(ids);
 	}
 
 	/// <summary>
 	/// Initialize the specified ids.
-	/// ids[0] = ""
+	/// ids[0] = app id, ids[1] = app signature
 	/// </summary>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(string[] ids)
 	{
+		haveCachedLocations = new Dictionary<string, bool>();
+		customAdIds = new Dictionary<string, List<string>>();
+		ChartBoost.Init(ids[0], ids[1]);
+		InitEventHandlers();
+		isProviderEnable = true;
+		ChartBoost.CacheInterstitial(DEFAULT_LOCATION);
+		ChartBoost.CacheMoreApps();
 	}
 
 	/// <summary>
@@ -175,21 +253,38 @@ public class IOSChartBoostProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 
 	public bool ShowAd()
 	{
-		return false;
+		return ShowAdWithLocation(DEFAULT_LOCATION);
 	}
 
 	public bool ShowAd(AdType type)
 	{
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames()
 	{
-		return false;
+		if(!isProviderEnable)
+		{
+			return false;
+		}
+		isAdShow = true;
+		if(getMoreGamesWithLocation)
+		{
+			ChartBoost.ShowMoreApps(moreGamesLocation);
+		}
+		else
+		{
+			ChartBoost.ShowMoreApps();
+		}
+		return true;
 	}
 
+	/// <summary>
+	/// ChartBoost has no banners.
+	/// </summary>
 	public bool ShowBanner(BannerPosition bannerPosition)
 	{
+		OnBannerNotShown();
 		return false;
 	}
 
@@ -198,75 +293,119 @@ public class IOSChartBoostProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 		return false;
 	}
 
+	/// <summary>
+	/// Custom ads are ChartBoost in-play ads, cached per location.
+	/// </summary>
 	public bool PrepareCustomAd()
 	{
-		return false;
+		return PrepareCustomAd(DEFAULT_LOCATION);
 	}
 
 	public bool PrepareCustomAd(string location)
 	{
-		return false;
+		ChartBoost.CacheInPlay(location);
+		return true;
 	}
 
 	public bool HavePreparedCustomAd()
 	{
-		return false;
+		return HavePreparedCustomAd(DEFAULT_LOCATION);
 	}
 
 	public bool HavePreparedCustomAd(string location)
 	{
-		return false;
+		return customAdIds.ContainsKey(location) && customAdIds[location].Count > 0;
 	}
 
 	public bool ShowCustomAd()
 	{
-		return false;
+		return ShowCustomAd(DEFAULT_LOCATION);
 	}
 
 	public bool ShowCustomAd(string location)
 	{
-		return false;
+		if(!HavePreparedCustomAd(location))
+		{
+			OnFailShowCustomAd();
+			return false;
+		}
+		customAdIds[location].RemoveAt(0);
+		ChartBoost.ShowInPlay(location);
+		return true;
 	}
 
 	public bool ShowAdWithLocation(string location)
 	{
-		return false;
+		if(!isProviderEnable)
+		{
+			return false;
+		}
+		isAdShow = true;
+		ChartBoost.ShowInterstitial(location);
+		return true;
 	}
 
 	public bool ShowMoreGamesWithLocation(string location)
 	{
-		return false;
+		getMoreGamesWithLocation = true;
+		moreGamesLocation = location;
+		return ShowMoreGames();
 	}
 
 	private void didCacheInPlayInterestitial(string ad)
 	{
+		if(!customAdIds.ContainsKey(ad))
+		{
+			customAdIds[ad] = new List<string>();
+		}
+		customAdIds[ad].Add(ad);
+		OnCompletePreparedCustomAd(ad);
 	}
 
 	private void failToCacheInPlayInterestitial(string location)
 	{
+		OnFailPrepareCustomAd(location);
 	}
 
 	private void didShowInPlayInterestitial(string link)
 	{
+		OnCompleteShowCustomAd();
 	}
 
 	private void failToShowInPlayInterestitial()
 	{
+		OnFailShowCustomAd();
 	}
 
 	private void OnCompletePreparedCustomAd(string location)
 	{
+		if(CompletePrepareCustomAdEvent != null)
+		{
+			CompletePrepareCustomAdEvent(location);
+		}
 	}
 
 	private void OnFailPrepareCustomAd(string location)
 	{
+		if(FailPrepareCustomAdEvent != null)
+		{
+			FailPrepareCustomAdEvent(location);
+		}
 	}
 
 	private void OnCompleteShowCustomAd()
 	{
+		if(CompleteShowCustomAdEvent != null)
+		{
+			CompleteShowCustomAdEvent();
+		}
 	}
 
 	private void OnFailShowCustomAd()
 	{
+		if(FailShowCustomAdEvent != null)
+		{
+			FailShowCustomAdEvent();
+		}
 	}
 }

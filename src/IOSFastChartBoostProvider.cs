@@ -61,26 +61,50 @@ public class IOSFastChartBoostProvider : MonoBehaviour, IAdsProvider
 
 	private void OnDisableAllTouches()
 	{
+		if(DisableAllTouchesEvent != null)
+		{
+			DisableAllTouchesEvent();
+		}
 	}
 
 	private void OnEnableAllTouches()
 	{
+		if(EnableAllTouchesEvent != null)
+		{
+			EnableAllTouchesEvent();
+		}
 	}
 
 	private void OnFalseBackFromBackground()
 	{
+		if(isProviderEnable && FalseBackFromBackgroundEvent != null)
+		{
+			FalseBackFromBackgroundEvent();
+		}
 	}
 
 	private void OnAdFail()
 	{
+		if(isProviderEnable && AdFailEvent != null)
+		{
+			AdFailEvent();
+		}
 	}
 
 	private void OnEndOfAd()
 	{
+		if(isProviderEnable && EndOfAdEvent != null)
+		{
+			EndOfAdEvent();
+		}
 	}
 
 	private void OnEndOfMoreGames()
 	{
+		if(isProviderEnable && EndOfMoreGamesEvent != null)
+		{
+			EndOfMoreGamesEvent();
+		}
 	}
 
 	/// <summary>
@@ -91,6 +115,7 @@ public class IOSFastChartBoostProvider : MonoBehaviour, IAdsProvider
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(Transform parent, string[] ids)
 	{
+		Initialize(ids);
 	}
 
 	/// <summary>
@@ -100,26 +125,54 @@ public class IOSFastChartBoostProvider : MonoBehaviour, IAdsProvider
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(string[] ids)
 	{
+		skin = Resources.Load("Ads/FastAdSkin", typeof(GUISkin)) as GUISkin;
+		chartBoost = GetComponent<IOSChartBoostProvider>();
+		if(chartBoost == null)
+		{
+			chartBoost = gameObject.AddComponent<IOSChartBoostProvider>();
+			chartBoost.Initialize(ids);
+		}
+		chartBoost.AdFailEvent += OnAdFail;
+		chartBoost.EndOfMoreGamesEvent += OnEndOfMoreGames;
+		LoadCross();
+		LoadAd();
+		isProviderEnable = true;
 	}
 
+	/// <summary>
+	/// The ad covers the middle of the screen.
+	/// </summary>
 	private void SetTexCords()
 	{
+		TexCords = new Rect(Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.8f);
 	}
 
+	/// <summary>
+	/// The cross sits on the ad's top right corner.
+	/// </summary>
 	private void SetCrossPos()
 	{
+		float size = Screen.height * 0.1f;
+		CrossPos = new Rect(TexCords.xMax - size / 2, TexCords.y - size / 2, size, size);
 	}
 
 	private void LoadCross()
 	{
+		TexCross = new Texture2D[] { Resources.Load("Ads/FastAdCross") as Texture2D };
+		ChartBoostCross = TexCross[Random.Range(0, TexCross.Length)];
 	}
 
 	private void LoadAd()
 	{
+		Tex = new Texture2D[] { Resources.Load("Ads/FastAd") as Texture2D };
+		ChartBoostTex = Tex[Random.Range(0, Tex.Length)];
+		isCached = ChartBoostTex != null;
 	}
 
 	private void ClearTex()
 	{
+		ChartBoostTex = null;
+		isCached = false;
 	}
 
 	/// <summary>
@@ -127,6 +180,19 @@ public class IOSFastChartBoostProvider : MonoBehaviour, IAdsProvider
 	/// </summary>
 	private void OnGUI()
 	{
+		if(showAd)
+		{
+			GUI.skin = skin;
+			GUI.DrawTexture(TexCords, ChartBoostTex, ScaleMode.ScaleToFit);
+			if(GUI.Button(CrossPos, ChartBoostCross))
+			{
+				showAd = isAdShow = false;
+				ClearTex();
+				LoadAd();
+				OnEnableAllTouches();
+				OnEndOfAd();
+			}
+		}
 	}
 
 	public bool IsProviderEnable
@@ -160,17 +226,25 @@ public class IOSFastChartBoostProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowAd()
 	{
-		return false;
+		if(!isProviderEnable || !isCached)
+		{
+			return false;
+		}
+		SetTexCords();
+		SetCrossPos();
+		showAd = isAdShow = true;
+		OnDisableAllTouches();
+		return true;
 	}
 
 	public bool ShowAd(AdType type)
 	{
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames()
 	{
-		return false;
+		return isProviderEnable && chartBoost.ShowMoreGames();
 	}
 
 	public bool ShowBanner(BannerPosition bannerPosition)

@@ -58,34 +58,66 @@ public class IOSFastRevmobProvider : MonoBehaviour, IAdsProvider
 
 	private void OnDisableAllTouches()
 	{
+		if(DisableAllTouchesEvent != null)
+		{
+			DisableAllTouchesEvent();
+		}
 	}
 
 	private void OnEnableAllTouches()
 	{
+		if(EnableAllTouchesEvent != null)
+		{
+			EnableAllTouchesEvent();
+		}
 	}
 
 	private void OnFalseBackFromBackground()
 	{
+		if(isProviderEnable && FalseBackFromBackgroundEvent != null)
+		{
+			FalseBackFromBackgroundEvent();
+		}
 	}
 
 	private void OnAdFail()
 	{
+		if(isProviderEnable && AdFailEvent != null)
+		{
+			AdFailEvent();
+		}
 	}
 
 	private void OnEndOfAd()
 	{
+		if(isProviderEnable && EndOfAdEvent != null)
+		{
+			EndOfAdEvent();
+		}
 	}
 
 	private void OnEndOfMoreGames()
 	{
+		if(isProviderEnable && EndOfMoreGamesEvent != null)
+		{
+			EndOfMoreGamesEvent();
+		}
 	}
 
 	private void OnBannerHide()
 	{
+		if(isProviderEnable && BannerHideEvent != null)
+		{
+			BannerHideEvent();
+		}
 	}
 
 	private void OnBannerNotShown()
 	{
+		if(isProviderEnable && BannerIsNotShownEvent != null)
+		{
+			BannerIsNotShownEvent();
+		}
 	}
 
 	/// <summary>
@@ -96,6 +128,7 @@ public class IOSFastRevmobProvider : MonoBehaviour, IAdsProvider
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(Transform parent, string[] ids)
 	{
+		Initialize(ids);
 	}
 
 	/// <summary>
@@ -105,26 +138,48 @@ public class IOSFastRevmobProvider : MonoBehaviour, IAdsProvider
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(string[] ids)
 	{
+		skin = Resources.Load("Ads/FastAdSkin", typeof(GUISkin)) as GUISkin;
+		revmob = RevMob.start();
+		banner = revmob.CreateBanner();
+		LoadCross();
+		LoadAd();
+		isProviderEnable = true;
 	}
 
+	/// <summary>
+	/// The ad covers the middle of the screen.
+	/// </summary>
 	private void SetTexCords()
 	{
+		TexCords = new Rect(Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.8f);
 	}
 
+	/// <summary>
+	/// The cross sits on the ad's top right corner.
+	/// </summary>
 	private void SetCrossPos()
 	{
+		float size = Screen.height * 0.1f;
+		CrossPos = new Rect(TexCords.xMax - size / 2, TexCords.y - size / 2, size, size);
 	}
 
 	private void LoadCross()
 	{
+		TexCross = new Texture2D[] { Resources.Load("Ads/FastAdCross") as Texture2D };
+		RevMobCross = TexCross[Random.Range(0, TexCross.Length)];
 	}
 
 	private void LoadAd()
 	{
+		Tex = new Texture2D[] { Resources.Load("Ads/FastAd") as Texture2D };
+		RevMobTex = Tex[Random.Range(0, Tex.Length)];
+		isCached = RevMobTex != null;
 	}
 
 	private void ClearTex()
 	{
+		RevMobTex = null;
+		isCached = false;
 	}
 
 	/// <summary>
@@ -132,6 +187,19 @@ public class IOSFastRevmobProvider : MonoBehaviour, IAdsProvider
 	/// </summary>
 	private void OnGUI()
 	{
+		if(showAd)
+		{
+			GUI.skin = skin;
+			GUI.DrawTexture(TexCords, RevMobTex, ScaleMode.ScaleToFit);
+			if(GUI.Button(CrossPos, RevMobCross))
+			{
+				showAd = isAdShow = false;
+				ClearTex();
+				LoadAd();
+				OnEnableAllTouches();
+				OnEndOfAd();
+			}
+		}
 	}
 
 	/// <summary>
@@ -168,12 +236,20 @@ public class IOSFastRevmobProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowAd()
 	{
-		return false;
+		if(!isProviderEnable || !isCached)
+		{
+			return false;
+		}
+		SetTexCords();
+		SetCrossPos();
+		showAd = isAdShow = true;
+		OnDisableAllTouches();
+		return true;
 	}
 
 	public bool ShowAd(AdType type)
 	{
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames()
@@ -183,11 +259,20 @@ public class IOSFastRevmobProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowBanner(BannerPosition bannerPosition)
 	{
-		return false;
+		if(!isProviderEnable)
+		{
+			return false;
+		}
+		banner.ShowBanner();
+		isBannerShow = true;
+		return true;
 	}
 
 	public bool HideBanner()
 	{
-		return false;
+		banner.Hide();
+		isBannerShow = false;
+		OnBannerHide();
+		return true;
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// What the iOS device supports.
@@ -6,10 +7,10 @@ using System;
 public static class IOSHardwareSupportService
 {
 	/// <summary>
-	/// Version of iOS the game runs on; 0.0 when it is not known.
+	/// Version of iOS the game runs on; 0.0 off a device.
 	/// </summary>
 	public static Version GetIosVerstion()
 	{
-		return new Version(0, 0);
+		return new Version(PlistAndAppVerReader.GetOSVersion().ToString("0.0", CultureInfo.InvariantCulture));
 	}
 }

@@ -25,46 +25,77 @@ public class IOSHeyZapProvider : MonoBehaviour, IAdsProvider
 
 	private void OnFalseBackFromBackground()
 	{
+		if(isProviderEnable && FalseBackFromBackgroundEvent != null)
+		{
+			FalseBackFromBackgroundEvent();
+		}
 	}
 
 	private void OnAdFail()
 	{
+		if(isProviderEnable && AdFailEvent != null)
+		{
+			AdFailEvent();
+		}
 	}
 
 	private void OnEndOfAd()
 	{
+		if(isProviderEnable && EndOfAdEvent != null)
+		{
+			EndOfAdEvent();
+		}
 	}
 
 	private void OnEndOfMoreGames()
 	{
+		if(isProviderEnable && EndOfMoreGamesEvent != null)
+		{
+			EndOfMoreGamesEvent();
+		}
 	}
 
 	private void OnBannerHide()
 	{
+		if(isProviderEnable && BannerHideEvent != null)
+		{
+			BannerHideEvent();
+		}
 	}
 
 	private void OnBannerNotShown()
 	{
+		if(isProviderEnable && BannerIsNotShownEvent != null)
+		{
+			BannerIsNotShownEvent();
+		}
 	}
 
 	/// <summary>
 	/// Initialize the specified parent and ids.
-	/// ids[0] = ""
+	/// ids[0] = publisher id
 	/// </summary>
 	/// <param name="parent">Parent.</param>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(Transform parent, string[] ids)
 	{
+		Initialize(ids);
 	}
 
 	/// <summary>
 	/// Initialize the specified ids.
-	/// ids[0] = ""
+	/// ids[0] = publisher id
 	/// </summary>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(string[] ids)
 	{
+		HeyZap.Start(ids[0]);
+		HeyZap.AdStateChanged += HandleAdState;
+		isProviderEnable = true;
+		HeyZap.Fetch(AD_TAG);
 	}
+
+	const string AD_TAG = "default";
 
 	/// <summary>
 	/// Switches the provider on or off.
@@ -100,12 +131,18 @@ public class IOSHeyZapProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowAd()
 	{
-		return false;
+		if(!isProviderEnable || !isCached)
+		{
+			return false;
+		}
+		isAdShow = true;
+		HeyZap.Show(AD_TAG);
+		return true;
 	}
 
 	public bool ShowAd(AdType type)
 	{
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames()
@@ -113,8 +150,12 @@ public class IOSHeyZapProvider : MonoBehaviour, IAdsProvider
 		return false;
 	}
 
+	/// <summary>
+	/// HeyZap has no banners.
+	/// </summary>
 	public bool ShowBanner(BannerPosition bannerPosition)
 	{
+		OnBannerNotShown();
 		return false;
 	}
 
@@ -129,5 +170,28 @@ public class IOSHeyZapProvider : MonoBehaviour, IAdsProvider
 	/// </summary>
 	private void HandleAdState(string adState, string tag)
 	{
+		switch(adState)
+		{
+		case "available":
+			isCached = true;
+			break;
+		case "fetch_failed":
+			isCached = false;
+			if(isAdShow)
+			{
+				isAdShow = false;
+				OnAdFail();
+			}
+			break;
+		case "show":
+			isAdShow = true;
+			break;
+		case "hide":
+			isAdShow = false;
+			isCached = false;
+			OnEndOfAd();
+			HeyZap.Fetch(tag);
+			break;
+		}
 	}
 }

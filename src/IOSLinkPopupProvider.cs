@@ -18,6 +18,13 @@ public class IOSLinkPopupProvider : MonoBehaviour, IAdsProvider
 
 	private string[] buttons;
 
+	private string title;
+
+	private string message;
+
+	private string link;
+
+	private IOSEtceteraProvider etcetera;
 	private bool isCached;
 
 	public event AdAction FalseBackFromBackgroundEvent;
@@ -34,6 +41,8 @@ public class IOSLinkPopupProvider : MonoBehaviour, IAdsProvider
 
 	private void CheckPopupContent()
 	{
+		haveContent = !string.IsNullOrEmpty(title) && !string.IsNullOrEmpty(link) && buttons.Length > 0;
+		isCached = haveContent;
 	}
 
 	/// <summary>
@@ -41,49 +50,93 @@ public class IOSLinkPopupProvider : MonoBehaviour, IAdsProvider
 	/// </summary>
 	private void ClickButton(string button)
 	{
+		etcetera.PopupButtonClickEvent -= ClickButton;
+		isAdShow = false;
+		// The first button opens the link.
+		if(button == buttons[0])
+		{
+			Application.OpenURL(link);
+			OnFalseBackFromBackground();
+		}
+		else
+		{
+			OnEndOfAd();
+		}
 	}
 
 	private void OnFalseBackFromBackground()
 	{
+		if(isProviderEnable && FalseBackFromBackgroundEvent != null)
+		{
+			FalseBackFromBackgroundEvent();
+		}
 	}
 
 	private void OnAdFail()
 	{
+		if(isProviderEnable && AdFailEvent != null)
+		{
+			AdFailEvent();
+		}
 	}
 
 	private void OnEndOfAd()
 	{
+		if(isProviderEnable && EndOfAdEvent != null)
+		{
+			EndOfAdEvent();
+		}
 	}
 
 	private void OnEndOfMoreGames()
 	{
+		if(isProviderEnable && EndOfMoreGamesEvent != null)
+		{
+			EndOfMoreGamesEvent();
+		}
 	}
 
 	private void OnBannerHide()
 	{
+		if(isProviderEnable && BannerHideEvent != null)
+		{
+			BannerHideEvent();
+		}
 	}
 
 	private void OnBannerNotShown()
 	{
+		if(isProviderEnable && BannerIsNotShownEvent != null)
+		{
+			BannerIsNotShownEvent();
+		}
 	}
 
 	/// <summary>
 	/// Initialize the specified parent and ids.
-	/// ids[0] = ""
+	/// ids[0] = title, ids[1] = message, ids[2] = link, the rest = button labels (the first opens the link)
 	/// </summary>
 	/// <param name="parent">Parent.</param>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(Transform parent, string[] ids)
 	{
+		Initialize(ids);
 	}
 
 	/// <summary>
 	/// Initialize the specified ids.
-	/// ids[0] = ""
+	/// ids[0] = title, ids[1] = message, ids[2] = link, the rest = button labels (the first opens the link)
 	/// </summary>
 	/// <param name="ids">Identifiers.</param>
 	public void Initialize(string[] ids)
 	{
+		title = ids[0];
+		message = ids[1];
+		link = ids[2];
+		buttons = new string[ids.Length - 3];
+		System.Array.Copy(ids, 3, buttons, 0, buttons.Length);
+		isProviderEnable = true;
+		CheckPopupContent();
 	}
 
 	/// <summary>
@@ -118,14 +171,25 @@ public class IOSLinkPopupProvider : MonoBehaviour, IAdsProvider
 		return new AdType[] { AdType.fullscreen };
 	}
 
+	/// <summary>
+	/// The popup is shown by the scene's IOSEtceteraProvider.
+	/// </summary>
 	public bool ShowAd()
 	{
-		return false;
+		etcetera = (IOSEtceteraProvider)FindObjectOfType(typeof(IOSEtceteraProvider));
+		if(!isProviderEnable || !isCached || etcetera == null)
+		{
+			return false;
+		}
+		isAdShow = true;
+		etcetera.PopupButtonClickEvent += ClickButton;
+		etcetera.ShowPopup(title, message, buttons);
+		return true;
 	}
 
 	public bool ShowAd(AdType type)
 	{
-		return false;
+		return ShowAd();
 	}
 
 	public bool ShowMoreGames()

@@ -22,14 +22,25 @@ public partial class IOSMdotMProvider
         return new AdType[] { AdType.fullscreen };
     }
 
+    /// <summary>
+    /// Without a loaded interstitial a new one is requested and nothing is shown.
+    /// </summary>
     public bool ShowAd()
     {
-        return false;
+        if(!isProviderEnable || !isCached)
+        {
+            MdotM.LoadInterstitial();
+            return false;
+        }
+        isAdShow = true;
+        MdotM.ShowInterstitial();
+        OnShowAd();
+        return true;
     }
 
     public bool ShowAd(AdType type)
     {
-        return false;
+        return ShowAd();
     }
 
     public bool ShowMoreGames()
@@ -39,12 +50,21 @@ public partial class IOSMdotMProvider
 
     public bool ShowBanner(BannerPosition bannerPosition)
     {
-        return false;
+        if(!isProviderEnable)
+        {
+            return false;
+        }
+        isBannerShow = true;
+        MdotM.ShowBanner();
+        return true;
     }
 
     public bool HideBanner()
     {
-        return false;
+        MdotM.HideBanner();
+        isBannerShow = false;
+        OnBannerHide();
+        return true;
     }
 
     void Log(string message)

@@ -181,6 +181,8 @@ public partial class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     void ShowBannerFail(string text)
     {
         Log("IOSMdotMProvider ShowBannerFail: " + text);
+        isBannerShow = false;
+        OnBannerNotShown();
     }
     /// <summary>
     /// A failed load clears the cache flag so the next request does not assume an interstitial is
@@ -216,6 +218,7 @@ public partial class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     void AdClose()
     {
         isCached = false;
+        isAdShow = false;
         if(isProviderEnable && endOfAdEvent != null)
         {
             endOfAdEvent();
@@ -234,11 +237,13 @@ public partial class IOSMdotMProvider : MonoBehaviour, IAdsProvider
     }
 
     /// <summary>
-    /// The ids and parent are ignored; the call only enables event delivery.
+    /// ids[0] is the MdotM app id; an interstitial is loaded at once.
     /// </summary>
     public void Initialize(Transform parent, string[] ids)
     {
+        MdotM.Init(gameObject, ids[0]);
         isProviderEnable = true;
+        MdotM.LoadInterstitial();
     }
     public void Initialize(string[] ids)
     {
@@ -254,8 +259,16 @@ public partial class IOSMdotMProvider : MonoBehaviour, IAdsProvider
         set { isProviderEnable = value; }
     }
     
+    /// <summary>
+    /// Back in the app, any ad is gone and a new interstitial is loaded.
+    /// </summary>
     void OnApplicationPause(bool pause)
     {
+        if(!pause)
+        {
+            isAdShow = false;
+            MdotM.LoadInterstitial();
+        }
     }
 
 }

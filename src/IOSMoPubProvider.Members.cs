@@ -37,14 +37,27 @@ public partial class IOSMoPubProvider
         return false;
     }
 
+    /// <summary>
+    /// MoPub serves banners only.
+    /// </summary>
     public bool ShowBanner(BannerPosition bannerPosition)
     {
-        return false;
+        if(!isProviderEnable)
+        {
+            return false;
+        }
+        lastPosition = bannerPosition;
+        isBannerShow = true;
+        MoPub.ShowBanner();
+        return true;
     }
 
     public bool HideBanner()
     {
-        return false;
+        MoPub.HideBanner();
+        isBannerShow = false;
+        OnBannerHide();
+        return true;
     }
 
     void Log(string message)

@@ -180,13 +180,18 @@ public partial class IOSMoPubProvider : MonoBehaviour, IAdsProvider
     void ShowBannerFail(string text)
     {
         Log("IOSMoPubProvider ShowBannerFail: " + text);
+        isBannerShow = false;
+        OnBannerNotShown();
     }
 
     /// <summary>
-    /// Only turns delivery on; the ids and parent are not stored.
+    /// ids[0] is the ad unit id of the banner.
     /// </summary>
     public void Initialize(Transform parent, string[] ids)
     {
+        this.ids = ids;
+        adUnitId = ids[0];
+        MoPub.Init(gameObject, adUnitId);
         isProviderEnable = true;
     }
     public void Initialize(string[] ids)

@@ -1,7 +1,11 @@
 using UnityEngine;
+using PlayHaven;
 
 public partial class IOSPlayHavenProvider
 {
+    const string AD_PLACEMENT = "ad";
+    const string MORE_GAMES_PLACEMENT = "more_games";
+
     public bool IsCached
     {
         get { return isCached; }
@@ -24,17 +28,40 @@ public partial class IOSPlayHavenProvider
 
     public bool ShowAd()
     {
-        return false;
+        return ShowContent(AD_PLACEMENT, PlayHavenKeys.BaseToken, PlayHavenKeys.BaseSecret, false);
     }
 
     public bool ShowAd(AdType type)
     {
-        return false;
+        return ShowAd();
     }
 
     public bool ShowMoreGames()
     {
-        return false;
+        return ShowContent(MORE_GAMES_PLACEMENT, PlayHavenKeys.MoreGamesToken, PlayHavenKeys.MoreGamesSecret, true);
+    }
+
+    /// <summary>
+    /// Cross promotion content of the placement (IOSXPromoPlayHavenProvider).
+    /// </summary>
+    public bool ShowCrossPromotion(string placement, bool moreGames)
+    {
+        isCrossPromotion = ShowContent(placement, PlayHavenKeys.CrossPromotionToken, PlayHavenKeys.CrossPromotionSecret, moreGames);
+        return isCrossPromotion;
+    }
+
+    bool ShowContent(string placement, string token, string secret, bool moreGames)
+    {
+        if(!isProviderEnable)
+        {
+            return false;
+        }
+        PlayHavenManager.Token = token;
+        PlayHavenManager.Secret = secret;
+        isAdShow = true;
+        isMoreGames = moreGames;
+        PlayHavenManager.ContentRequest(placement);
+        return true;
     }
 
     public bool ShowBanner(BannerPosition bannerPosition)

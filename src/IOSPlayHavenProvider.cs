@@ -29,6 +29,7 @@ public partial class IOSPlayHavenProvider : MonoBehaviour, IAdsProvider
     /// Static so the handler is shared by all instances and lives as long as the type.
     /// </summary>
     static RequestCompletedHandler loadHandler = onLoad;
+    static IOSPlayHavenProvider instance;
     
     public event AdAction FalseBackFromBackgroundEvent
     {
@@ -159,11 +160,18 @@ public partial class IOSPlayHavenProvider : MonoBehaviour, IAdsProvider
     }
 
     /// <summary>
-    /// Arguments are ignored; only event delivery is enabled.
+    /// Tokens and secrets come from PlayHavenKeys; the ad content is preloaded.
     /// </summary>
     public void Initialize(Transform parent, string[] ids)
     {
+        instance = this;
+        PlayHavenManager.Token = PlayHavenKeys.BaseToken;
+        PlayHavenManager.Secret = PlayHavenKeys.BaseSecret;
+        PlayHavenManager.OnRequestCompleted += loadHandler;
+        PlayHavenManager.OnErrorContentRequest += PlayHaven_RequestFailure;
+        PlayHavenManager.OnDismissContent += PlayHaven_RequestDismissed;
         isProviderEnable = true;
+        PlayHavenManager.ContentPreloadRequest(AD_PLACEMENT);
     }
     public void Initialize(string[] ids)
     {
@@ -176,18 +184,33 @@ public partial class IOSPlayHavenProvider : MonoBehaviour, IAdsProvider
         set { isProviderEnable = value; }
     }
     
-    /// <summary>
-    /// Empty, so failed or dismissed requests raise no event here.
-    /// </summary>
     void PlayHaven_RequestFailure(int requesrId, Error error)
     {
-        
+        isCached = false;
+        if(isAdShow)
+        {
+            isAdShow = isMoreGames = isCrossPromotion = false;
+            OnAdFail();
+        }
     }
     void PlayHaven_RequestDismissed(int requesrId, DismissType dismissType)
     {
+        isAdShow = false;
+        isCached = false;
+        if(isMoreGames)
+        {
+            OnEndOfMoreGames();
+        }
+        else
+        {
+            OnEndOfAd();
+        }
+        isMoreGames = isCrossPromotion = false;
+        PlayHavenManager.ContentPreloadRequest(AD_PLACEMENT);
     }
     
     static void onLoad(int requesrId)
     {
+        instance.isCached = true;
     }
 }

@@ -22,6 +22,18 @@ public class IOSPluginManager : PlatformPluginManager
         {"TapjoyProvider", new string[] {"YOUR_TAPJOY_APP_ID"}}
     };
 
+    // The class of each provider name
+    Dictionary<string, string> providerClass = new Dictionary<string, string>
+    {
+        {"MoPubProvider", "IOSMoPubProvider"},
+        {"MdotMProvider", "IOSMdotMProvider"},
+        {"RevmobProvider", "IOSRevmobProvider"},
+        {"AppLovinProvider", "IOSAppLovinProvider"},
+        {"PlayHavenProvider", "IOSPlayHavenProvider"},
+        {"TapjoyProvider", "IOSTapjoyProvider"},
+        {"CrossRevmobProvider", "IOSRevmobProvider"},
+        {"CrossSmallRevmobProvider", "IOSSmallRevmobProvider"}
+    };
     GameCenterProvider gameCenter;
     StoreKitProvider storeKit;
     IOSEtceteraProvider etcetera;
@@ -48,7 +60,10 @@ public class IOSPluginManager : PlatformPluginManager
     List<string> adProviders;
     Dictionary<string, string[]> customProviders = new Dictionary<string, string[]>();
     
-    void Start()
+    /// <summary>
+    /// Creates the native plugins and hooks their events; Initialize calls it before OnXmlIsReady uses them.
+    /// </summary>
+    void InitPlugins()
     {
         if(storeKit == null)
         {
@@ -79,7 +94,10 @@ public class IOSPluginManager : PlatformPluginManager
             Log("[IOSPluginManager] LeaderBoardWorldRankUpdatedEvent");
             OnGetWorldRankSucesfull(rank);
         };
-
+        gameCenter.GetWorldRankFailEvent += delegate()
+        {
+            OnGetWorldRankFail();
+        };
         gameCenter.ScoreSendedEvent += delegate(string leaderboardId, long score)
         {
             if(ScoreSendedEvent != null)
@@ -133,6 +151,11 @@ public class IOSPluginManager : PlatformPluginManager
         {
             RestoreSemafor();
         };
+        etcetera.PromptWithOneFieldFinishedEvent += OnPomptFinished;
+        etcetera.PromptWithTwoFieldFinishedEvent += OnPomptFinished;
+        etcetera.PromptCancelledEvent += OnPomptCancelled;
+        etcetera.UpdatePopupFinnishedEvent += OnUpdatePopupFinnished;
+        etcetera.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
     }
     void Update()
     {
@@ -140,9 +163,11 @@ public class IOSPluginManager : PlatformPluginManager
     public override void Initialize()
     {
         Log("[IOSPluginManager] Initialize");
+        InitPlugins();
         InitProviders();
         InitPlist();
         OnXmlIsReady();
+        base.Initialize();
     }
     public override void ShowBanner(BannerParameters bannerParameters)
     {
@@ -292,8 +317,54 @@ public class IOSPluginManager : PlatformPluginManager
             etcetera.ShowPrompt(title, message, placeHolders, autocomplete);
         }
     }
+    /// <summary>
+    /// Only when the store's version (newVersion) is newer than this one (version_sekvence).
+    /// </summary>
     public override void ShowUpdatePopup()
     {
+        int[] onAppstore = VersionParts(remoteParameters["newVersion"]);
+        int[] actual = VersionParts(remoteParameters["version_sekvence"]);
+        for(int i = 0; i < Math.Max(onAppstore.Length, actual.Length); i++)
+        {
+            int a = i < onAppstore.Length ? onAppstore[i] : 0;
+            int b = i < actual.Length ? actual[i] : 0;
+            if(a != b)
+            {
+                if(a > b && etcetera != null)
+                {
+                    etcetera.ShowUpdatePopup(remoteParameters["newVersion"], remoteParameters["updateMessage"]);
+                }
+                return;
+            }
+        }
+    }
+    public override bool ShowMailComposer(string toAddress, string subject, string text, bool isHTML)
+    {
+        return etcetera != null && etcetera.ShowMailComposer(toAddress, subject, text, isHTML);
+    }
+    public override bool ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML)
+    {
+        return etcetera != null && etcetera.ShowMailComposerWithAttachment(filePathToAttachment, attachmentMimeType, attachmentFilename, toAddress, subject, body, isHTML);
+    }
+    public override bool IsAchievementReached(string achievementId)
+    {
+        return gameCenter != null && gameCenter.IsAchievementReached(achievementId);
+    }
+    public override string GetGameCenterPlayerName()
+    {
+        return gameCenter != null ? gameCenter.PlayerName : null;
+    }
+    public override bool IsSocialGamingSignedIn()
+    {
+        return gameCenter != null && gameCenter.IsSignedIn;
+    }
+    protected override bool TryShowAd(Ad ad)
+    {
+        return actualAd != null && actualAd.Provider.ShowAd();
+    }
+    protected override bool TryShowMoreGames(Ad ad)
+    {
+        return actualMoreGames != null && actualMoreGames.Provider.ShowMoreGames();
     }
     public override void GetChallengeCounts()
     {
@@ -309,6 +380,7 @@ public class IOSPluginManager : PlatformPluginManager
     }
     public override void OnApplicationPause(bool pause)
     {
+        base.OnApplicationPause(pause);
         if(pause)
         {
             BlockBackFromBackground();
@@ -334,9 +406,16 @@ public class IOSPluginManager : PlatformPluginManager
         }
     }
 
+    /// <summary>
+    /// A pause while an ad or a native window is on screen was caused by it, so the coming resume
+    /// is not a back from background.
+    /// </summary>
     void BlockBackFromBackground()
     {
-        
+        if(!adShowed.Blocked && (backgroundSemafor != null || (actualAd != null && actualAd.Provider.IsAdShowed)))
+        {
+            OnFalseBackFromBackground();
+        }
     }
 
     void OnXmlIsReady()
@@ -346,6 +425,7 @@ public class IOSPluginManager : PlatformPluginManager
         storeKit.initPlugin();
         if(propeller.IsSupported())
         {
+            GetChallengeCounts();
         }
     }
     
@@ -518,7 +598,7 @@ public class IOSPluginManager : PlatformPluginManager
             bundle.Add(new KeyValuePair<string, string[]>(adProviders[i], providerKey[adProviders[i]])); 
             
             GameObject go = new GameObject("[" + adProviders[i] + "]");
-            adProvidersComponents.Add(adProviders[i], (IAdsProvider)go.AddComponent(adProviders[i]));
+            adProvidersComponents.Add(adProviders[i], (IAdsProvider)go.AddComponent(providerClass[adProviders[i]]));
             adProvidersComponents[adProviders[i]].Initialize((Transform)transform, providerKey[adProviders[i]]);
         }
         foreach(KeyValuePair<string, string[]> currentProvider in customProviders)
@@ -526,7 +606,7 @@ public class IOSPluginManager : PlatformPluginManager
             if(currentProvider.Value.Length > 0)
             { 
                 GameObject go = new GameObject("[" + currentProvider.Key + "]");
-                adProvidersComponents.Add(currentProvider.Key, (IAdsProvider)go.AddComponent(currentProvider.Key));
+                adProvidersComponents.Add(currentProvider.Key, (IAdsProvider)go.AddComponent(providerClass[currentProvider.Key]));
                 adProvidersComponents[currentProvider.Key].Initialize((Transform)transform, currentProvider.Value);
             }
         }        
@@ -577,7 +657,15 @@ public class IOSPluginManager : PlatformPluginManager
         adProvidersComponents["AppLovinProvider"].EndOfMoreGamesEvent += () => { };
         adProvidersComponents["AppLovinProvider"].BannerHideEvent += () => { };
         adProvidersComponents["AppLovinProvider"].BannerIsNotShownEvent += () => { };
-        
+        foreach(Ad m in providers)
+        {
+            m.Provider.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
+            m.Provider.AdFailEvent += AdFail;
+            m.Provider.EndOfAdEvent += EndOfAd;
+            m.Provider.EndOfMoreGamesEvent += EndOfMoreGames;
+            m.Provider.BannerHideEvent += OnBannerHide;
+            m.Provider.BannerIsNotShownEvent += OnBannerIsNotShown;
+        }
         actualAd = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Fullscreen, StaticContainer.VariantActionIds.FullScreenVariant01);
         if(actualAd == null)
         {
@@ -604,11 +692,17 @@ public class IOSPluginManager : PlatformPluginManager
     }
     
     /// <summary>
-    /// The ad for the variant of the action; null when there is none.
+    /// The actual ad among those of the variant of the action (among all providers when the variant
+    /// has none); null when there is none.
     /// </summary>
     Ad FindVariantProvider(Dictionary<StaticContainer.VariantActionType, Dictionary<string, List<Ad>>> variants, StaticContainer.VariantActionType actionType, string variantId)
     {
-        return null;
+        List<Ad> ads;
+        if(variantId == null || !variants[actionType].TryGetValue(variantId, out ads) || ads.Count == 0)
+        {
+            ads = providers;
+        }
+        return ads.Find(ad => ad.IsActual);
     }
 
     void InitPlist()

@@ -159,7 +159,7 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
     /// </summary>
     public bool IsAppInstalled(string appId)
     {
-        return false;
+        return PlistAndAppVerReader.HasApp(productNames[appId]);
     }
 
     public void ShowPopup(string appId, string title, string message, string[] buttons)
@@ -175,7 +175,8 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
             popupParams.message = message;
             popupParams.buttons = buttons;
             popupParams.iconUrl = iconsUrl[appId];
-
+            PreparePopupRects(bigPopup ? 540 : 390, bigPopup ? 300 : 220, bigPopup ? 70 : 50);
+            OnDisableAllTouches();
             WWW imgRequest = new WWW(iconsUrl[appId]);
 
             // Stopping by name only affects coroutines started by name; this one is started by
@@ -277,7 +278,9 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
         float iw = iconSize * 1.4f;
         float ih = iconSize * 1.4f;
         
-        icon = new Rect(box.x + (bigPopup ? 18f : 22), box.y + (bigPopup ? 18f : 12), iw, ih);    
+        icon = new Rect(box.x + (bigPopup ? 18f : 22), box.y + (bigPopup ? 18f : 12), iw, ih);
+        // Title and message sit right of the icon.
+        label = new Rect(icon.xMax + 10, icon.y + 10, box.xMax - icon.xMax - 20, ih);    
     }
     
     void OnGUI()

@@ -198,6 +198,10 @@ public partial class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAds
     }
     void OnBannerHide()
     {
+        if(isProviderEnable && bannerHideEvent != null)
+        {
+            bannerHideEvent();
+        }
     }
 
     void OnBannerNotShown()
@@ -222,6 +226,10 @@ public partial class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAds
             {
                 MonoBehaviour.print ("AdDidReceive.Fullscreen" + revMobAdType + " show");
                 fullscreen.ShowAd();
+            }
+            else
+            {
+                isFullscreenCached = isCached = true;
             }
         }
         else
@@ -307,21 +315,22 @@ public partial class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAds
             }
             isAdShow = false;
         }
-        // More-games close raises bannerHideEvent, not endOfMoreGamesEvent.
         if (revMobAdType == StaticContainer.REMOVED_ADS_TYPE_MOREGAMES)
         {
-            if (isProviderEnable && bannerHideEvent != null)
+            if (isProviderEnable && endOfMoreGamesEvent != null)
             {
-                bannerHideEvent();
+                endOfMoreGamesEvent();
             }
             isAdShow = false;
         }
     }
     public void InstallDidReceive(string message)
     {
+        Log("InstallDidReceive " + message);
     }
     public void InstallDidFail(string message)
     {
+        Log("InstallDidFail " + message);
     }
     
     /// <summary>
@@ -357,10 +366,13 @@ public partial class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAds
     }
 
     /// <summary>
-    /// Only enables events; ids and parent are not kept.
+    /// Starts the RevMob session and caches a fullscreen; the ids are the app's RevMob ids.
     /// </summary>
     public void Initialize(Transform parent, string[] ids)
     {
+        DiscoverDeviceType();
+        revmob = RevMob.start();
+        fullscreen = revmob.CreateFullscreen();
         isProviderEnable = true;
     }
     public void Initialize(string[] ids)

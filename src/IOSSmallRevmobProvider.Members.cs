@@ -4,12 +4,12 @@ public partial class IOSSmallRevmobProvider
 {
     public bool IsCached
     {
-        get { return isCached; }
+        get { return revmobProvider.IsCached; }
     }
 
     public bool IsAdShowed
     {
-        get { return false; }
+        get { return revmobProvider.IsAdShowed; }
     }
 
     public bool IsBannerShowed
@@ -24,12 +24,12 @@ public partial class IOSSmallRevmobProvider
 
     public bool ShowAd()
     {
-        return false;
+        return ShowAd(AdType.small);
     }
 
     public bool ShowAd(AdType type)
     {
-        return false;
+        return isProviderEnable && revmobProvider.ShowAd(type);
     }
 
     public bool ShowMoreGames()

@@ -3,14 +3,10 @@ using UnityEngine;
 public partial class IOSSmallRevmobProvider : MonoBehaviour, IAdsProvider
 {
     /// <summary>
-    /// Event gate for this provider. This class never raises its own events; it only stores
-    /// subscribers.
+    /// Event gate for this provider; its events are those of the RevMob provider it shows through.
     /// </summary>
     bool isProviderEnable = false;
     IOSRevmobProvider revmobProvider;
-    /// <summary>
-    /// Unused by the members here.
-    /// </summary>
     bool isCached;
     
     AdAction falseBackFromBackgroundEvent;
@@ -99,11 +95,30 @@ public partial class IOSSmallRevmobProvider : MonoBehaviour, IAdsProvider
     }
 
     /// <summary>
-    /// The ids are ignored; the call only sets the enable flag.
+    /// Shows through the RevMob provider on this object (made with the same ids when missing) and passes on its events.
     /// </summary>
     public void Initialize(Transform parent, string[] ids)
     {
+        revmobProvider = GetComponent<IOSRevmobProvider>();
+        if(revmobProvider == null)
+        {
+            revmobProvider = gameObject.AddComponent<IOSRevmobProvider>();
+            revmobProvider.Initialize(parent, ids);
+        }
+        revmobProvider.FalseBackFromBackgroundEvent += () => Raise(falseBackFromBackgroundEvent);
+        revmobProvider.AdFailEvent += () => Raise(adFailEvent);
+        revmobProvider.EndOfAdEvent += () => Raise(endOfAdEvent);
+        revmobProvider.EndOfMoreGamesEvent += () => Raise(endOfMoreGamesEvent);
+        revmobProvider.BannerHideEvent += () => Raise(bannerHideEvent);
+        revmobProvider.BannerIsNotShownEvent += () => Raise(bannerIsNotShownEvent);
         isProviderEnable = true;
+    }
+    void Raise(AdAction action)
+    {
+        if(isProviderEnable && action != null)
+        {
+            action();
+        }
     }
     public void Initialize(string[] ids)
     {

@@ -2,14 +2,16 @@ using UnityEngine;
 
 public partial class IOSVideoAppLovinProvider
 {
+    bool isAdShow;
+
     public bool IsCached
     {
-        get { return isCached; }
+        get { return appLovin.IsVideoAdCached; }
     }
 
     public bool IsAdShowed
     {
-        get { return false; }
+        get { return isAdShow; }
     }
 
     public bool IsBannerShowed
@@ -24,12 +26,18 @@ public partial class IOSVideoAppLovinProvider
 
     public bool ShowAd()
     {
-        return false;
+        if(!isProviderEnable || !appLovin.IsVideoAdCached)
+        {
+            return false;
+        }
+        isAdShow = true;
+        appLovin.ShowVideoAd();
+        return true;
     }
 
     public bool ShowAd(AdType type)
     {
-        return false;
+        return ShowAd();
     }
 
     public bool ShowMoreGames()

@@ -110,11 +110,12 @@ public partial class IOSVideoAppLovinProvider : MonoBehaviour, IAdsProvider
             falseBackFromBackgroundEvent();
         }
     }
-    /// <summary>
-    /// These raisers are empty, so their events never fire from this class.
-    /// </summary>
     void OnAdFail()
     {
+        if (isProviderEnable && adFailEvent != null)
+        {
+            adFailEvent();
+        }
     }
 
     void OnEndOfAd()
@@ -139,15 +140,25 @@ public partial class IOSVideoAppLovinProvider : MonoBehaviour, IAdsProvider
     
     #region IAdsProvider implementation
     /// <summary>
-    /// Only the two-argument overload enables the provider; the single-argument one does nothing,
-    /// so calling it leaves events silenced.
+    /// Plays through the AppLovin provider of the scene (made with the same ids when missing) and
+    /// caches a video.
     /// </summary>
     public void Initialize(Transform parent, string[] ids)
     {
+        appLovin = (IOSAppLovinProvider)FindObjectOfType(typeof(IOSAppLovinProvider));
+        if(appLovin == null)
+        {
+            appLovin = gameObject.AddComponent<IOSAppLovinProvider>();
+            appLovin.Initialize(ids);
+        }
+        appLovin.EndOfAdEvent += () => { if(isAdShow) { isAdShow = false; OnEndOfAd(); } };
+        appLovin.AdFailEvent += () => { if(isAdShow) { isAdShow = false; OnAdFail(); } };
         isProviderEnable = true;
+        appLovin.CacheVideoAd();
     }
     public void Initialize(string[] ids)
     {
+		Initialize(transform, ids);
     }
     public bool IsProviderEnable
     {

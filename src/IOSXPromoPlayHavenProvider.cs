@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Implements both provider interfaces, but every handler and both Initialize overloads have
-/// empty bodies, so no event is ever raised from this class.
+/// PlayHaven cross promotion by location, shown through the PlayHaven provider of the scene,
+/// whose events it passes on.
 /// </summary>
 public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocationAdsProvider
 {
@@ -19,43 +19,73 @@ public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocation
     
     private void OnFalseBackFromBackground()
     {
-
+        if(isProviderEnable && FalseBackFromBackgroundEvent != null)
+        {
+            FalseBackFromBackgroundEvent();
+        }
     }
 
     private void OnAdFail()
     {
-
+        if(isProviderEnable && AdFailEvent != null)
+        {
+            AdFailEvent();
+        }
     }
 
     private void OnEndOfAd()
     {
-
+        if(isProviderEnable && EndOfAdEvent != null)
+        {
+            EndOfAdEvent();
+        }
     }
 
     private void OnEndOfMoreGames()
     {
-
+        if(isProviderEnable && EndOfMoreGamesEvent != null)
+        {
+            EndOfMoreGamesEvent();
+        }
     }
 
     private void OnBannerHide()
     {
-
+        if(isProviderEnable && BannerHideEvent != null)
+        {
+            BannerHideEvent();
+        }
     }
 
     private void OnBannerNotShown()
     {
-
+        if(isProviderEnable && BannerIsNotShownEvent != null)
+        {
+            BannerIsNotShownEvent();
+        }
     }
     
     public void Initialize(Transform parent, string[] ids)
     {
-
+        playHaven = (IOSPlayHavenProvider)FindObjectOfType(typeof(IOSPlayHavenProvider));
+        if(playHaven == null)
+        {
+            playHaven = gameObject.AddComponent<IOSPlayHavenProvider>();
+            playHaven.Initialize(parent, ids);
+        }
+        playHaven.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
+        playHaven.AdFailEvent += OnAdFail;
+        playHaven.EndOfAdEvent += OnEndOfAd;
+        playHaven.EndOfMoreGamesEvent += OnEndOfMoreGames;
+        isProviderEnable = true;
     }
 
     public void Initialize(string[] ids)
     {
-
+        Initialize(transform, ids);
     }
+
+    const string CROSS_PROMOTION_PLACEMENT = "cross_promotion";
 
     /// <summary>
     /// Switches the provider on or off.
@@ -71,12 +101,12 @@ public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocation
 
     public bool IsCached
     {
-        get { return isCached; }
+        get { return playHaven.IsCached; }
     }
 
     public bool IsAdShowed
     {
-        get { return false; }
+        get { return playHaven.IsAdShowed; }
     }
 
     public bool IsBannerShowed
@@ -91,17 +121,17 @@ public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocation
 
     public bool ShowAd()
     {
-        return false;
+        return ShowAdWithLocation(CROSS_PROMOTION_PLACEMENT);
     }
 
     public bool ShowAd(AdType type)
     {
-        return false;
+        return ShowAd();
     }
 
     public bool ShowMoreGames()
     {
-        return false;
+        return ShowMoreGamesWithLocation(CROSS_PROMOTION_PLACEMENT);
     }
 
     public bool ShowBanner(BannerPosition bannerPosition)
@@ -116,11 +146,11 @@ public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocation
 
     public bool ShowAdWithLocation(string location)
     {
-        return false;
+        return isProviderEnable && playHaven.ShowCrossPromotion(location, false);
     }
 
     public bool ShowMoreGamesWithLocation(string location)
     {
-        return false;
+        return isProviderEnable && playHaven.ShowCrossPromotion(location, true);
     }
 }

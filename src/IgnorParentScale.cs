@@ -11,7 +11,13 @@ public class IgnorParentScale : MonoBehaviour
         enabled = false;
     }
 
+    /// <summary>
+    /// Cancels the parent's scale, so this object's world scale is 1.
+    /// </summary>
     private void Update()
     {
+        if ( transform.parent == null ) return;
+        Vector3 parentScale = transform.parent.lossyScale;
+        transform.localScale = new Vector3( 1 / parentScale.x, 1 / parentScale.y, 1 / parentScale.z );
     }
 }

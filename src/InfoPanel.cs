@@ -44,9 +44,22 @@ public class InfoPanel : MonoBehaviour {
     /// </summary>
     public void LoadCarInfo(VehicleType type, GameDifficulty mode)
     {
+        foreach (InfoPanel.VehicleInfo info in vehicleInfos)
+        {
+            if (info.carType == type && info.gameMode == mode)
+            {
+                ApplyInfo(info);
+                return;
+            }
+        }
     }
 
     private void ApplyInfo(InfoPanel.VehicleInfo info)
     {
+        inputFields.speed.Text = info.speed + " " + units.speed;
+        inputFields.steering.Text = info.steering;
+        inputFields.axles.Text = info.axles.ToString();
+        inputFields.weight.Text = info.weight + " " + units.weight;
+        inputFields.lenght.Text = info.length + " " + units.length;
     }
 }

@@ -74,26 +74,58 @@ public class LevelButton : ScalingDelayButton {
 	
 	protected override void Awake()
 	{
+		base.Awake();
+		
+		MenuManager.Instance.MenuOpened += HandleMenuManagerInstanceMenuOpened;
+		
+		// Only the parent of the current state shows; no time and no stars yet.
+		DisableStates();
+		State = state;
+		Score = 0;
+		StarCount = 0;
 	}
 	
 	protected override void OnDestroy()
 	{
+		MenuManager.Instance.MenuOpened -= HandleMenuManagerInstanceMenuOpened;
+		ChangeInAppHAndlersAttachment(false);
+		
+		base.OnDestroy();
 	}
 	
+	/// <summary>
+	/// The value is a mask: star i shows when bit i is set.
+	/// </summary>
 	private void SetStarCount(int value)
 	{
+		for(int i = 0; i < stars.Length; i++)
+			stars[i].SetActive((value & (1 << i)) != 0);
     }
 	
+	/// <summary>
+	/// Shows the icon of the vehicle chosen in GameSettings.
+	/// </summary>
 	private void SetCarIcon(int levelIndex)
 	{
+		foreach(CarIcon carIcon in icons)
+			carIcon.icon.SetActive(carIcon.vehicle == GameSettings.Instance.CurrentVehicle);
 	}
 	
+	/// <summary>
+	/// A locked level does not load.
+	/// </summary>
 	protected override void PostDelayAction ()
 	{
+		if(state != LevelState.Locked)
+			LoadLevel();
 	}
 	
+	/// <summary>
+	/// Each level is a scene of its own name.
+	/// </summary>
 	public void LoadLevel()
 	{
+		Application.LoadLevel(levelName);
 	}
 
 	void HandleStoreManagerInstanceInAppPurchuaseFail (string obj)
@@ -118,8 +150,13 @@ public class LevelButton : ScalingDelayButton {
 		ChangeInAppHAndlersAttachment(obj.name == "Levels");
 	}
 
+	/// <summary>
+	/// The number shown is the level's place in its block of 50, from 1.
+	/// </summary>
 	void SetLevelData()
 	{
+		levelNumber.Text = (levelID % 50 + 1).ToString();
+		SetCarIcon(levelID);
 	}
 	
 	/// <summary>

@@ -3,12 +3,13 @@ using System.Collections;
 
 /// <summary>
 /// Unity's serializer skips Hashtable fields, so elementParameters is not saved with this attribute
-/// alone.
+/// alone; the XML serializer skips it too (XmlIgnore).
 /// </summary>
 [System.Serializable]
 public class LevelElementSerializable
 {
     public TransformValue transformValue;
 
+    [System.Xml.Serialization.XmlIgnore]
     public Hashtable elementParameters;
 }

@@ -53,6 +53,9 @@ public class LevelListManager : GridListManager {
 		GameSettings.Instance.VehicleChanged += HandleGameSettingsInstancelevelSettingsVehicleTypeChanged;
 		
 		instance = this;
+		
+		// The first load of the level data.
+		ReloadList();
 	}
 	
 	void OnDestroy()
@@ -185,9 +188,8 @@ public class LevelListManager : GridListManager {
 		{
 			for(int i = 0; i < grids.Count; i++)
 			{
-				// Picks the grid whose span along x, from its left edge to that edge plus
-				// ListSize, holds the last unlocked level.
-				if(list.transform.InverseTransformPoint(grids[i].transform.position).x < lastUnlockedLevel.transform.localPosition.x && list.transform.InverseTransformPoint(grids[i].transform.position).x + list.ListSize > lastUnlockedLevel.transform.localPosition.x)
+				// Picks the grid that holds the last unlocked level.
+				if(lastUnlockedLevel.transform.IsChildOf(grids[i].transform))
 				{
 					list.SetFocus(grids[i].transform);
 					break;
@@ -261,6 +263,38 @@ public class LevelListManager : GridListManager {
 	
 	protected void ResetElements()
 	{
+		foreach(LevelButton element in listElements)
+		{
+			element.State = LevelState.Locked;
+			element.Score = 0;
+			element.StarCount = 0;
+		}
+	}
+	
+	/// <summary>
+	/// One copy of listElement per level, laid out on pages by the grid list. The list holds the
+	/// pages; this manager's elements are the level buttons, in order, named after the levels of the
+	/// mode and showing their data.
+	/// </summary>
+	protected override void CreateListElements ()
+	{
+		listElementsTmp = new GameObject[maxElementCount];
+		for(int i = 0; i < maxElementCount; i++)
+			listElementsTmp[i] = ((BoundsObject)Instantiate(listElement)).gameObject;
+		
+		base.CreateListElements();
+		
+		elements.Clear();
+		listElements = new List<LevelButton>();
+		for(int i = 0; i < listElementsTmp.Length; i++)
+		{
+			LevelButton button = listElementsTmp[i].GetComponent<LevelButton>();
+			button.LevelName = Levels.GetLevelName(gameMode, i);
+			listElements.Add(button);
+			elements.Add(button);
+		}
+		
+		UpdateAllLevelData();
 	}
 	
 	protected override void ClearList ()

@@ -21,4 +21,24 @@ public class LevelManager : MonoBehaviour
     {
         Instance = this;
     }
+
+    /// <summary>
+    /// Makes the level current (its data goes to Glob.LevelData) and raises LevelLoaded.
+    /// </summary>
+    public void LoadLevel( uint levelUniqueId, GameMode mode, LevelData levelData )
+    {
+        CurrentLevelUniqueId = levelUniqueId;
+        Mode = mode;
+        Glob.LevelData = levelData;
+        if ( LevelLoaded != null ) LevelLoaded();
+    }
+
+    /// <summary>
+    /// Adds the penalty to the level clock and raises TimePenaltyApplied.
+    /// </summary>
+    public void ApplyTimePenalty( float penalty )
+    {
+        GameManager.elapsedTime += penalty;
+        if ( TimePenaltyApplied != null ) TimePenaltyApplied( penalty );
+    }
 }

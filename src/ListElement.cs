@@ -5,6 +5,11 @@ public class ListElement : MonoBehaviour {
 	protected Bounds bounds;
 	private bool isInitialized;
 	
+	public Bounds Bounds
+	{
+		get { return bounds; }
+	}
+	
 	protected virtual void Start () {
 		Init();
 	}

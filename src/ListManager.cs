@@ -22,10 +22,20 @@ public class ListManager : MonoBehaviour {
 	protected List<ListElement> elements;
 	
 	protected virtual void Start () {
+		list.man = this;
+		
+		if(matchListWidthToScreen)
+			MatchListSizeToScreen();
+		
+		Init();
 	}
 	
 	protected virtual void Init()
 	{
+		if(elements == null)
+			elements = new List<ListElement>();
+		
+		CreateListElements();
 	}
 	
 	protected virtual void CreateListElements()
@@ -34,9 +44,17 @@ public class ListManager : MonoBehaviour {
 	
 	protected virtual void ClearList()
 	{
+		elements.Clear();
 	}
 	
+	/// <summary>
+	/// The list gets the width the main camera sees, less widthMargin on each side.
+	/// </summary>
 	protected virtual void MatchListSizeToScreen()
 	{
+		Camera camera = Camera.main;
+		float width = 2 * camera.orthographicSize * camera.aspect - 2 * widthMargin;
+		
+		list.VisibleArea = new Vector2(width, list.VisibleArea.y);
 	}
 }

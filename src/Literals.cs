@@ -407,6 +407,10 @@ public interface IPlatformPluginManager
 
     void ShowAdWithVariant(string adVariant);
 
+    void ShowBanner(BannerParameters bannerParameters);
+
+    void ShowBannerWithVariant(string bannerVariant, BannerParameters bannerParameters);
+
     void HideBanner();
 
     bool ShowInteractiveAd();

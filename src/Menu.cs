@@ -34,30 +34,37 @@ public class Menu : MonoBehaviour {
 	
 	void Awake()
 	{
+		cameraGUI = Camera.main;
+		MenuManager.Instance.RegisterElement(this);
 	}
 	
 	// Use this for initialization
 	void Start () 
 	{
-		// Each menu starts by sliding in from its own offscreen placement.
-		Enable(offscreenPlacement);
+		// The default menu starts by sliding in from its own offscreen placement; the others start closed.
+		if(isDefault)
+			Enable(offscreenPlacement);
+		else
+			DisableImmediate(offscreenPlacement);
 	}
 	
 	void OnDestroy()
 	{
+		MenuManager.Instance.RemoveElement(this);
 	}
 	
 	#region Enabling
 	
 	public void Enable(OffscreenPlacement placementFrom)
 	{		
+		currentMenuState = MenuState.Open;
 		OnStateChangeStarted();
 		
 		StopAnimation(); 
 		isOffscreen = false;
 		SetAnimationTouchDetectionState(true);
-		// A locking menu turns its collider off while it is open.
-		collider.enabled = !isLockingMenu;
+		// A locking menu turns its collider on while it is open, so touches behind it are caught.
+		collider.enabled = isLockingMenu;
 		gameObject.SetActiveRecursively(true);
 		
 		CalculateOffscreenPosition(placementFrom);
@@ -79,6 +86,7 @@ public class Menu : MonoBehaviour {
 		gameObject.SetActiveRecursively(true);
 		
 		transform.localPosition = Vector3.zero;
+		currentMenuState = MenuState.Open;
 		OnStateChangeStarted();
 		OnStateChangeFinished();
 	}
@@ -88,9 +96,9 @@ public class Menu : MonoBehaviour {
 	
 	public void Disable(OffscreenPlacement placementTo)
 	{		
-		OnStateChangeStarted();
 		// Set to Close before OnStateChangeStarted is run, so the close path is taken.
 		currentMenuState = MenuState.Close;
+		OnStateChangeStarted();
 		StopAnimation();
 		isOffscreen = true;
 		SetAnimationTouchDetectionState(false);
@@ -117,6 +125,7 @@ public class Menu : MonoBehaviour {
 		collider.enabled = false;
 		
 		CalculateOffscreenPosition(offscreenPlacement);
+		currentMenuState = MenuState.Close;
 		OnStateChangeStarted();
 		OnStateChangeFinished();
 	}
@@ -129,6 +138,9 @@ public class Menu : MonoBehaviour {
 		collider.enabled = false;
 		
 		CalculateOffscreenPosition(offscreenPlacement);
+		currentMenuState = MenuState.Close;
+		OnStateChangeStarted();
+		OnStateChangeFinished();
 	}
 	
 	#endregion
@@ -154,32 +166,71 @@ public class Menu : MonoBehaviour {
 	
 	private void SetAtPosition(OffscreenPlacement offscreenPlacement)
 	{
+		CalculateOffscreenPosition(offscreenPlacement);
 	}
 	
+	/// <summary>
+	/// Slides to destination through iTween; with neverAnimate it jumps there (OnOpen / OnClose have already finished the change).
+	/// </summary>
 	private void AnimateToDestination(Vector3 destination)
 	{
+		if(neverAnimate)
+		{
+			transform.localPosition = destination;
+			return;
+		}
+		IsAnimating = true;
+		iTween.MoveTo(gameObject, iTween.Hash("position", destination, "islocal", true, "time", animationSpeed,
+			"easetype", ease.ToString(), "oncomplete", "OnAnimationFinished"));
+	}
+	
+	private void OnAnimationFinished()
+	{
+		IsAnimating = false;
+		OnStateChangeFinished();
 	}
 	
 	private void StopAnimation()
 	{
+		iTween.Stop(gameObject);
+		IsAnimating = false;
 	}
 	
 	private void StopAnimationMovement()
 	{
+		iTween.Stop(gameObject, "move");
+		IsAnimating = false;
 	}
 	
 	private void SetAnimationTouchDetectionState(bool state)
 	{
+		foreach(ObserverCollider observer in GetComponentsInChildren<ObserverCollider>(true))
+			observer.enabled = state;
 	}
 	
+	/// <summary>
+	/// Puts the menu one screen (of cameraGUI) off to the given side; none is its place on screen.
+	/// </summary>
 	private void CalculateOffscreenPosition(OffscreenPlacement offscreenPlacement)
 	{
+		float height = 2 * cameraGUI.orthographicSize;
+		float width = height * cameraGUI.aspect;
+		switch(offscreenPlacement)
+		{
+			case OffscreenPlacement.Top: transform.localPosition = new Vector3(0, height, 0); break;
+			case OffscreenPlacement.Bottom: transform.localPosition = new Vector3(0, -height, 0); break;
+			case OffscreenPlacement.Right: transform.localPosition = new Vector3(width, 0, 0); break;
+			case OffscreenPlacement.Left: transform.localPosition = new Vector3(-width, 0, 0); break;
+			default: transform.localPosition = Vector3.zero; break;
+		}
 	}
 
+	/// <summary>
+	/// currentMenuState already holds the state being changed to.
+	/// </summary>
 	void OnStateChangeStarted ()
 	{
-		// The names are swapped: a closed state calls OnOpen and an open state calls OnClose.
-		if(currentMenuState == MenuState.Close)
+		if(currentMenuState == MenuState.Open)
 			OnOpen();
 		else
 			OnClose();
@@ -195,29 +246,34 @@ public class Menu : MonoBehaviour {
 	
 	private void OnClose()
 	{
+		MenuManager.Instance.OnMenuClose(this);
 		if(neverAnimate)
 			OnClosed();
 	}
 	
 	private void OnOpen()
 	{
+		MenuManager.Instance.OnMenuOpen(this);
 		if(neverAnimate)
 			OnOpened();
 	}
 	
 	/// <summary>
-	/// Sets the state to Open, so the next change is taken as a close.
+	/// A closed menu is hidden until it is enabled again.
 	/// </summary>
 	private void OnClosed()
 	{
 		collider.enabled = false;
-		currentMenuState = MenuState.Open;
+		currentMenuState = MenuState.Close;
+		MenuManager.Instance.OnMenuClosed(this);
+		gameObject.SetActiveRecursively(false);
 	}
 	
 	private void OnOpened()
 	{
-		collider.enabled = !isLockingMenu;
-		currentMenuState = MenuState.Close;
+		collider.enabled = isLockingMenu;
+		currentMenuState = MenuState.Open;
+		MenuManager.Instance.OnMenuOpened(this);
 	}
 	
 #endregion

@@ -4,4 +4,10 @@
 public class MenuPopup : Menu
 {
     public event System.Action onEnable;
+
+    void OnEnable()
+    {
+        if ( onEnable != null )
+            onEnable();
+    }
 }

@@ -51,11 +51,33 @@ public partial class MessageDisplayManager : MonoBehaviour
 
     private void HandleGameFinished()
     {
+        foreach ( MessageLabel messageLabel in labels )
+        {
+            messageLabel.StopAnimation();
+        }
+        foreach ( MessageBubble bubble in messageBubbles )
+        {
+            bubble.HideMessageImmediate();
+        }
     }
 
+    /// <summary>
+    /// Fills labels and messageBubbles with label, messageBubble and copies of them, messageElementPool of each.
+    /// </summary>
     private void InitializeLabelInstances()
     {
-        
+        instance = this;
+        labels = new MessageLabel[messageElementPool];
+        messageBubbles = new MessageBubble[messageElementPool];
+        for ( int i = 0; i < messageElementPool; i++ )
+        {
+            labels[i] = i == 0 ? label : (MessageLabel)Instantiate( label );
+            labels[i].transform.parent = label.transform.parent;
+            labels[i].AnimationFinished += HandleAnimationFinished;
+            messageBubbles[i] = i == 0 ? messageBubble : (MessageBubble)Instantiate( messageBubble );
+            messageBubbles[i].transform.parent = messageBubble.transform.parent;
+        }
+        GameManager.GameFinished += HandleGameFinished;
     }
 
     private void HandleAnimationFinished( Message obj )
@@ -124,5 +146,6 @@ public partial class MessageDisplayManager : MonoBehaviour
     
     public void HideBubble( int bubbleId )
     {
+        messageBubbles[bubbleId].HideMessage();
     }
 }

@@ -74,6 +74,8 @@ public class MessageLabel : Label
 	{
         this.message = message;
 		displayMessageAnimationDuration = duration;
+        spriteFont.Text = message.text;
+        SetIconPlacement();
         // Earlier animations are not stopped, so overlapping calls each finish in turn.
         StartCoroutine( DisplayMessageAnimation( message ) );
 	}
@@ -81,6 +83,8 @@ public class MessageLabel : Label
 	public void StopAnimation()
 	{
 		StopAllCoroutines();
+		spriteFont.Text = string.Empty;
+		HideAllIcons();
 	}
 
 	private void OnAnimationFinished(MessageDisplayManager.Message message)
@@ -96,11 +100,13 @@ public class MessageLabel : Label
 		float currentTime = 0;
 		while(currentTime < displayMessageAnimationDuration)
 		{
-			// Frame time is scaled by 60. For example, a duration of 3 ends after about 3 frames
-			// at 60 fps.
-			currentTime += Time.deltaTime * 60;
+			currentTime += Time.deltaTime;
 			yield return null;
 		}
+
+		// The text and icon stay for the duration, then the label is cleared.
+		spriteFont.Text = string.Empty;
+		HideAllIcons();
 
 		OnAnimationFinished(message);
     }

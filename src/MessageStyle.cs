@@ -6,10 +6,7 @@ public class MessageStyle
     /// The colour argument is not stored.
     /// </summary>
     public static MessageStyle Default = new MessageStyle( Color.white, false, MessageIcon.None );
-    /// <summary>
-    /// Warning is null, so passing it to ApplyStyle would fail.
-    /// </summary>
-    public static MessageStyle Warning = null;
+    public static MessageStyle Warning = new MessageStyle( new Color( 1, 0, 0, 1 ), true, MessageIcon.Warning );
     public bool outline;
     public MessageIcon icon;
 

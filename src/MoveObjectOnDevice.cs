@@ -1,10 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs CheckAndMove only in play mode.
+/// Runs CheckAndMove only in play mode: on non-HD devices the object moves to newPosition.
 /// </summary>
 public class MoveObjectOnDevice : MonoBehaviour
 {
+    public Vector3 newPosition;
+
 	private void Awake()
     {
         // Skipped in edit mode.
@@ -13,5 +15,6 @@ public class MoveObjectOnDevice : MonoBehaviour
 
     private void CheckAndMove()
     {
+        if ( !AspectManager.HasHD ) transform.localPosition = newPosition;
     }
 }

@@ -9,6 +9,7 @@ public class NestedLevelElementSerializable
 
     public TransformValue transformValue;
 
+    [System.Xml.Serialization.XmlIgnore]
     public Hashtable elementParameters;
 
     /// <summary>

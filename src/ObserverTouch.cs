@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One finger (or the mouse) as an ObserverCollider reports it: the engine touch and its world
-/// positions now and one frame before.
+/// positions now, one frame before and where it began.
 /// </summary>
 public class ObserverTouch
 {
@@ -11,4 +11,8 @@ public class ObserverTouch
 	public Vector3 CurrWorldPos { get; set; }
 
 	public Vector3 PrevWorldPos { get; set; }
+
+	public Vector3 StartWorldPos { get; set; }
+
+	public FingerState CurrentState { get; set; }
 }

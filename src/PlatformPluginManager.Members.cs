@@ -38,11 +38,63 @@ using UnityEngine;
 		}
 
 		public bool ShowValvitixPrompt(bool now){
+			if(valvitixPrompt == null)
+				valvitixPrompt = gameObject.AddComponent<ValvitixPrompt>();
+			return valvitixPrompt.Show(this, now);
+		}
+
+		/// <summary>
+		/// In review while this build's version is newer than the store's (newVersion).
+		/// </summary>
+		public bool IsInReview(){
+			actualVersionParts = VersionParts(actualVersion);
+			actualVersionOnAppstoreParts = VersionParts(remoteParameters["newVersion"]);
+			for(int i = 0; i < Math.Max(actualVersionParts.Length, actualVersionOnAppstoreParts.Length); i++)
+			{
+				int actual = i < actualVersionParts.Length ? actualVersionParts[i] : 0;
+				int onAppstore = i < actualVersionOnAppstoreParts.Length ? actualVersionOnAppstoreParts[i] : 0;
+				if(actual != onAppstore)
+					return actual > onAppstore;
+			}
 			return false;
 		}
 
-		public bool IsInReview(){
-			return false;
+		protected static int[] VersionParts(string version){
+			string[] parts = version.Split('.');
+			int[] numbers = new int[parts.Length];
+			for(int i = 0; i < parts.Length; i++)
+				numbers[i] = SeizureManager.GetNumberFromUncompletedString(parts[i]);
+			return numbers;
+		}
+
+		/// <summary>
+		/// Builds the six sequences from the parameters InitDefaultXmlParams reads. adSequenceString
+		/// is the ad sequence without the ".index" that EndOfAd stores.
+		/// </summary>
+		void InitAdSequences(){
+			InitDefaultXmlParams();
+			adSequenceString = remoteParameters["adSequence"];
+			int dot = adSequenceString.LastIndexOf('.');
+			int index;
+			if(dot > 0 && int.TryParse(adSequenceString.Substring(dot + 1), out index))
+				adSequenceString = adSequenceString.Substring(0, dot);
+			saveAdsSequenceString = remoteParameters["saveAdsSequence"];
+			doubleAdsSequenceString = remoteParameters["doubleAdsSequence"];
+			saveBannersSequenceString = remoteParameters["saveBannersSequence"];
+			bannerSequenceString = remoteParameters["bannerSequence"];
+			moreGamesSequenceString = remoteParameters["moreGamesSequence"];
+			adSequence = NewSequence(remoteParameters["adSequence"]);
+			saveAdsSequence = NewSequence(saveAdsSequenceString);
+			doubleAdsSequence = NewSequence(doubleAdsSequenceString);
+			saveBannersSequence = NewSequence(saveBannersSequenceString);
+			bannerSequence = NewSequence(bannerSequenceString);
+			moreGamesSequence = NewSequence(moreGamesSequenceString);
+		}
+
+		static InteligentAdSequence NewSequence(string sequence){
+			InteligentAdSequence adSequence = new InteligentAdSequence();
+			adSequence.LoadAdSequence(sequence);
+			return adSequence;
 		}
 
 		/// <summary>
@@ -52,8 +104,20 @@ using UnityEngine;
 			return DateTime.Now.ToString("HH:mm:ss.fff");
 		}
 
+		/// <summary>
+		/// Refreshes the config once lastUpdate + delay has passed. When that happens while a config
+		/// is being read, the read found no config, and the next try is set by ConfiXmlReadFail.
+		/// </summary>
 		void OnApplicationFocus(bool focus){
-
+			DateTime lastUpdate;
+			TimeSpan delay;
+			if(!focus || !DateTime.TryParse(remoteParameters["lastUpdate"], out lastUpdate)
+				|| !TimeSpan.TryParse(remoteParameters["delay"], out delay) || DateTime.Now < lastUpdate + delay)
+				return;
+			if(readingXML)
+				ConfiXmlReadFail();
+			else
+				RefreshConfig();
 		}
 
 		/// <summary>
@@ -61,7 +125,7 @@ using UnityEngine;
 		/// back from background.
 		/// </summary>
 		protected void OnFalseBackFromBackground(){
-
+			adShowed.Block();
 		}
 
 		protected void Log(string message){

@@ -50,7 +50,28 @@ using UnityEngine;
 		protected 			  Dictionary< string , InteligentAdSequence > 	adSequences;
 		protected 			  Dictionary< string , InteligentAdSequence > 	bannerSequences;
 	
-		public virtual 		                                        void				Initialize(){}
+		/// <summary>
+		/// The platform managers call this after creating their providers: sequences, notifications
+		/// and config, the InteractiveAdsManager child, then the ready event.
+		/// </summary>
+		public virtual 		                                        void				Initialize(){
+			xmlConfigs = new Stack< Dictionary< string , string > >();
+			adsWeights = new Dictionary< string , float >();
+			InitAdSequences();
+			LoadDefaultNotification();
+			RefreshConfig();
+			interactiveAdsManager = GetComponentInChildren<InteractiveAdsManager>();
+			if(interactiveAdsManager == null)
+			{
+				GameObject child = new GameObject("[InteractiveAdsManager]");
+				child.transform.parent = transform;
+				interactiveAdsManager = child.AddComponent<InteractiveAdsManager>();
+			}
+			interactiveAdsManager.Initialize(transform);
+			CheckLaunchAfterNotification();
+			IsInitialized();
+			IsXMLReaded();
+		}
 		
 		protected    			              string 					appstoreLang = null;
 		protected    		                  string 					androidLang = null;
@@ -61,12 +82,17 @@ using UnityEngine;
 
 		
 		public           		             void						IsInitialized(){
-	
+			isInitialized = true;
+			if(isXMLReaded)
+				OnPluginManagerIsReady();
 		}
 
 		
 		public           		             void						IsXMLReaded(){
-			
+			isXMLReaded = true;
+			readingXML = false;
+			if(isInitialized)
+				OnPluginManagerIsReady();
 		}
 
      #region IPluginManager implementation
@@ -84,21 +110,45 @@ using UnityEngine;
 		public event AdAction PluginManagerIsReadyEvent;
 	
 		/// <summary>
-		/// Empty here, though the flag name suggests rating availability could affect whether an ad
-		/// is shown.
+		/// Shows the current ad of adSequence unless ads are blocked, an interactive ad is on, or the
+		/// last ad was shown less than delayBetweenAds ago. The rate flag is not used.
 		/// </summary>
 		public void 					ShowAdIfPossible (bool rateIsAppAvaileable)
 		{
-		
+			if(blockAllAds || isInteractiveAdActive)
+				return;
+			delayBetweenAds = (float)remoteParameters["delayBetweenAds"].TimeSpanFromString().TotalSeconds;
+			bool.TryParse(remoteParameters["doubleAdsOn"], out doubleAdsOn);
+			if(lastAd != null && Time.time - lastTimeOfShowingAd < delayBetweenAds)
+				return;
+			Logger.Log(MessageType.show_ad);
+			Ad ad = adSequence.Current;
+			if(TryShowAd(ad))
+			{
+				lastAd = ad;
+				lastTimeOfShowingAd = Time.time;
+				ShowDoubleAd(ad);
+			}
+			else
+			{
+				AdFail();
+			}
 		}
 	
+		/// <summary>
+		/// Every variant is served from adSequence.
+		/// </summary>
 		public void 					ShowAdWithVariant (string adVariant)
 		{
-			
+			Logger.Log(getTime()+"#PlatformPluginManager#ShowAdWithVariant: "+adVariant);
+			ShowAdIfPossible(false);
 		}
 		
 		public void						ShowMoreGames(){
-	
+			if(blockAllAds || moreGamesShowed)
+				return;
+			Logger.Log(MessageType.show_more_games);
+			moreGamesShowed = TryShowMoreGames(moreGamesSequence.Current);
 		}
 
 		public virtual void 				ShowBanner (BannerParameters bannerParameters)
@@ -125,19 +175,28 @@ using UnityEngine;
 		}
 		
 		public virtual void						BlockAllAds(){
-		
+			blockAllAds = true;
+			HideBanner();
 		}
 		
-		public   		virtual  void			UnlockAllAds() {}
+		public   		virtual  void			UnlockAllAds() { blockAllAds = false; }
 	
 		public virtual void 				RefreshConfig ()
 		{
-		
+			readingXML = true;
+			InitXmlConfig();
+			AllConfigXmlsInterpretation();
+			SaveXmlParams();
+			readingXML = false;
 		}
 	
 		public virtual void 				RefreshConfig (string configUrl)
 		{
-		
+			readingXML = true;
+			InitXmlConfig(configUrl);
+			AllConfigXmlsInterpretation();
+			SaveXmlParams();
+			readingXML = false;
 		}
 		
 
@@ -166,7 +225,7 @@ using UnityEngine;
 		public virtual bool				ShowMailComposer(string toAddress, string subject, string text, bool isHTML){ return false; }
 		public virtual bool				ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML){ return false; }
 		public virtual string				GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol){ priceSymbol = null; return null; }
-		public virtual string				GetAppLink(){ return null; }
+		public virtual string				GetAppLink(){ return "https://itunes.apple.com/app/id" + appId; }
 		public virtual bool				IsSocialGamingSignedIn(){ return false; }
 		public virtual bool				LaunchPropeller(){ return false; }
 		public virtual bool				LaunchPropellerAferMatch(int score){ return false; }
@@ -195,6 +254,7 @@ using UnityEngine;
 		}
 	
 		protected void	OnPluginManagerIsReady(){
+			Debug.Log("Plugin manager is ready");
 			if(PluginManagerIsReadyEvent!=null)
 				PluginManagerIsReadyEvent();
 		}
@@ -335,7 +395,7 @@ using UnityEngine;
 	    protected   				     bool 									isXMLReaded = false;
 	    protected                        bool                                   readingXML = false;
 	
-	    protected 						 Semafor									adShowed;
+	    protected 						 Semafor									adShowed = new Semafor();
 	    protected 						 bool										bannerShowed;
 	    protected 						 bool										moreGamesShowed;
 	
@@ -420,7 +480,8 @@ using UnityEngine;
 			
 		}
 		protected void					EndOfMoreGames(){
-	
+			moreGamesShowed = false;
+			moreGamesSequence.Next();
 		}
 
 		/// <summary>
@@ -440,25 +501,68 @@ using UnityEngine;
 	
 		
 		#region notification methods	
-		protected 				     void							ClearLocalNotifications(){}
-		protected 				     void							SetLocalNotifications(List< PMLocalNotification > notifications){}
+		protected 				     void							ClearLocalNotifications(){
+			LocalNotificationCenter.CancelAll();
+		}
+		/// <summary>
+		/// Replaces whatever is scheduled, each notification due its hours from now.
+		/// </summary>
+		protected 				     void							SetLocalNotifications(List< PMLocalNotification > notifications){
+			ClearLocalNotifications();
+			foreach(PMLocalNotification notification in notifications)
+				LocalNotificationCenter.Schedule(DateTime.Now.AddHours(notification.hours), notification.message);
+		}
 	
-		void							LoadDefaultNotification(){}
+		void							LoadDefaultNotification(){
+			localNotifications = new List< PMLocalNotification >();
+			localNotifications.Add(new PMLocalNotification("Come back and play!", 24));
+		}
 		void							LoadNotificationsFromServer(){}
-		protected				     void							CheckLaunchAfterNotification(){}
-		protected 				     void							CheckLaunchAfterLocalNotification(){}
-		protected 				     void							CheckLaunchAfterRemoteNotification(){}
+		protected				     void							CheckLaunchAfterNotification(){
+			CheckLaunchAfterLocalNotification();
+			CheckLaunchAfterRemoteNotification();
+		}
+		protected 				     void							CheckLaunchAfterLocalNotification(){
+			if(LocalNotificationCenter.ReceivedLocal > 0)
+			{
+				Logger.Log(getTime()+"#PlatformPluginManager#launched after a local notification");
+				LocalNotificationCenter.ReceivedLocal = 0;
+			}
+		}
+		protected 				     void							CheckLaunchAfterRemoteNotification(){
+			if(LocalNotificationCenter.ReceivedRemote > 0)
+			{
+				Logger.Log(getTime()+"#PlatformPluginManager#launched after a remote notification");
+				LocalNotificationCenter.ReceivedRemote = 0;
+			}
+		}
 		
 		#endregion
 		
 		#region application events
 		
+		/// <summary>
+		/// A resume that follows a false back (an ad or native window sent the app away) is not
+		/// reported as back from background.
+		/// </summary>
 		public virtual	void	OnApplicationPause(bool pause){
-	
+			if(pause)
+			{
+				SaveXmlParams();
+				SetLocalNotifications(localNotifications);
+				return;
+			}
+			ClearLocalNotifications();
+			CheckLaunchAfterNotification();
+			if(adShowed.Blocked)
+				adShowed.Unblock();
+			else
+				OnBackFromBackground();
 		}
 		
 		void	OnApplicationQuit(){
-	
+			SaveXmlParams();
+			SetLocalNotifications(localNotifications);
 		}
 		
 		#endregion
@@ -514,6 +618,7 @@ using UnityEngine;
 			// The PlayerPrefs key differs from the parameter key here ("removeAdDelay" for
 			// "delay"). Keep it matched with SaveXmlParams.
 			remoteParameters["delay"] 				= PlayerPrefs.GetString("removeAdDelay", "03:00:00");
+			remoteParameters["duplicit"] 			= "0:10:0";
 			remoteParameters["deafultVersion"] 		= actualVersion;
 			// Stored under "actualVersion" in PlayerPrefs, not under "version_sekvence".
 			remoteParameters["version_sekvence"] 	= PlayerPrefs.GetString("actualVersion","0.1a");
@@ -715,7 +820,10 @@ using UnityEngine;
 			while(xmlConfigs.Count != 0)
 			{	
 				LoadNotificationsFromServer();
-				ConfigXmlInterpretation(xmlConfigs.Pop());
+				// A config that could not be read was pushed as null.
+				Dictionary< string , string > config = xmlConfigs.Pop();
+				if(config != null)
+					ConfigXmlInterpretation(config);
 			}
 		}
 		

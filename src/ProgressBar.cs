@@ -66,7 +66,7 @@ public class ProgressBar : MonoBehaviour
 	private void LevelLoaded()
 	{
 		bar.transform.localScale = Vector3.zero;
-		// The star index is captured for the coroutine.
+		// The star index is captured for the coroutine, which waits until the next limit is passed.
 		int arg = starIndex;
 
 		StartCoroutine( Wait() );
@@ -76,7 +76,6 @@ public class ProgressBar : MonoBehaviour
 			yield return new WaitForSeconds( 0.25f );
 			bar.transform.localScale = Vector3.zero;
 
-			int starIndex = arg;
 			yield return new WaitForSeconds( 0.25f );
 
 			while ( arg == starIndex )

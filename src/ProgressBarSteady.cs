@@ -27,6 +27,7 @@ public class ProgressBarSteady : MonoBehaviour
 		instance = this;
 		AnimateBar();
 		starAnimation = starHighlight.GetComponent<LoopingAnimation>();
+		LevelManager.LevelLoaded += LevelLoaded;
 	}
 
 	private void Update()
@@ -55,7 +56,7 @@ public class ProgressBarSteady : MonoBehaviour
 
 	private void CheckStar()
 	{
-		// Fires once. isWarning is never cleared in the code here.
+		// Fires once per level; LevelLoaded clears isWarning.
 		if ( GameManager.elapsedTime >= timeThresholds[0] )
 		{
 			if ( !isWarning )
@@ -87,7 +88,12 @@ public class ProgressBarSteady : MonoBehaviour
 
 	private void LevelLoaded()
 	{
-		
+		isWarning = false;
+		StopAllCoroutines();
+		starAnimation.StopAnimating();
+		starHighlight.gameObject.SetActive( false );
+		// Thresholds and the star place are worked out again for the new level.
+		timeThresholds = null;
 	}
 
 	private void PlaceStar()

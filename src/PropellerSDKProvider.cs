@@ -7,6 +7,6 @@ public class PropellerSDKProvider : MonoBehaviour
 {
 	public bool IsSupported()
 	{
-		return false;
+		return PropellerSDK.Supported;
 	}
 }

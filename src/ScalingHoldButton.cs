@@ -11,7 +11,7 @@ public class ScalingHoldButton : HoldButton
 	/// This field is static, so every ScalingHoldButton shares it. It is divided by 100, so a value
 	/// of 20 gives a scale of 0.2.
 	/// </summary>
-	public static float smallScale = 0;
+	public static float smallScale = 20;
 	/// <summary>
 	/// Tween length in seconds for both press and release.
 	/// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Loads scenes and keeps the history of scenes visited.
@@ -28,7 +29,7 @@ public class SceneManager
 
     public ScenesSaveData ScenesSaveData = new ScenesSaveData();
 
-    public string LoadingSceneName { get; set; }
+    public string LoadingSceneName { get; set; } = "Loading";
 
     private List<string> history = new List<string>();
 
@@ -50,11 +51,21 @@ public class SceneManager
         history.Add( scene );
     }
 
+    /// <summary>
+    /// A scene is loaded in place through Application.LoadLevel; an additive one changes nothing here.
+    /// </summary>
     public void LoadScene( string scene, bool additive )
     {
+        if ( !additive ) Application.LoadLevel( scene );
     }
 
+    /// <summary>
+    /// Takes the last scene off the history and loads the one visited before it (the scene this
+    /// one was reached from), if any.
+    /// </summary>
     public void GoBack()
     {
+        if ( history.Count > 0 ) history.RemoveAt( history.Count - 1 );
+        if ( history.Count > 0 ) LoadScene( history[history.Count - 1], false );
     }
 }

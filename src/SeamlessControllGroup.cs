@@ -75,7 +75,8 @@ public class SeamlessControllGroup : Button
     public override void HandleColliderTouchUp( ObserverTouch touch )
     {
         base.HandleColliderTouchUp( touch );
-        ReleasePrevious( touch );
+        // The finger is gone, so the pedal is released wherever it was lifted.
+        ReleasePrevious( null );
     }
 
     private void ReleasePrevious(ObserverTouch touch)

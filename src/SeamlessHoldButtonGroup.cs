@@ -65,7 +65,8 @@ public class SeamlessHoldButtonGroup : Button
 
     public override void HandleColliderTouchUp( ObserverTouch touch )
     {
-        ReleasePrevious( touch );
+        // The finger is gone, so the button is released wherever it was lifted.
+        ReleasePrevious( null );
     }
 
     private void ReleasePrevious(ObserverTouch touch)

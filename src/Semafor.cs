@@ -7,10 +7,20 @@ public class Semafor
 	
 	public void Block()
 	{
+		semafor++;
 	}
 	
 	public void Unblock()
 	{
+		if(semafor > 0) semafor--;
+	}
+	
+	/// <summary>
+	/// True while a Block is not yet matched by an Unblock.
+	/// </summary>
+	public bool Blocked
+	{
+		get { return semafor > 0; }
 	}
 	
 	/// <summary>

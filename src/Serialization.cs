@@ -1,3 +1,4 @@
+using System.IO;
 using System.Xml.Serialization;
 
 public class Serialization
@@ -7,13 +8,20 @@ public class Serialization
 	/// </summary>
 	public static void Serialize(object objectToSerialize, XMLFile file)
 	{
+		Serialize(objectToSerialize, file.path);
 	}
 
 	public static void Serialize(object objectToSerialize, XMLFile directory, string filename)
 	{
+		Serialize(objectToSerialize, Path.Combine(directory.path, filename));
 	}
 
 	public static void Serialize(object objectToSerialize, string path)
 	{
+		XmlSerializer serializer = new XmlSerializer(objectToSerialize.GetType());
+		using (StreamWriter writer = new StreamWriter(path))
+		{
+			serializer.Serialize(writer, objectToSerialize);
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Xml;
 using UnityEngine;
 
 /// <summary>
@@ -31,5 +32,21 @@ public class ServerCall
         WWW w = new WWW( url + query );
         yield return w;
         anyError = w.error != null;
+        if ( anyError ) yield break;
+        // The reply lists the news as <news source="" message="" expireTime=""/> elements.
+        XmlDocument reply = new XmlDocument();
+        try
+        {
+            reply.LoadXml( w.text );
+        }
+        catch ( XmlException )
+        {
+            anyError = true;
+            yield break;
+        }
+        foreach ( XmlElement news in reply.GetElementsByTagName( "news" ) )
+        {
+            ServerData.News.Add( new ServerData.NewsItem { source = news.GetAttribute( "source" ), message = news.GetAttribute( "message" ), expireTime = news.GetAttribute( "expireTime" ) } );
+        }
     }
 }

@@ -23,9 +23,21 @@ public class SlideListElementHider : MonoBehaviour {
 	
 	void HandleListBeginMove ()
 	{
+		// While sliding, the neighbours show too.
+		foreach(ListElement element in list.elements)
+			SetLayer(element.transform, visibleLayer);
 	}
 	
 	void HandleListFocusChange (int item)
 	{
+		for(int i = 0; i < list.elements.Count; i++)
+			SetLayer(list.elements[i].transform, i == item ? visibleLayer : invisibleLayer);
+	}
+	
+	void SetLayer (Transform element, int layer)
+	{
+		element.gameObject.layer = layer;
+		foreach(Transform child in element)
+			SetLayer(child, layer);
 	}
 }

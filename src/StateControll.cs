@@ -36,6 +36,7 @@ public class StateControll : Button
     protected override void Start()
     {
         base.Start();
+        cam = Camera.main;
         // Both state and lastState begin at defaultState.
         ResetState();
     }
@@ -44,6 +45,7 @@ public class StateControll : Button
     {
         state = defaultState;
         lastState = defaultState;
+        OnStateChange();
     }
 
     public override void HandleColliderTouchUp( ObserverTouch touch )
@@ -61,9 +63,16 @@ public class StateControll : Button
     {
     }
 
+    /// <summary>
+    /// A slide along axis of at least minimumSlideDistance screen pixels steps the state up or down
+    /// with its direction; a shorter one (a tap) steps it up.
+    /// </summary>
     private void ChangeState( ObserverTouch touch )
     {
-        
+        Vector3 slide = cam.WorldToScreenPoint( touch.CurrWorldPos ) - cam.WorldToScreenPoint( touch.StartWorldPos );
+        float delta = axis == Axis.x ? slide.x : axis == Axis.y ? slide.y : slide.z;
+        if ( delta <= -minimumSlideDistance ) DecreaseState();
+        else IncreaseState();
     }
 
     public void IncreaseState()

@@ -4,7 +4,7 @@ using UnityEngine;
 public partial class SwitchButton : Button
 {
 	/// <summary>
-	/// Initial on/off value, also read by ButtonGroup and by the subclasses' visuals.
+	/// Initial on/off value, also read by ButtonGroup.
 	/// </summary>
 	public bool defaultState;
 	private bool state;
@@ -48,10 +48,12 @@ public partial class SwitchButton : Button
 	}
 
 	/// <summary>
-	/// Write-only. Assigning State changes the value without raising StateChange.
+	/// Assigning State changes the value without raising StateChange. Subclasses read it for their
+	/// visuals.
 	/// </summary>
 	public bool State
 	{
+		protected get { return state; }
 		set { SetStateWithoutEvent( value ); }
 	}
 
@@ -69,6 +71,7 @@ public partial class SwitchButton : Button
 	protected override void Awake()
 	{
 		base.Awake();
+		state = defaultState;
 		OnInit();
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the two state objects between the layerOn and layerOff layers, chosen by defaultState.
+/// Moves the two state objects between the layerOn and layerOff layers, chosen by the state.
 /// </summary>
 [RequireComponent( typeof( ObserverCollider ) )]
 public class SwitchLayerButton : SwitchButton
@@ -16,7 +16,7 @@ public class SwitchLayerButton : SwitchButton
 
 	protected override void SetButtonVisualState()
 	{
-		states[0].SetLayerRecursively( LayerMask.NameToLayer( defaultState ? layerOn : layerOff ) );
-		states[1].SetLayerRecursively( LayerMask.NameToLayer( defaultState ? layerOff : layerOn ) );
+		states[0].SetLayerRecursively( LayerMask.NameToLayer( State ? layerOn : layerOff ) );
+		states[1].SetLayerRecursively( LayerMask.NameToLayer( State ? layerOff : layerOn ) );
 	}
 }

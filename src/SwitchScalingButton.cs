@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Shows full scale when defaultState is true and 0.2 scale otherwise.
+/// Shows full scale when the state is on and 0.2 scale otherwise.
 /// </summary>
 [RequireComponent( typeof( ObserverCollider ) )]
 public class SwitchScalingButton : SwitchButton
@@ -26,7 +26,7 @@ public class SwitchScalingButton : SwitchButton
 
 	protected override void SetButtonVisualState()
 	{
-		Vector3 state = defaultState ? Vector3.one : Vector3.one * .2f;
+		Vector3 state = State ? Vector3.one : Vector3.one * .2f;
 		transform.localScale = state;
 	}
 }

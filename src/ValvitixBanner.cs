@@ -86,6 +86,17 @@ public class ValvitixBanner : MonoBehaviour
 	/// </summary>
 	public static BannerValvitix GetBannerWithTag(string tag)
 	{
+		// Every banner tag is served by Admob, with house ads in reserve.
+		foreach (string bannerTag in BannerTags)
+		{
+			if (bannerTag == tag)
+			{
+				BannerValvitix banner = new BannerValvitix();
+				banner.network = BannerNetwork.Admob;
+				banner.reserveNetwork = BannerNetwork.HouseAds;
+				return banner;
+			}
+		}
 		return null;
 	}
 

@@ -15,10 +15,10 @@ public class VipClub : MonoBehaviour
     public exSpriteFont sendFont;
     public float maxTextWidth;
 
-    private readonly string vipCheckUrl;
-    private readonly string url;
-    private readonly string xmlVipKey;
-    private readonly string tooLongAppendix;
+    private readonly string vipCheckUrl = Setting("vipCheckUrl");
+    private readonly string url = Setting("newsUrl");
+    private readonly string xmlVipKey = Setting("xmlVipKey");
+    private readonly string tooLongAppendix = Setting("tooLongAppendix");
     private TouchScreenKeyboard keyboard;
     private bool mailCorrect;
     private string visibleText= "";
@@ -27,9 +27,20 @@ public class VipClub : MonoBehaviour
     private bool isSending;
     private bool isVipServerActive;
 
+    /// <summary>
+    /// A value of the settings file Resources/VipClubSettings.xml.
+    /// </summary>
+    static string Setting(string key)
+    {
+        SimpleXML settings = new SimpleXML();
+        settings.LoadXml(((TextAsset)Resources.Load("VipClubSettings")).text);
+        string value;
+        settings.FindData(key, out value);
+        return value;
+    }
 
     /// <summary>
-    /// Both buttons are wired here and unwired in OnDisable and again in OnDestroy; removing a
+    /// The buttons are wired here and unwired in OnDisable and again in OnDestroy; removing a
     /// handler that is not attached is harmless, so the double removal is fine.
     /// </summary>
     void Awake()
@@ -40,6 +51,8 @@ public class VipClub : MonoBehaviour
         sendButton.PressedEvent += HandleSendButtonButtonPressed;
         sendButton.ReleasedEvent += ButtonUp;
 
+        textField.PressedEvent += HandleTextFieldButtonPressed;
+
         mailCorrect = false;
         isHandlingKeyboard = false;
         isSending = false;
@@ -49,19 +62,43 @@ public class VipClub : MonoBehaviour
     }
 
     /// <summary>
-    /// Start runs as a coroutine, so the history check below happens only after CheckForVIP has
-    /// finished.
+    /// A player who has been here before goes back at once; otherwise the VIP check runs (and
+    /// leaves for the loading scene when done).
     /// </summary>
     IEnumerator Start()
     {
+        if (SceneManager.Instance.HasVisited(SceneList.VipClub.ToString()))
+        {
+            SceneManager.Instance.GoBack();
+            yield break;
+        }
         // Set before the server call so that a send pressed meanwhile waits in SendMail until
         // CheckForVIP clears this flag.
         isVipServerActive = true;
         yield return StartCoroutine(CheckForVIP());
-        if (SceneManager.Instance.HasVisited(SceneList.VipClub.ToString()))
+    }
+
+    /// <summary>
+    /// While the keyboard is open its text is the address: checked, and cut to maxTextWidth
+    /// characters plus tooLongAppendix for display.
+    /// </summary>
+    void Update()
+    {
+        if (isHandlingKeyboard && keyboard != null && keyboard.text != realText)
         {
-            SceneManager.Instance.GoBack();
+            realText = keyboard.text;
+            mailCorrect = System.Text.RegularExpressions.Regex.IsMatch(realText, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+            visibleText = realText.Length > maxTextWidth ? realText.Substring(0, (int)maxTextWidth) + tooLongAppendix : realText;
         }
+        textMail.Text = visibleText;
+    }
+
+    private void HandleTextFieldButtonPressed(Button button)
+    {
+        if (isSending)
+            return;
+        keyboard = TouchScreenKeyboard.Open(realText, TouchScreenKeyboardType.EmailAddress);
+        isHandlingKeyboard = true;
     }
 
     void OnDestroy()
@@ -71,6 +108,8 @@ public class VipClub : MonoBehaviour
 
         sendButton.PressedEvent -= HandleSendButtonButtonPressed;
         sendButton.ReleasedEvent -= ButtonUp;
+
+        textField.PressedEvent -= HandleTextFieldButtonPressed;
     }
 
     void Init()
@@ -186,6 +225,8 @@ public class VipClub : MonoBehaviour
 
         sendButton.PressedEvent -= HandleSendButtonButtonPressed;
         sendButton.ReleasedEvent -= ButtonUp;
+
+        textField.PressedEvent -= HandleTextFieldButtonPressed;
     }
 
     /// <summary>

@@ -3,4 +3,10 @@
 /// </summary>
 public class XMLFile
 {
+    public string path;
+
+    public XMLFile( string path )
+    {
+        this.path = path;
+    }
 }

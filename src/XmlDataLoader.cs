@@ -1,13 +1,17 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using UnityEngine;
 
 /// <summary>
-/// Level score lists keyed by the id LevelListManager builds from vehicle, mode and difficulty.
+/// Level score lists keyed by the id LevelListManager builds from vehicle, mode and difficulty,
+/// read from Resources/LevelData.xml (a SerializableDictionary of id to LevelScoreData list).
 /// </summary>
 public class XmlDataLoader
 {
 	private static XmlDataLoader instance;
 
-	private Dictionary<string, List<LevelScoreData>> levelData = new Dictionary<string, List<LevelScoreData>>();
+	private Dictionary<string, List<LevelScoreData>> levelData;
 
 	public static XmlDataLoader Instance
 	{
@@ -16,6 +20,13 @@ public class XmlDataLoader
 			if ( instance == null ) instance = new XmlDataLoader();
 			return instance;
 		}
+	}
+
+	private XmlDataLoader()
+	{
+		TextAsset data = ( TextAsset )Resources.Load( "LevelData" );
+		XmlSerializer serializer = new XmlSerializer( typeof( SerializableDictionary<string, List<LevelScoreData>> ) );
+		levelData = ( Dictionary<string, List<LevelScoreData>> )serializer.Deserialize( new StringReader( data.text ) );
 	}
 
 	/// <summary>

@@ -20,7 +20,12 @@ static class Program
 		Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "host-" + platform);
 		Directory.CreateDirectory(Application.persistentDataPath);
-
+		if (platform == "ios")
+		{
+			// The iOS build installs its provider ids with the app.
+			Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "custom"));
+			File.Copy(Path.Combine(Resources.Folder, "custom", "libraries.xml"), Path.Combine(Application.persistentDataPath, "custom", "libraries.xml"), true);
+		}
 		new GameObject("Starter").AddComponent<Starter>();
 		EngineHost.Step(90);
 		EngineHost.SendMessageToAll("OnApplicationQuit");

@@ -27,22 +27,22 @@ public static class EtceteraBinding
 
 	public static void ShowAlert(string title, string message, string[] buttons)
 	{
-		Open("alert " + title, t => AlertButtonClicked?.Invoke(t[0]));
+		Open("alert " + title, t => SdkStandIn.Live(AlertButtonClicked)?.Invoke(t[0]));
 	}
 
 	public static void ShowPrompt(string title, string message, string placeholder, bool autocorrect)
 	{
-		Open("prompt " + title, t => { if (t.Length == 0) PromptCancelled?.Invoke(); else PromptFinished?.Invoke(t[0]); });
+		Open("prompt " + title, t => { if (t.Length == 0) SdkStandIn.Live(PromptCancelled)?.Invoke(); else SdkStandIn.Live(PromptFinished)?.Invoke(t[0]); });
 	}
 
 	public static void ShowPrompt(string title, string message, string placeholder1, string placeholder2, bool autocorrect)
 	{
-		Open("prompt " + title, t => { if (t.Length < 2) PromptCancelled?.Invoke(); else TwoFieldPromptFinished?.Invoke(t[0], t[1]); });
+		Open("prompt " + title, t => { if (t.Length < 2) SdkStandIn.Live(PromptCancelled)?.Invoke(); else SdkStandIn.Live(TwoFieldPromptFinished)?.Invoke(t[0], t[1]); });
 	}
 
 	public static void ShowMailComposer(string toAddress, string subject, string body, bool isHTML)
 	{
-		Open("mail " + subject, t => MailComposerFinished?.Invoke(t.Length > 0 ? t[0] : "cancelled"));
+		Open("mail " + subject, t => SdkStandIn.Live(MailComposerFinished)?.Invoke(t.Length > 0 ? t[0] : "cancelled"));
 	}
 
 	public static void ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename,

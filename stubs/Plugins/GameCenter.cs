@@ -50,8 +50,8 @@ public static class GameCenterBinding
 	public static void Authenticate()
 	{
 		IsSignedIn = !SignInFails;
-		if (IsSignedIn) SdkStandIn.Later(() => PlayerAuthenticated?.Invoke());
-		else SdkStandIn.Later(() => PlayerFailedToAuthenticate?.Invoke("sign-in failed"));
+		if (IsSignedIn) SdkStandIn.Later(() => SdkStandIn.Live(PlayerAuthenticated)?.Invoke());
+		else SdkStandIn.Later(() => SdkStandIn.Live(PlayerFailedToAuthenticate)?.Invoke("sign-in failed"));
 	}
 
 	public static void ReportScore(long score, string leaderboardId)
@@ -70,30 +70,30 @@ public static class GameCenterBinding
 	public static void LoadAchievements()
 	{
 		var list = Achievements.Select(a => new GameCenterAchievement { Identifier = a.Key, PercentComplete = a.Value }).ToList();
-		SdkStandIn.Later(() => AchievementsLoaded?.Invoke(list));
+		SdkStandIn.Later(() => SdkStandIn.Live(AchievementsLoaded)?.Invoke(list));
 	}
 
 	public static void ResetAchievements()
 	{
 		Achievements.Clear();
-		SdkStandIn.Later(() => AchievementsReset?.Invoke());
+		SdkStandIn.Later(() => SdkStandIn.Live(AchievementsReset)?.Invoke());
 	}
 
 	public static void GetWorldRank(string leaderboardId)
 	{
-		if (!IsSignedIn || !best.ContainsKey(leaderboardId)) { SdkStandIn.Later(() => WorldRankFailed?.Invoke("no score")); return; }
+		if (!IsSignedIn || !best.ContainsKey(leaderboardId)) { SdkStandIn.Later(() => SdkStandIn.Live(WorldRankFailed)?.Invoke("no score")); return; }
 		long mine = best[leaderboardId];
 		var rank = new GameCenterScore { FormattedValue = (1 + Scores[leaderboardId].Count(s => s > mine)).ToString() };
-		SdkStandIn.Later(() => WorldRankReceived?.Invoke(new List<GameCenterScore> { rank }));
+		SdkStandIn.Later(() => SdkStandIn.Live(WorldRankReceived)?.Invoke(new List<GameCenterScore> { rank }));
 	}
 
-	public static void ShowLeaderboard(string leaderboardId) { Show("leaderboard " + leaderboardId); }
-	public static void ShowLeaderboards() { Show("leaderboards"); }
+	public static void ShowLeaderboard(string leaderboardId, string timeScope) { Show("leaderboard " + leaderboardId + " " + timeScope); }
+	public static void ShowLeaderboards(string timeScope) { Show("leaderboards " + timeScope); }
 	public static void ShowAchievements() { Show("achievements"); }
 
 	static void Show(string view)
 	{
-		SdkStandIn.Later(() => ViewShown?.Invoke());
-		SdkStandIn.Opened("GameCenter", view, () => SdkStandIn.Later(() => ViewClosed?.Invoke()));
+		SdkStandIn.Later(() => SdkStandIn.Live(ViewShown)?.Invoke());
+		SdkStandIn.Opened("GameCenter", view, () => SdkStandIn.Later(() => SdkStandIn.Live(ViewClosed)?.Invoke()));
 	}
 }

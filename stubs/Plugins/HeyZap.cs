@@ -7,6 +7,10 @@ public static class HeyZap
 {
 	public static event Action<string, string> AdStateChanged;
 
+	// The publisher id of the started SDK.
+	public static string PublisherId;
+	public static void Start(string publisherId) { PublisherId = publisherId; }
+
 	public static void Fetch(string tag)
 	{
 		Answer(SdkStandIn.AdAvailable("HeyZap") ? "available" : "fetch_failed", tag);
@@ -19,5 +23,5 @@ public static class HeyZap
 		SdkStandIn.Opened("HeyZap", "interstitial", () => Answer("hide", tag));
 	}
 
-	static void Answer(string state, string tag) { SdkStandIn.Later(() => AdStateChanged?.Invoke(state, tag)); }
+	static void Answer(string state, string tag) { SdkStandIn.Later(() => SdkStandIn.Live(AdStateChanged)?.Invoke(state, tag)); }
 }

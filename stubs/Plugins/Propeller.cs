@@ -15,13 +15,13 @@ public static class PropellerSDK
 	public static void GetChallengeCounts()
 	{
 		int p = PendingChallenges, r = ReturnedChallenges, i = IssuedChallenges;
-		SdkStandIn.Later(() => ChallengeCountsReceived?.Invoke(p, r, i));
+		SdkStandIn.Later(() => SdkStandIn.Live(ChallengeCountsReceived)?.Invoke(p, r, i));
 	}
 
 	public static bool Launch()
 	{
 		if (!Supported) return false;
-		SdkStandIn.Opened("Propeller", "challenges", () => SdkStandIn.Later(() => EndGUI?.Invoke()));
+		SdkStandIn.Opened("Propeller", "challenges", () => SdkStandIn.Later(() => SdkStandIn.Live(EndGUI)?.Invoke()));
 		return true;
 	}
 }

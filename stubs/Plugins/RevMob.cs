@@ -22,6 +22,28 @@ public class RevMob
 
 	public static RevMob start() { return session ?? (session = new RevMob()); }
 
+	// A fullscreen, banner or ad link starts loading when created and answers AdDidReceive / AdDidFail with its type.
+	public RevMobFullscreen CreateFullscreen() { Load("interstitial"); return new RevMobFullscreen(); }
+	public RevMobBanner CreateBanner() { Load("banner"); return new RevMobBanner(); }
+	public RevMobLink CreateAdLink() { return new RevMobLink { IsLoaded = Load("link") }; }
+
+	public void ShowPopup() { Show("popup"); }
+	public void OpenMoreGames() { Show("moreGames"); }
+
+	internal static bool Load(string type)
+	{
+		bool available = SdkStandIn.AdAvailable("RevMob");
+		if (available) Tell(l => l.AdDidReceive(type)); else Tell(l => l.AdDidFail(type));
+		return available;
+	}
+
+	internal static void Show(string type)
+	{
+		if (!SdkStandIn.AdAvailable("RevMob")) { Tell(l => l.AdDidFail(type)); return; }
+		Tell(l => l.AdDisplayed(type));
+		SdkStandIn.Opened("RevMob", type, () => Tell(l => l.UserClosedTheAd(type)));
+	}
+
 	internal static void Tell(Action<IRevMobListener> answer)
 	{
 		SdkStandIn.Later(() =>
@@ -33,12 +55,7 @@ public class RevMob
 
 public class RevMobFullscreen
 {
-	public void ShowAd()
-	{
-		if (!SdkStandIn.AdAvailable("RevMob")) { RevMob.Tell(l => l.AdDidFail("interstitial")); return; }
-		RevMob.Tell(l => l.AdDisplayed("interstitial"));
-		SdkStandIn.Opened("RevMob", "interstitial", () => RevMob.Tell(l => l.UserClosedTheAd("interstitial")));
-	}
+	public void ShowAd() { RevMob.Show("interstitial"); }
 }
 
 public class RevMobBanner
@@ -49,5 +66,20 @@ public class RevMobBanner
 		SdkStandIn.Banner("RevMob", shown);
 		if (shown) RevMob.Tell(l => l.AdDisplayed("banner"));
 		else RevMob.Tell(l => l.AdDidFail("banner"));
+	}
+
+	public void Hide() { SdkStandIn.Banner("RevMob", false); }
+}
+
+// An ad link: opening it leaves the app for the advertised page.
+public class RevMobLink
+{
+	public bool IsLoaded;
+
+	public void Open()
+	{
+		IsLoaded = false;
+		RevMob.Tell(l => l.AdDisplayed("link"));
+		RevMob.Tell(l => l.UserClickedInTheAd("link"));
 	}
 }

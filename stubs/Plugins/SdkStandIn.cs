@@ -52,6 +52,12 @@ public class SdkStandIn : MonoBehaviour
 		if (shown) banners.Add(sdk);
 	}
 
+	// The handlers of an event whose behaviour still lives: a reset engine's objects hear no more answers, as after a relaunch.
+	internal static T Live<T>(T handlers) where T : Delegate
+	{
+		return handlers == null ? null : (T)Delegate.Combine(handlers.GetInvocationList().Where(h => !(h.Target is UnityEngine.Object o) || o).ToArray());
+	}
+
 	// Runs the answer at the next Update of a hidden runner object (made again after the engine is reset).
 	internal static void Later(Action answer)
 	{

@@ -15,6 +15,8 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static void OpenURL(string url) => OpenedURLs.Add(url);
+		// There are no scenes here: the scene asked for becomes loadedLevelName.
+		public static void LoadLevel(string name) => loadedLevelName = name;
 	}
 
 	public static class Screen

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): colliders (box hit areas), renderers and collisions.
+// Stand-in for Unity's engine (UnityEngine): colliders (box hit areas), renderers, mesh filters and collisions.
 namespace UnityEngine
 {
 	public class Collider : Component
@@ -59,5 +59,14 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public class Collision { }
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+	}
+
+	public class Collision
+	{
+		// The object hit (set by whoever reports the collision).
+		public GameObject gameObject;
+	}
 }

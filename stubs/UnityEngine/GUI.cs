@@ -62,6 +62,7 @@ namespace UnityEngine
 		}
 		public static void Label(Rect position, string text, GUIStyle style = null) => Recorded.Add("Label:" + text);
 		public static bool Button(Rect position, string text, GUIStyle style = null) => Pressable("Button", text);
+		public static bool Button(Rect position, Texture image, GUIStyle style = null) => Pressable("Button", image?.name);
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) => Recorded.Add("Texture:" + image?.name);
 	}
 

@@ -76,5 +76,8 @@ namespace UnityEngine
 	{
 		Vector3[] verts = new Vector3[0];
 		public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
+		public int[] triangles = new int[0];
+		Color[] cols = new Color[0];
+		public Color[] colors { get => (Color[])cols.Clone(); set => cols = (Color[])value.Clone(); }
 	}
 }

@@ -1,0 +1,353 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : EngineTest
+{
+	readonly LevelManager level;
+	readonly GameManager game;
+	readonly Car car;
+	readonly Trailer trailer;
+	readonly BoxCollider finish;
+
+	// A level scene: level and game managers, car, trailer, the end zone ahead of the car, a camera.
+	public LevelTests()
+	{
+		var cam = Make<Camera>("Camera");
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(0, 0, -10);
+		level = Make<LevelManager>("Level");
+		car = Make<Car>("Car", null, "Car");
+		trailer = Make<Trailer>("Trailer", null, "Trailer");
+		game = Make<GameManager>("Game", g => g.carController = car.gameObject.AddComponent<CarController>());
+		finish = Make<BoxCollider>("End", f => f.isTrigger = true, "Finish");
+		finish.transform.position = new Vector3(0, 0, 50);
+	}
+
+	// Components are added to an inactive object so their fields are set before Awake, as in a scene.
+	static T Make<T>(string name, System.Action<T> setup = null, string tag = null, Transform parent = null) where T : Component
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		if (tag != null) go.tag = tag;
+		go.transform.parent = parent;
+		T c = go.AddComponent<T>();
+		setup?.Invoke(c);
+		go.SetActive(true);
+		return c;
+	}
+
+	static LevelData Data(VehicleType vehicle = VehicleType.Zil131, float window = 4) => new LevelData
+	{ Vehicle = vehicle, TimeFor3Stars = 10, TimeFor2Stars = 20, TimeFor1Star = 30, TargetSpeedWindow = window, PrecisionFor1Star = 1 };
+
+	void Load(GameMode mode = GameMode.Marina1, LevelData data = null)
+	{
+		EngineHost.Step();
+		level.LoadLevel(123, mode, data ?? Data());
+	}
+
+	static void Seconds(float s) => EngineHost.Step((int)(s * 30));
+
+	// Only the given vehicle gets the end-zone trigger (the other is switched off meanwhile).
+	void Enter(Component vehicle)
+	{
+		Component other = vehicle == car ? (Component)trailer : car;
+		other.gameObject.SetActive(false);
+		EngineHost.SendMessageToAll("OnTriggerEnter", finish);
+		other.gameObject.SetActive(true);
+	}
+
+	static void NoErrors() => Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
+
+	static bool Pulsing(Component c) => c.GetComponent<iTween>() != null && c.transform.localScale != Vector3.one;
+
+	static void Hit(GameObject what) => EngineHost.SendMessageToAll("OnCollisionEnter", new Collision { gameObject = what });
+
+	[Fact]
+	public void LevelRunsFromLoadToFinish()
+	{
+		var events = new List<string>();
+		System.Action loaded = () => events.Add("loaded"), started = () => events.Add("animation"), finished = () => events.Add("finished");
+		System.Action<float> penalty = p => events.Add("penalty " + p);
+		LevelManager.LevelLoaded += loaded; LevelManager.TimePenaltyApplied += penalty;
+		GameManager.AnimationStarted += started; GameManager.GameFinished += finished;
+		car.GetComponent<CarController>().CurrentGear.ValueChange += (n, o) => events.Add("gear " + o + ">" + n);
+		try
+		{
+			Load(GameMode.Sandbox, Data(VehicleType.Detroit));
+			Assert.Equal(GameMode.Sandbox, LevelManager.Instance.Mode);
+			Assert.Equal(123u, level.CurrentLevelUniqueId);
+			Assert.Equal(VehicleType.Detroit, Glob.LevelData.Vehicle);
+			Seconds(2);
+			Assert.InRange(GameManager.elapsedTime, 1.9f, 2.1f);
+
+			Hit(Make<Obstacle>("Cone", o => o.collisionPenalty = 5).gameObject);
+			Assert.InRange(GameManager.elapsedTime, 6.9f, 7.1f);
+			game.carController.CurrentGear.Value = 1;
+			Enter(car);
+			Seconds(1);
+			Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1" }, events);
+
+			Enter(trailer);
+			float end = GameManager.elapsedTime;
+			Seconds(2);
+			Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1", "animation", "finished" }, events);
+			Assert.Equal(GameResult.Finished, game.Result);
+			Assert.True(NGUIEasyConnect.IsGameFinished);
+			Assert.Equal(end, GameManager.elapsedTime);
+			NoErrors();
+		}
+		finally
+		{
+			LevelManager.LevelLoaded -= loaded; LevelManager.TimePenaltyApplied -= penalty;
+			GameManager.AnimationStarted -= started; GameManager.GameFinished -= finished;
+		}
+	}
+
+	[Fact]
+	public void HudFollowsTheStarTimes()
+	{
+		Transform Bar(Component parent) => Make<exSprite>("Bar", null, null, parent.transform).transform;
+		var steady = Make<ProgressBarSteady>("Steady", p => p.starHighlight = Make<exSprite>("Star", s => s.gameObject.AddComponent<LoopingAnimation>()));
+		steady.bar = Bar(steady);
+		var bar = Make<ProgressBar>("Progress");
+		bar.bar = Bar(bar);
+		exSpriteAnimation Star(string n) => Make<exSpriteAnimation>(n, s => s.gameObject.AddComponent<LoopingAnimation>());
+		var stars = Make<StarsBar>("Stars", s => { s.elapsedTime = Make<exSpriteFont>("Time"); s.stars = new StarsBar.Stars { threeStars = Star("3"), twoStars = Star("2"), oneStar = Star("1") }; });
+		Load();
+		Seconds(6.5f);
+		Assert.Equal(6.5f / 30 * 0.17f, steady.bar.localScale.x, 2);
+		Assert.Equal(6.5f / 10 * 0.17f, bar.bar.localScale.x, 2);
+		Assert.Equal("6", stars.elapsedTime.Text);
+		Assert.False(Pulsing(steady.starHighlight));
+
+		Seconds(5);   // past the 3-star time
+		Assert.True(steady.starHighlight.gameObject.activeSelf);
+		Assert.True(Pulsing(steady.starHighlight));
+		Assert.True(Pulsing(stars.stars.twoStars));
+		Assert.False(Pulsing(stars.stars.threeStars));
+		Assert.Equal(11.5f / 20 * 0.17f, bar.bar.localScale.x, 2);
+		Seconds(3);   // the warning lasts starWarningTime
+		Assert.False(Pulsing(steady.starHighlight));
+
+		Seconds(10);  // past the 2-star time
+		Assert.True(Pulsing(stars.stars.oneStar));
+		Assert.False(Pulsing(stars.stars.twoStars));
+		level.LoadLevel(124, GameMode.Marina1, Data());
+		EngineHost.Step();
+		Assert.Equal("0", stars.elapsedTime.Text);
+		Assert.False(steady.starHighlight.gameObject.activeSelf);
+		Assert.False(Pulsing(stars.stars.oneStar));
+		NoErrors();
+	}
+
+	[Fact]
+	public void FinishIndicatorAndEndGameSlides()
+	{
+		Glob.LevelData = Data();
+		var indicator = Make<FinishGameIndicator>("Indicator", f =>
+		{
+			f.precisionBar = Make<exSprite>("Precision", null, null, f.transform);
+			f.requiredPrecisionIndicator = Make<exSprite>("Required", null, null, f.transform).transform;
+		});
+		ScreenEdgeAnimation Slide(bool atEnd) => Make<AnimateOffscreenAtEndGame>("Hud", a =>
+		{ a.placeOnScreenAtEndGame = atEnd; a.offscreenAnim = a.gameObject.AddComponent<ScreenEdgeAnimation>(); }).offscreenAnim;
+		ScreenEdgeAnimation hud = Slide(false), result = Slide(true);
+		Assert.Equal(LayerMask.NameToLayer("Interface_01"), indicator.precisionBar.gameObject.layer);
+		Load();
+		Seconds(1);
+		Assert.Equal(new Vector3(2, 1, 1), indicator.precisionBar.transform.localScale);
+		Assert.Equal(Vector3.zero, hud.transform.localPosition);
+		Assert.Equal(-10, result.transform.localPosition.y, 3);
+
+		game.FinishGame(GameResult.Finished);
+		Seconds(0.7f);
+		Assert.Equal(-10, hud.transform.localPosition.y, 3);
+		Seconds(1);
+		Assert.Equal(Vector3.zero, result.transform.localPosition);
+		Assert.Equal(-10, hud.transform.localPosition.y, 3);
+		Assert.True((new Vector3(-3.25f, -1.75f, -1) - indicator.transform.position).magnitude < 0.01f);
+
+		level.LoadLevel(1, GameMode.Marina1, Data(window: 0));
+		EngineHost.Step();
+		Assert.Equal(LayerMask.NameToLayer("GUI"), indicator.precisionBar.gameObject.layer);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ObjectsFollowModeVehicleCameraAndLevel()
+	{
+		Glob.CurrentCameraType = CameraType.Outside;
+		var cab = Make<EnableInCabView>("Cab");
+		var forDetroit = Make<EnableObjectForVehicle>("Detroit", e => e.vehicles = new[] { VehicleType.Detroit });
+		EngineHost.Step();
+		Assert.False(cab.gameObject.activeSelf);
+		Glob.ChangeCameraPosition(RelativePosition.Front, CameraType.Cabin);
+		Assert.True(cab.gameObject.activeSelf);
+		Load(GameMode.Sandbox, Data(VehicleType.Detroit));
+		Assert.False(cab.gameObject.activeSelf);
+		Assert.True(forDetroit.gameObject.activeSelf);
+		level.LoadLevel(2, GameMode.Sandbox, Data(VehicleType.UAZ));
+		Assert.False(forDetroit.gameObject.activeSelf);
+
+		Assert.False(Make<DisableObjectInMode>("NotSandbox", d => d.gameMode = new[] { GameMode.Sandbox }).gameObject.activeSelf);
+		Assert.True(Make<DisableObjectInMode>("NotMarina", d => d.gameMode = new[] { GameMode.Marina1 }).gameObject.activeSelf);
+		Assert.True(Make<ToggleObjectInSandboxMode>("Sandbox", t => t.ActiveInSandbox = true).gameObject.activeSelf);
+		Assert.False(Make<ToggleObjectInSandboxMode>("Race", t => t.ActiveInSandbox = false).gameObject.activeSelf);
+
+		level.LoadLevel(123, GameMode.Marina1, Data());
+		var name = Make<SetLevelName>("Name", n => n.gameObject.AddComponent<exSpriteFont>());
+		EngineHost.Step();
+		Assert.Equal("3-24", name.GetComponent<exSpriteFont>().Text);
+
+		exSpriteFont Font() => Make<exSpriteFont>("Field");
+		var panel = Make<InfoPanel>("Info", p =>
+		{
+			p.inputFields = new InfoPanel.InputFields { speed = Font(), steering = Font(), axles = Font(), weight = Font(), lenght = Font() };
+			p.units = new InfoPanel.Units { speed = "km/h", weight = "t", length = "m" };
+			p.vehicleInfos = new[] {
+				new InfoPanel.VehicleInfo { carType = VehicleType.UAZ, gameMode = GameDifficulty.Kids, speed = 60 },
+				new InfoPanel.VehicleInfo { carType = VehicleType.UAZ, gameMode = GameDifficulty.Normal, speed = 90, steering = "4x4", axles = 2, weight = 3, length = 5 } };
+		});
+		panel.LoadCarInfo(VehicleType.UAZ, GameDifficulty.Normal);
+		var f = panel.inputFields;
+		Assert.Equal(new[] { "90 km/h", "4x4", "2", "3 t", "5 m" }, new[] { f.speed.Text, f.steering.Text, f.axles.Text, f.weight.Text, f.lenght.Text });
+		NoErrors();
+	}
+
+	class Waypoint : WaypointVisual
+	{
+		public override float Visibility { get; set; }
+		public override bool Enabled { get; set; } = true;
+	}
+
+	[Fact]
+	public void MessagesShowForTheirDurationWithTheirStyle()
+	{
+		var display = Make<MessageDisplayManager>("Messages", m =>
+		{
+			m.label = Make<MessageLabel>("Label", l =>
+			{
+				l.gameObject.AddComponent<exSpriteFont>();
+				l.icons = new[] { "None", "Warning", "ThumbsUp" }.Select(n => Make<exSprite>(n, null, null, l.transform).gameObject).ToArray();
+			});
+			m.messageBubble = Make<MessageBubble>("Bubble", b =>
+			{
+				b.font = b.gameObject.AddComponent<exSpriteFont>();
+				b.border = Make<exSpriteBorder>("Border", null, null, b.transform);
+				b.offscreenAnimation = b.gameObject.AddComponent<ScreenEdgeAnimation>();
+				b.animation = b.gameObject.AddComponent<LoopingAnimation>();
+			});
+		});
+		Make<MessageManager>("MessageManager");
+		Load();
+		Assert.Same(display, MessageDisplayManager.Instance);
+		Assert.Equal(5, display.labels.Length);
+		Assert.Equal(5, display.messageBubbles.Length);
+		string[] Shown() => display.labels.Select(l => l.GetComponent<exSpriteFont>().Text).Where(t => t != "").ToArray();
+		bool Icon(int label, int icon) => display.labels[label].icons[icon].activeSelf;
+
+		level.ApplyTimePenalty(1);
+		Assert.Equal(new[] { "Time Penalty: 1Sec." }, Shown());
+		Assert.True(Icon(0, 0));
+		Seconds(2);
+		Assert.Single(Shown());
+		Seconds(1.5f);
+		Assert.Empty(Shown());
+
+		display.DisplayMessage("Well done", new MessageStyle(Color.white, false, MessageIcon.thumbsUp), new Vector3(1, 2, 0), 1);
+		Assert.True(Icon(1, 2));
+		Assert.Equal(new Vector3(1, 2, 0), display.labels[1].transform.position);
+		Seconds(3);   // 3 s before the 3-star time of 10 s
+		Assert.Equal(new[] { "Hurry! 3 star time ends soon" }, Shown());
+		Assert.True(Icon(2, 1));
+
+		Enter(car);
+		Assert.Contains(MiscTexts.levelEndZoneWarning, Shown());
+		car.transform.rotation = Quaternion.AngleAxis(180, Vector3.up);
+		Make<Waypoint>("Waypoint").transform.position = new Vector3(0, 0, 5);
+		EngineHost.Step(2);
+		Assert.Contains("Turn around", Shown());
+		Assert.Contains("Missed waypoint", Shown());
+		Assert.Equal(4, Shown().Length);   // each shown once, not each frame
+
+		display.messageBubbles[0].DisplayMessage("Park here", 10);
+		Seconds(1);
+		Assert.Equal("Park here", display.messageBubbles[0].font.Text);
+		Assert.True(Pulsing(display.messageBubbles[0]));
+		display.HideBubble(0);
+		Seconds(1);
+		Assert.Equal(-10, display.messageBubbles[0].transform.localPosition.y, 3);
+		Assert.False(Pulsing(display.messageBubbles[0]));
+
+		game.FinishGame(GameResult.Finished);
+		Seconds(1.5f);
+		Assert.Empty(Shown());
+		NoErrors();
+	}
+
+	CrashHandling MakeCrashHandling()
+	{
+		Button MakeButton(string n, float x) => Make<Button>(n, b => { b.gameObject.AddComponent<BoxCollider>(); b.transform.position = new Vector3(x, 0, 0); });
+		var crash = Make<CrashHandling>("Crash", c => { c.skipButton = MakeButton("Skip", -3); c.buyButton = MakeButton("Buy", 3); });
+		Load();
+		return crash;
+	}
+
+	static void Tap(Component button)
+	{
+		Vector2 at = Camera.main.WorldToScreenPoint(button.transform.position);
+		Input.SetTouches(new Touch(0, at, TouchPhase.Began)); EngineHost.Step();
+		Input.SetTouches(new Touch(0, at, TouchPhase.Ended)); EngineHost.Step();
+		Input.SetTouches(); EngineHost.Step();
+	}
+
+	[Fact]
+	public void CrashStopsTheGameAndOffersSkipOrBuy()
+	{
+		var crash = MakeCrashHandling();
+		var wall = new GameObject("Wall");
+		Assert.False(crash.buyButton.gameObject.activeSelf);
+		Hit(wall);
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(exMainCamera.IsStatic);
+		Assert.True(crash.skipButton.gameObject.activeSelf && crash.buyButton.gameObject.activeSelf);
+		float stopped = GameManager.elapsedTime;
+
+		Tap(crash.buyButton);   // unpaid: nothing granted, still stopped
+		Seconds(1);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(stopped, GameManager.elapsedTime);
+
+		Tap(crash.skipButton);
+		Seconds(1.5f);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(crash.skipButton.gameObject.activeSelf);
+		Assert.Equal(GameResult.Crashed, game.Result);
+		Assert.True(NGUIEasyConnect.IsGameFinished);
+		NoErrors();
+	}
+
+	[Fact]
+	public void CrashesInTheGracePeriodAreIgnored()
+	{
+		var crash = MakeCrashHandling();
+		var wall = new GameObject("Wall");
+		Seconds(2);
+		Hit(wall);
+		crash.MessageAnotherGo();
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(crash.buyButton.gameObject.activeSelf);
+		Seconds(0.5f);
+		Hit(wall);
+		Assert.Equal(1, Time.timeScale);
+		Seconds(0.6f);
+		Hit(wall);
+		Assert.Equal(0, Time.timeScale);
+		level.LoadLevel(5, GameMode.Marina1, Data());
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(crash.buyButton.gameObject.activeSelf);
+		NoErrors();
+	}
+}
