@@ -304,6 +304,7 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
                         // are re-enabled.
                         popupParams.buttons = new string[0];
                         OnEnableAllTouches();
+                        break;
                     }
                 }
                 if(iconTex != null)

@@ -236,8 +236,7 @@ public class IOSTests : EngineTest
 	[Fact]
 	public void NoUpdatePopupWhenTheStoreVersionIsNotNewer()
 	{
-		PlayerPrefs.SetString("actualVersion", "2.0");
-		PlayerPrefs.SetString("actualVersionOnAppstore", "1.9");
+		PlayerPrefs.SetString("actualVersionOnAppstore", "0.0");
 		Start().ShowUpdatePopup();
 		Assert.Null(EtceteraBinding.Showing);
 	}
@@ -297,13 +296,13 @@ public class IOSTests : EngineTest
 		int notShown = 0;
 		p.BannerIsNotShownEvent += () => notShown++;
 		SdkStandIn.SetAdAvailable(sdk, false);
-		p.ShowBanner(BannerPosition.bottom);
+		p.ShowBanner(BannerPosition.bottom_center);
 		EngineHost.Step(3);
 		Assert.Empty(SdkStandIn.Banners);
 		Assert.Equal(type == "IOSFastRevmobProvider" ? 0 : 1, notShown);
 
 		SdkStandIn.SetAdAvailable(sdk, true);
-		p.ShowBanner(BannerPosition.bottom);
+		p.ShowBanner(BannerPosition.bottom_center);
 		EngineHost.Step(3);
 		Assert.Equal(new[] { sdk }, SdkStandIn.Banners);
 		p.HideBanner();

@@ -68,41 +68,33 @@ public class LevelTests : EngineTest
 	public void LevelRunsFromLoadToFinish()
 	{
 		var events = new List<string>();
-		System.Action loaded = () => events.Add("loaded"), started = () => events.Add("animation"), finished = () => events.Add("finished");
-		System.Action<float> penalty = p => events.Add("penalty " + p);
-		LevelManager.LevelLoaded += loaded; LevelManager.TimePenaltyApplied += penalty;
-		GameManager.AnimationStarted += started; GameManager.GameFinished += finished;
-		car.GetComponent<CarController>().CurrentGear.ValueChange += (n, o) => events.Add("gear " + o + ">" + n);
-		try
-		{
-			Load(GameMode.Sandbox, Data(VehicleType.Detroit));
-			Assert.Equal(GameMode.Sandbox, LevelManager.Instance.Mode);
-			Assert.Equal(123u, level.CurrentLevelUniqueId);
-			Assert.Equal(VehicleType.Detroit, Glob.LevelData.Vehicle);
-			Seconds(2);
-			Assert.InRange(GameManager.elapsedTime, 1.9f, 2.1f);
+		LevelManager.LevelLoaded += () => events.Add("loaded");
+		LevelManager.TimePenaltyApplied += p => events.Add("penalty " + p);
+		GameManager.AnimationStarted += () => events.Add("animation");
+		GameManager.GameFinished += () => events.Add("finished");
+		game.carController.CurrentGear.ValueChange += (n, o) => events.Add("gear " + o + ">" + n);
+		Load(GameMode.Sandbox, Data(VehicleType.Detroit));
+		Assert.Equal(GameMode.Sandbox, LevelManager.Instance.Mode);
+		Assert.Equal(123u, level.CurrentLevelUniqueId);
+		Assert.Equal(VehicleType.Detroit, Glob.LevelData.Vehicle);
+		Seconds(2);
+		Assert.InRange(GameManager.elapsedTime, 1.9f, 2.1f);
 
-			Hit(Make<Obstacle>("Cone", o => o.collisionPenalty = 5).gameObject);
-			Assert.InRange(GameManager.elapsedTime, 6.9f, 7.1f);
-			game.carController.CurrentGear.Value = 1;
-			Enter(car);
-			Seconds(1);
-			Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1" }, events);
+		Hit(Make<Obstacle>("Cone", o => o.collisionPenalty = 5).gameObject);
+		Assert.InRange(GameManager.elapsedTime, 6.9f, 7.1f);
+		game.carController.CurrentGear.Value = 1;
+		Enter(car);
+		Seconds(1);
+		Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1" }, events);
 
-			Enter(trailer);
-			float end = GameManager.elapsedTime;
-			Seconds(2);
-			Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1", "animation", "finished" }, events);
-			Assert.Equal(GameResult.Finished, game.Result);
-			Assert.True(NGUIEasyConnect.IsGameFinished);
-			Assert.Equal(end, GameManager.elapsedTime);
-			NoErrors();
-		}
-		finally
-		{
-			LevelManager.LevelLoaded -= loaded; LevelManager.TimePenaltyApplied -= penalty;
-			GameManager.AnimationStarted -= started; GameManager.GameFinished -= finished;
-		}
+		Enter(trailer);
+		float end = GameManager.elapsedTime;
+		Seconds(2);
+		Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1", "animation", "finished" }, events);
+		Assert.Equal(GameResult.Finished, game.Result);
+		Assert.True(NGUIEasyConnect.IsGameFinished);
+		Assert.Equal(end, GameManager.elapsedTime);
+		NoErrors();
 	}
 
 	[Fact]
@@ -202,17 +194,17 @@ public class LevelTests : EngineTest
 		Assert.Equal("3-24", name.GetComponent<exSpriteFont>().Text);
 
 		exSpriteFont Font() => Make<exSpriteFont>("Field");
+		var f = new InfoPanel.InputFields { speed = Font(), steering = Font(), axles = Font(), weight = Font(), lenght = Font() };
 		var panel = Make<InfoPanel>("Info", p =>
 		{
-			p.inputFields = new InfoPanel.InputFields { speed = Font(), steering = Font(), axles = Font(), weight = Font(), lenght = Font() };
+			p.inputFields = f;
 			p.units = new InfoPanel.Units { speed = "km/h", weight = "t", length = "m" };
 			p.vehicleInfos = new[] {
 				new InfoPanel.VehicleInfo { carType = VehicleType.UAZ, gameMode = GameDifficulty.Kids, speed = 60 },
 				new InfoPanel.VehicleInfo { carType = VehicleType.UAZ, gameMode = GameDifficulty.Normal, speed = 90, steering = "4x4", axles = 2, weight = 3, length = 5 } };
 		});
 		panel.LoadCarInfo(VehicleType.UAZ, GameDifficulty.Normal);
-		var f = panel.inputFields;
-		Assert.Equal(new[] { "90 km/h", "4x4", "2", "3 t", "5 m" }, new[] { f.speed.Text, f.steering.Text, f.axles.Text, f.weight.Text, f.lenght.Text });
+		Assert.Equal(new[] { "90 km/h", "4x4", "2", "3 t", "5 m" }, new[] { f.speed, f.steering, f.axles, f.weight, f.lenght }.Select(x => x.Text));
 		NoErrors();
 	}
 
