@@ -18,8 +18,13 @@ public class GearIndicator : MonoBehaviour
 		HandleGearStickStateChange( gearStick.GetComponent<StateControll>().State, gearStick.GetComponent<StateControll>().LastState );
 	}
 
+    /// <summary>
+    /// With useGameObjects, only the object of the given state is shown.
+    /// </summary>
     private void HandleGearStickStateChange( int state, int lastState )
     {
-		
+		if ( !useGameObjects ) return;
+		for ( int i = 0; i < states.Length; i++ )
+			states[i].SetActive( i == state );
     }
 }

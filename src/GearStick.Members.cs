@@ -8,8 +8,14 @@ public partial class GearStick
 	/// </summary>
 	private float currState;
 
+	/// <summary>
+	/// The game has started once the level clock runs.
+	/// </summary>
 	private IEnumerator WaitForGameStart()
 	{
-		yield break;
+		while(GameManager.elapsedTime <= 0)
+			yield return null;
+		
+		isStarted = true;
 	}
 }

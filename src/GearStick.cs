@@ -60,12 +60,21 @@ public partial class GearStick : StateControll {
 		// level load.
 		gearState = 0;
 		isStarted = false;
+		StartCoroutine(WaitForGameStart());
 		PutStickInPosition();
 	}
 	
+	/// <summary>
+	/// A stick pulled through its whole swing (twice the inclination, or past the end of the asin
+	/// range, where the state is NaN) steps the gear up; any release puts the stick back to rest.
+	/// </summary>
 	public override void HandleColliderTouchUp (ObserverTouch touch)
 	{
+		if(!(currState > inclination * 2))
+			IncreaseState();
 		
+		currState = 0;
+		PutStickInPosition();
 	}
 	public override void HandleColliderMoving(ObserverTouch touch)
 	{

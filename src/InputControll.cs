@@ -10,7 +10,12 @@ public class InputControll : MonoBehaviour
     public float Value
     {
         get { return _Value; }
-        protected set { _Value = value; }
+        protected set
+        {
+            // Every new value is published at once.
+            _Value = value;
+            InputManager.Instance.SetAxis( name, _Value );
+        }
     }
 
     protected virtual void Awake()

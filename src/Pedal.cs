@@ -25,11 +25,15 @@ public class Pedal : InputControll {
 
 	/// <summary>
 	/// Releasing the pedal drops it by one animation step straight away, but never below -0.5, so
-	/// it springs back from below zero.
+	/// it springs back from below zero. With ignoreRelease (set by a seamless group) there is no
+	/// drop: the pedal only eases back, so sliding between pedals stays smooth.
 	/// </summary>
 	public void HandleColliderTouchUp(ObserverTouch touch)
 	{
 		targetValue = 0;
+		
+		if(ignoreRelease)
+			return;
 		
 		animationValue -= animationScale;
 		
@@ -70,5 +74,8 @@ public class Pedal : InputControll {
 		}
 		
 		model.Scale = new Vector3(model.Scale.x, animationValue, model.Scale.z);
+		
+		// The published value is how far the pedal is pressed, 0 to 1.
+		Value = Mathf.Clamp01(animationValue);
 	}
 }

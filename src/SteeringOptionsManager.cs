@@ -92,6 +92,9 @@ public class SteeringOptionsManager : MonoBehaviour {
 		// from CurrentType set above.
 		SetSteeringType(steeringSetups[(int)NGUIEasyConnect.currentLevelOptions.CurrentControlls].defaultType);
 		
+		// Shows the default type for the setup's default hand.
+		SetSteeringHand(CurrentSteeringSetup.defaultHand);
+		
 		OnSteeringSetupSet();
 	}
 	
@@ -128,6 +131,7 @@ public class SteeringOptionsManager : MonoBehaviour {
 		firstSet = false;
 		
 		CurrentHand = hand;
+		NGUIEasyConnect.CurrentSteeringType = hand;
 		
 		OnSteeringSetupSet();
 	}

@@ -15,6 +15,7 @@ public class IOSTests : EngineTest
 		SdkStandIn.Reset();
 		GameCenterBinding.Reset();
 		PlistAndAppVerNatives.InstalledApps.Clear();
+		PlatformPluginManager.AdsBundle = null;
 	}
 
 	// Starts on iOS with the shipped libraries.xml, or one naming only these className entries.
@@ -95,6 +96,7 @@ public class IOSTests : EngineTest
 	[Fact]
 	public void ABannerNotShownShowsAFullscreenInstead()
 	{
+		PlatformPluginManager.AdsBundle = "without RevMob";
 		Start("IPhoneMdotMAppId", "IOSAppLovin");
 		SdkStandIn.SetAdAvailable("MdotM", false);
 		PluginManager.ShowBanner();

@@ -133,7 +133,9 @@ public class TouchTests : EngineTest
 		EngineHost.Step(10);
 		Assert.Equal(val, bar.val);
 		Assert.Equal(1, up);
-		Assert.Equal(ScalingHoldButton.smallScale / 100, plus.transform.localScale.x, 3);
+		Assert.Equal(0.2f, plus.transform.localScale.x, 3);   // idle, still touchable
+		Finger(3, 0, TouchPhase.Began);
+		Assert.Equal(2, down);
 	}
 
 	[Fact]
