@@ -4,16 +4,15 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Android implementation of PlatformPluginManager. Every override here has an empty body, so calls
-/// from shared code return immediately, and no callback, purchase or ad ever follows.
+/// Android implementation of PlatformPluginManager: ads through AndroidRevmobProvider, game services,
+/// billing and native dialogs through the Android providers.
 /// </summary>
 public class AndroidPluginManager : PlatformPluginManager
 {
 	#region Variables
 
 	/// <summary>
-	/// These fields are declared but never assigned in this class, so they stay null unless a
-	/// subclass sets them.
+	/// Ids of each ad provider, filled by InitProviders; the native providers are made by Start.
 	/// </summary>
 	protected Dictionary<string, string[]> providerKey;
 	protected AndroidEtceteraProvider etcetera;
@@ -27,7 +26,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	protected Semafor backgroundSemafor;
 
 	/// <summary>
-	/// Never assigned here, so these stay null as well.
+	/// One RevMob ad serves fullscreens, more games and banners.
 	/// </summary>
 	protected Ad actualAd;
 	protected Ad actualMoreGames;
@@ -53,11 +52,43 @@ public class AndroidPluginManager : PlatformPluginManager
 	#region HANDLERS	
 	
 	/// <summary>
-	/// Monos the start.
+	/// Monos the start. Initialize runs it before the first frame, so its calls find the native
+	/// providers made; the engine's own call then finds them there.
 	/// </summary>
 	void Start() 
 	{
+		if(etcetera != null)
+			return;
+		etcetera = (new GameObject("[AndroidEtceteraProvider]")).AddComponent<AndroidEtceteraProvider>();
+		gameCenter = (new GameObject("[AndroidGPSProvider]")).AddComponent<AndroidGPSProvider>();
+		storeKit = (new GameObject("[AndroidIABProvider]")).AddComponent<AndroidIABProvider>();
 
+		gameCenter.GetWorldRankSucesfullEvent += OnGetWorldRankSucesfull;
+		gameCenter.GetWorldRankFailEvent += OnGetWorldRankFail;
+		gameCenter.LeaderBoardsShoewedEvent += BlockSemafor;
+		gameCenter.LeaderBoardsClosedEvent += RestoreSemafor;
+
+		storeKit.InitSuccessfullEvent += OnInitInappsSuccessfull;
+		storeKit.BuySuccessfullEvent += OnPurchaseSucesfull;
+		storeKit.BuyFailEvent += OnPurchaseFail;
+		storeKit.RestoreSuccessfullEvent += OnPurchaseSucesfull;
+		storeKit.RestoreFinishedEvent += OnRestoreInappsSuccesssfull;
+
+		etcetera.ShowedEvent += BlockSemafor;
+		etcetera.HidedEvent += RestoreSemafor;
+		etcetera.PopupButtonClickEvent += OnPopupClick;
+		etcetera.PromptWithOneFieldFinishedEvent += OnPomptFinished;
+		etcetera.PromptWithTwoFieldFinishedEvent += OnPomptFinished;
+		etcetera.PromptCancelledEvent += OnPomptCancelled;
+		etcetera.UpdatePopupFinnishedEvent += OnUpdatePopupFinnished;
+		etcetera.GetChallengeCountsEvent += delegate(int pendingChallenges, int returnedChallenges, int issuedChallenges)
+		{
+			OnPropellerUpdateChallengeCount(pendingChallenges);
+		};
+
+		gameCenter.Initialize(transform);
+		etcetera.Initialize(transform);
+		storeKit.transform.parent = transform;
 	}
 	
 	/// <summary>
@@ -77,7 +108,10 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void Initialize()
 	{
-
+		Start();
+		InitProviders();
+		InitPlist();
+		base.Initialize();
 	}
 
 
@@ -92,7 +126,7 @@ public class AndroidPluginManager : PlatformPluginManager
 
 	public override void ShowLeaderboard (string leaderboardId, LeaderboardTimeScope timeScope)
 	{
-
+		gameCenter.ShowLeaderboard(leaderboardId, timeScope);
 	}
 
 
@@ -101,7 +135,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ShowLeaderboards(LeaderboardTimeScope  timeScope)
 	{
-
+		gameCenter.ShowLeaderboards(timeScope);
 	}
 
 	/// <summary>
@@ -115,7 +149,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </param>
 	public override void ReportAchievement (string achievementId, float percent)
 	{
-
+		gameCenter.ReportAchievement(achievementId, percent);
 	}
 	
 	/// <summary>
@@ -123,7 +157,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ResetAchievements()
 	{
-
+		gameCenter.ResetAchievements();
 	}
 	
 	/// <summary>
@@ -131,7 +165,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ShowAchievements ()
 	{
-
+		gameCenter.ShowAchievements();
 	}
 	
 	/// <summary>
@@ -145,7 +179,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </param>
 	public override void ReportScore (int score, string leaderboardId)
 	{
-
+		gameCenter.ReportScore(score, leaderboardId);
 	}
 	
 	/// <summary>
@@ -156,7 +190,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </param>
 	public override void GetWorldRank (string leaderboard)
 	{
-
+		gameCenter.GetWorldRank(leaderboard);
 	}
 	
 	#endregion
@@ -171,7 +205,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </param>
 	public override void InitInapps (string[] keys)
 	{
-
+		storeKit.InitInapps(keys);
 	}
 	
 	
@@ -183,7 +217,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </param>
 	public override void BuyInapp (string key)
 	{
-
+		storeKit.BuyInapp(key);
 	}
 	
 
@@ -195,7 +229,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </param>
 	public override void DisplayAppInStore (string appId)
 	{
-
+		Application.OpenURL("market://details?id=" + appId);
 	}
 	
 	/// <summary>
@@ -203,7 +237,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void RestoreInapps ()
 	{
-
+		storeKit.RestoreInapps();
 	}
 	
 	#endregion
@@ -215,6 +249,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ShowPopup (string title, string message, string[] buttons)
 	{
+		etcetera.ShowPopup(title, message, buttons);
 	}
 	
 	/// <summary>
@@ -222,7 +257,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ShowPrompt (string title, string message, string[] placeHolders, bool autocomplete)
 	{
-
+		etcetera.ShowPrompt(title, message, placeHolders, autocomplete);
 	}
 
     /// <summary>
@@ -231,7 +266,8 @@ public class AndroidPluginManager : PlatformPluginManager
 
     public override void ShowUpdatePopup()
     {
-
+		if(IsUpdateOnStore())
+			etcetera.ShowUpdatePopup(remoteParameters["newVersion"], remoteParameters["updateMessage"]);
 	}
 	
 	#endregion
@@ -243,8 +279,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void GetChallengeCounts ()
 	{
-
-
+		etcetera.GetChallengeCounts();
 	}
 	
 	#endregion
@@ -255,7 +290,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ShowBanner(BannerParameters bannerParameters)
 	{
-
+		actualBanner.ShowBanner(bannerParameters);
 	}
 
 	/// <summary>
@@ -263,7 +298,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ShowBannerWithVariant (string bannerVariant, BannerParameters bannerParameters)
 	{
-
+		ShowBanner(bannerParameters);
 	}
 	
 
@@ -272,7 +307,7 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void HideBanner()
 	{
-
+		actualBanner.HideBanner();
 	}
 
 	#endregion
@@ -283,7 +318,8 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void BlockAllAds()
 	{
-
+		base.BlockAllAds();
+		actualAd.Locked = true;
 	}
 	
 	/// <summary>
@@ -291,7 +327,25 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void UnlockAllAds()
 	{
+		base.UnlockAllAds();
+		actualAd.Locked = false;
+	}
 
+	protected override bool TryShowAd(Ad ad)
+	{
+		return actualAd.Provider.ShowAd();
+	}
+
+	protected override bool TryShowMoreGames(Ad ad)
+	{
+		return actualMoreGames.Provider.ShowMoreGames();
+	}
+
+	public override void OnApplicationPause(bool pause)
+	{
+		if(pause)
+			BlockBackFromBackground();
+		base.OnApplicationPause(pause);
 	}	
 	#endregion
 
@@ -323,16 +377,56 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	void InitProviders ()
 	{
+		providerKey = new Dictionary<string, string[]>
+		{
+			{"RevmobProvider", new string[] {"YOUR_REVMOB_APP_ID"}},
+			{"TapjoyProvider", new string[] {"YOUR_TAPJOY_APP_ID"}}
+		};
+		AndroidRevmobProvider revmob = (new GameObject("[RevmobProvider]")).AddComponent<AndroidRevmobProvider>();
+		revmob.transform.parent = transform;
+		revmob.Initialize(transform, providerKey["RevmobProvider"]);
+		revmob.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
+		revmob.AdFailEvent += AdFail;
+		revmob.EndOfAdEvent += EndOfAd;
+		revmob.EndOfMoreGamesEvent += EndOfMoreGames;
+		revmob.BannerHideEvent += OnBannerHide;
+		revmob.BannerIsNotShownEvent += OnBannerIsNotShown;
+		actualAd = actualMoreGames = actualBanner = new Ad("RevmobProvider", revmob, true);
 
+		(new GameObject("[TapjoyProvider]")).AddComponent<AndroidTapjoyProvider>().Initialize(transform, providerKey["TapjoyProvider"]);
 	}
 
 
 	
 	/// <summary>
-	/// Blocks the back from background.
+	/// Blocks the back from background: a pause while an ad or a native window is on screen was
+	/// caused by it.
 	/// </summary>
 	void BlockBackFromBackground ()
 	{
+		if(!adShowed.Blocked && (backgroundSemafor != null || actualAd.Provider.IsAdShowed))
+			OnFalseBackFromBackground();
+	}
+
+	/// <summary>
+	/// A native window silences the ad while it is open.
+	/// </summary>
+	void BlockSemafor ()
+	{
+		if(backgroundSemafor == null)
+		{
+			backgroundSemafor = new Semafor();
+			backgroundSemafor.RegisterProvider(actualAd.Provider);
+		}
+	}
+
+	void RestoreSemafor ()
+	{
+		if(backgroundSemafor != null)
+		{
+			backgroundSemafor.Unlockall();
+			backgroundSemafor = null;
+		}
 	}
 
 

@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Adapts RevMob listener callbacks to the shared ad events; only "interstitial" callbacks change
-/// state, other ad types are logged or ignored.
+/// Adapts RevMob listener callbacks to the shared ad events: the interstitial, more games, banner and
+/// link (custom ad) callbacks change state, other ad types are logged or ignored.
 /// </summary>
 public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProvider, IRevMobListener {
 	
@@ -26,6 +26,12 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 	private RevMob revmob;
 	
 	private bool isCached;
+	
+	private RevMobFullscreen fullscreen;
+	
+	private RevMobBanner banner;
+	
+	private RevMobLink link;
 	
 	#region Events
 	
@@ -102,10 +108,8 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
         // Equals throws on a null type string, so the listener must always pass one.
         if (revMobAdType.Equals("interstitial")) {
             isCached = true;
-
-            // A received interstitial raises EndOfAd, not a ready event, so listeners see caching
-            // as an ad ending.
-            OnEndOfAd();
+        } else if (revMobAdType.Equals("link") && CompletePrepareCustomAdEvent != null) {
+            CompletePrepareCustomAdEvent(revMobAdType);
         }
     }
 
@@ -117,6 +121,11 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
             // Both handlers run in this order: FalseBackFromBackground first, then AdFail.
             OnFalseBackFromBackground();
             OnAdFail();
+        } else if (revMobAdType.Equals("banner") && isBannerShow) {
+            isBannerShow = false;
+            OnBannerNotShown();
+        } else if (revMobAdType.Equals("link") && FailPrepareCustomAdEvent != null) {
+            FailPrepareCustomAdEvent(revMobAdType);
         }
     }
 
@@ -124,6 +133,8 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
         Debug.Log("Displayed " + revMobAdType);
         if (revMobAdType.Equals("interstitial")) {
             isAdShow = true;
+        } else if (revMobAdType.Equals("link") && CompleteShowCustomAdEvent != null) {
+            CompleteShowCustomAdEvent();
         }
     }
 
@@ -142,6 +153,9 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
             // true.
             OnEndOfAd();
             isCached = false;
+            fullscreen = revmob.CreateFullscreen();
+        } else if (revMobAdType.Equals("moreGames")) {
+            OnEndOfMoreGames();
         }
     }
 
@@ -198,14 +212,15 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 	#region Initialization
 	
 	/// <summary>
-	/// Both overloads ignore parent and ids; they reset the flags and start RevMob.
+	/// Both overloads ignore parent and ids; they reset the flags, start RevMob and cache a fullscreen.
 	/// </summary>
 	public void Initialize(Transform parent, string[] ids) {
 		isAdShow = false;
         isBannerShow = false;
 		isProviderEnable = true;
 		DiscoverDeviceType();
-		RevMob.start();
+		revmob = RevMob.start();
+		fullscreen = revmob.CreateFullscreen();
 	}
 	
 	public void Initialize(string[] ids) {
@@ -213,7 +228,8 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
         isBannerShow = false;
         isProviderEnable = true;
         DiscoverDeviceType();
-        RevMob.start();
+        revmob = RevMob.start();
+        fullscreen = revmob.CreateFullscreen();
     }
 	
 	#endregion
@@ -243,48 +259,88 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 		return new AdType[] { AdType.fullscreen };
 	}
 
+	/// <summary>
+	/// Shows the cached fullscreen; without one it asks for one and the ad fails this time.
+	/// </summary>
 	public bool ShowAd() {
-		return false;
+		if (!isProviderEnable) {
+			return false;
+		}
+		if (!isCached) {
+			fullscreen = revmob.CreateFullscreen();
+			return false;
+		}
+		fullscreen.ShowAd();
+		return true;
 	}
 
 	public bool ShowAd(AdType type) {
-		return false;
+		return type == AdType.fullscreen && ShowAd();
 	}
 
 	public bool ShowMoreGames() {
-		return false;
+		if (!isProviderEnable) {
+			return false;
+		}
+		isAdShow = true;
+		revmob.OpenMoreGames();
+		return true;
 	}
 
 	public bool ShowBanner(BannerPosition bannerPosition) {
-		return false;
+		if (!isProviderEnable) {
+			return false;
+		}
+		if (banner == null) {
+			banner = revmob.CreateBanner();
+		}
+		isBannerShow = true;
+		banner.ShowBanner();
+		return true;
 	}
 
 	public bool HideBanner() {
-		return false;
+		if (banner == null) {
+			return false;
+		}
+		banner.Hide();
+		OnBannerHide();
+		return true;
 	}
 
+	/// <summary>
+	/// Custom ads are RevMob ad links; the location is not used.
+	/// </summary>
 	public bool PrepareCustomAd() {
-		return false;
+		link = revmob.CreateAdLink();
+		return true;
 	}
 
 	public bool PrepareCustomAd(string location) {
-		return false;
+		return PrepareCustomAd();
 	}
 
 	public bool HavePreparedCustomAd() {
-		return false;
+		return link != null && link.IsLoaded;
 	}
 
 	public bool HavePreparedCustomAd(string location) {
-		return false;
+		return HavePreparedCustomAd();
 	}
 
 	public bool ShowCustomAd() {
-		return false;
+		if (!HavePreparedCustomAd()) {
+			if (FailShowCustomAdEvent != null) {
+				FailShowCustomAdEvent();
+			}
+			return false;
+		}
+		link.Open();
+		return true;
 	}
 
 	public bool ShowCustomAd(string location) {
-		return false;
+		return ShowCustomAd();
 	}
 	
 	#endregion

@@ -65,11 +65,13 @@ public class CrashHandling : MonoBehaviour {
 
     void HandleStoreManagerInstanceInAppPurchuaseSuccess(string obj)
     {
-        // A pack of 5 or 20 blocks; one of them is used at once for this crash.
-        if (obj == crashBlockingIAPS[0].ToString()) crashBlocksCount += 4;
-        else if (obj == crashBlockingIAPS[1].ToString()) crashBlocksCount += 19;
-        else return;
-        MessageAnotherGo();        
+        foreach (IAP.IAPItemID item in crashBlockingIAPS)
+        {
+            if (item.ToString() != obj) continue;
+            // One block of the pack is used at once for this crash.
+            crashBlocksCount += IAP.IAPStoreData.consumablePackSize[item] - 1;
+            MessageAnotherGo();        
+        }
     }
 
     void HandleSkipButtonButtonPressed(Button obj)

@@ -15,10 +15,13 @@ public class GameGUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the popup menu of the given name and returns it.
+    /// Opens the popup menu of the given name (a child of this object) over the current menu and
+    /// returns it.
     /// </summary>
     public MenuPopup DisplayMenuPopup( string name )
     {
-        return null;
+        MenuPopup popup = System.Array.Find( GetComponentsInChildren<MenuPopup>( true ), p => p.name == name );
+        MenuManager.Instance.EnableMenu( popup, true, false );
+        return popup;
     }
 }

@@ -22,10 +22,19 @@ public class GameMagesLoader : MonoBehaviour, IInteractiveAd
 	public void Init(Transform parent) {
 	}
 
+	/// <summary>
+	/// False while the ad is in progress.
+	/// </summary>
 	public bool StartAd() {
-		return false;
+		if (isActive) {
+			return false;
+		}
+		isActive = true;
+		return true;
 	}
 
 	public void EndAd() {
+		isActive = false;
+		OnWasFinished();
 	}
 }

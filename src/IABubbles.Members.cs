@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public partial class IABubbles {
 
@@ -7,20 +8,34 @@ public partial class IABubbles {
 		get { return isActive; }
 	}
 
+	/// <summary>
+	/// Starts the bubbles once the icons are prepared, one bubble per tag of the "tags" setting
+	/// ("tag.tag.tag"); false while loading or in progress.
+	/// </summary>
 	public bool StartAd() {
-		return false;
+		if (bubblesManager == null || isActive) {
+			return false;
+		}
+		isActive = true;
+		gameObject.SetActive(true);
+		bubblesManager.InitParameters(new Queue<string>(PlatformPluginObject.GetStringSettingsValue(gameObject.name, "tags").Split('.')));
+		bubblesManager.StartBubbles();
+		return true;
 	}
 
 	/// <summary>
-	/// Stores the loaded resource, then calls its callback.
+	/// Calls the callback of the loaded resource with its type and tag.
 	/// </summary>
 	private void OnResourceLoad(PMResource resource) {
+		resource.callback(resource.type, resource.tag);
 	}
 
 	/// <summary>
-	/// Loads the file at path as a resource of the type, then calls the callback with the tag.
+	/// Waits a frame for the file at path, then reports it loaded under the tag; the callbacks read
+	/// the file themselves.
 	/// </summary>
 	private IEnumerator LoadResourcesFromFile(string path, PMResourceType type, string tag, ResourceLoaded callback) {
 		yield return null;
+		OnResourceLoad(new PMResource(type, tag, null, callback));
 	}
 }

@@ -48,6 +48,7 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 #endif
 
         ftpUrl = PlatformPluginObject.GetStringSettingsValue(gameObject.name, "ftpUrl");
+		GetComponent<BubblesManager>().WasFinishedEvent += EndAd;
 
 		LoadGameIcons();
 	}
@@ -64,6 +65,8 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 		if (iconsToLoad.Count > 0) {
 			string packageNameToLoad = iconsToLoad.Dequeue();
 			LZWorker.Instance.GetZipIcons(packageNameToLoad, PlatformPluginObject.GetInteractiveAdConfigPath(gameObject.name)  + "/BubbleGameIcons");
+			string iconPath = PlatformPluginObject.GetInteractiveAdConfigPath(gameObject.name) + "/BubbleGameIcons/" + packageNameToLoad + ".png";
+			StartCoroutine(LoadResourcesFromFile(iconPath, PMResourceType.Texture, iconPath, LoadCalback));
 
 #if UNITY_ANDROID
 		FlurryAndroid.endTimedEventWithParams("ZalsaliaMarketTryToLoadFromZip", new string[] {packageNameToLoad, "True"});
@@ -106,8 +109,7 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
             index = indexes[0];
         }
 
-		ftpUrl = ValvitixXmlReader.GetXmlParameter("ftpUrl", ValvitixXmlReader.GetXmlParameter("iconsFolderName", 
-			iconsData.text, index, "\"EnemyIconsRus"), index, "https://icons.example/bubble/");
+		ftpUrl = ValvitixXmlReader.GetXmlParameter("ftpUrl", iconsData.text, index, "https://icons.example/bubble/");
 		if (string.IsNullOrEmpty(ftpUrl)) {
 			ftpUrl = "https://icons.example/bubble/";
 		}
@@ -128,6 +130,7 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 	
 	private void LoadCalback(PMResourceType type, string tag) {
 		Debug.Log("LoadCalback.tag:" + tag);
+		GetComponent<BubblesManager>().iconsPaths.Add(tag);
 		
 		LoadNextIcon();
 	}
@@ -203,6 +206,7 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 				time = time + 32;
 			} else {
 				Debug.Log(IconsInfoHolder.GetPackegesNames()[time] + " not load");
+				LoadNextIcon();
 				break;
 			}
 		}

@@ -225,6 +225,7 @@ public class IOSAppLovinProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowBanner(BannerPosition bannerPosition)
 	{
+		OnBannerNotShown();
 		return false;
 	}
 

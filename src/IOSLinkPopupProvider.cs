@@ -199,6 +199,7 @@ public class IOSLinkPopupProvider : MonoBehaviour, IAdsProvider
 
 	public bool ShowBanner(BannerPosition bannerPosition)
 	{
+		OnBannerNotShown();
 		return false;
 	}
 

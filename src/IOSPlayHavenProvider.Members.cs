@@ -66,6 +66,7 @@ public partial class IOSPlayHavenProvider
 
     public bool ShowBanner(BannerPosition bannerPosition)
     {
+        OnBannerNotShown();
         return false;
     }
 

@@ -119,6 +119,8 @@ public class IOSPluginManager : PlatformPluginManager
         {
             OnPurchaseSucesfull(productIdentifier);
         };
+        storeKit.BuyFailEvent += OnPurchaseFail;
+        storeKit.InitSuccessfullEvent += OnInitInappsSuccessfull;
         
         storeKit.RestoreSuccessfullEvent += delegate(string productIdentifier, string transactionReceipt, int quantity)
         {
@@ -322,20 +324,9 @@ public class IOSPluginManager : PlatformPluginManager
     /// </summary>
     public override void ShowUpdatePopup()
     {
-        int[] onAppstore = VersionParts(remoteParameters["newVersion"]);
-        int[] actual = VersionParts(remoteParameters["version_sekvence"]);
-        for(int i = 0; i < Math.Max(onAppstore.Length, actual.Length); i++)
+        if(IsUpdateOnStore() && etcetera != null)
         {
-            int a = i < onAppstore.Length ? onAppstore[i] : 0;
-            int b = i < actual.Length ? actual[i] : 0;
-            if(a != b)
-            {
-                if(a > b && etcetera != null)
-                {
-                    etcetera.ShowUpdatePopup(remoteParameters["newVersion"], remoteParameters["updateMessage"]);
-                }
-                return;
-            }
+            etcetera.ShowUpdatePopup(remoteParameters["newVersion"], remoteParameters["updateMessage"]);
         }
     }
     public override bool ShowMailComposer(string toAddress, string subject, string text, bool isHTML)
@@ -477,7 +468,7 @@ public class IOSPluginManager : PlatformPluginManager
 			string fileRevMobPath = string.Empty;
 			if(Application.loadedLevelName == "splashScreen")
 			{
-				fileRevMobPath = Application.persistentDataPath + @"/Custom/RevMobAppId.txt";
+				fileRevMobPath = Application.persistentDataPath + @"/custom/RevMobAppId.txt";
 			}
 			else
 			{

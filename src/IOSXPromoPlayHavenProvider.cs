@@ -136,6 +136,7 @@ public class IOSXPromoPlayHavenProvider : MonoBehaviour, IAdsProvider, ILocation
 
     public bool ShowBanner(BannerPosition bannerPosition)
     {
+        OnBannerNotShown();
         return false;
     }
 

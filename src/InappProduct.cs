@@ -1,5 +1,5 @@
 /// <summary>
-/// The constructor ignores its argument, so every field stays null.
+/// A store product as the game keeps it, copied from the StoreKit product.
 /// </summary>
 public class InappProduct {
     public string productIdentifier;
@@ -11,6 +11,12 @@ public class InappProduct {
     public string formattedPrice;
 
     public InappProduct(StoreKitProduct storeKitProduct) {
-
+        productIdentifier = storeKitProduct.productIdentifier;
+        title = storeKitProduct.title;
+        description = storeKitProduct.description;
+        price = storeKitProduct.price;
+        currencySymbol = storeKitProduct.currencySymbol;
+        currencyCode = storeKitProduct.currencyCode;
+        formattedPrice = storeKitProduct.formattedPrice;
 	}
 }

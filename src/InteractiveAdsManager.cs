@@ -23,8 +23,6 @@ public class InteractiveAdsManager : MonoBehaviour {
 	
 	private void OnInteractiveAdWasFinished() {
         if (InteractiveAdWasFinishedEvent != null) {
-            // actualAd is never assigned here, so this throws whenever a finished handler is
-            // attached.
             InteractiveAdWasFinishedEvent(actualAd.AdType.ToString());
         }
 	}
@@ -80,7 +78,7 @@ public class InteractiveAdsManager : MonoBehaviour {
 		// Reads index and count from the CommonInteractive settings; count sets how many random
 		// tags fill the sequence.
 		int index = ValvitixXmlReader.GetXmlParameterInt("index", ValvitixBanner.Tag_Interstitial_CommonInteractive);
-		int adCount = ValvitixXmlReader.GetXmlParameterInt("count", ValvitixBanner.Tag_Interstitial_CommonInteractive);
+		int adCount = interactiveAds.Count == 0 ? 0 : ValvitixXmlReader.GetXmlParameterInt("count", ValvitixBanner.Tag_Interstitial_CommonInteractive);
 		
 		string[] tags = new string[adCount];
 		for (int i = 0; i < tags.Length; i++) {
@@ -93,14 +91,28 @@ public class InteractiveAdsManager : MonoBehaviour {
 	
 	#region Public methods
 	
+	/// <summary>
+	/// Starts the interactive ad of the next tag of the sequence; false when there is none or it
+	/// does not start.
+	/// </summary>
+	public bool StartInteractiveAd() {
+		if (interactiveAds.Count == 0) {
+			return false;
+		}
+		actualAd = interactiveAdsSequence.Current;
+		interactiveAdsSequence.Next();
+		return interactiveAds[actualAd.Name].StartAd();
+	}
+	
 	public void EndInteractiveAd() {
-		
+		if (actualAd != null && interactiveAds[actualAd.Name].InProgress) {
+			interactiveAds[actualAd.Name].EndAd();
+		}
 	}
 	
 	private string GetRandomInteractiveAdTag() {
 		int randInt = SeizureManager.GetNextNumber(3);
-		// A roll of 0 or 1 of 3, or no Bubble ad, picks uniformly from all keys; an empty map
-		// throws, because keys is then empty.
+		// A roll of 0 or 1 of 3, or no Bubble ad, picks uniformly from all keys.
 		if (randInt <= 1 || !interactiveAds.ContainsKey(ValvitixBanner.Tag_Interstitial_Bubble)) {
 			string[] keys = new string[interactiveAds.Count];
 			int i = 0;

@@ -140,6 +140,16 @@ public class LevelButton : ScalingDelayButton {
 
 	public void ChangeInAppHAndlersAttachment(bool attachmentState)
 	{
+		if(attachmentState)
+		{
+			StoreManager.Instance.InAppPurchuaseSuccess += HandleStoreManagerInstanceInAppPurchuaseSuccess;
+			StoreManager.Instance.InAppPurchuaseFail += HandleStoreManagerInstanceInAppPurchuaseFail;
+		}
+		else
+		{
+			StoreManager.Instance.InAppPurchuaseSuccess -= HandleStoreManagerInstanceInAppPurchuaseSuccess;
+			StoreManager.Instance.InAppPurchuaseFail -= HandleStoreManagerInstanceInAppPurchuaseFail;
+		}
 	}
 
 	/// <summary>

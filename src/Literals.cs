@@ -735,7 +735,7 @@ public struct ChannelInfo
 public static class AdManagerData
 {
     /// <summary>
-    /// Items whose purchase locks ads; the array is filled elsewhere.
+    /// Items whose purchase locks ads.
     /// </summary>
-    public static IAP.IAPItemID[] adLockingIAP;
+    public static IAP.IAPItemID[] adLockingIAP = { IAP.IAPItemID.VehicleUaz, IAP.IAPItemID.VehicleZil131, IAP.IAPItemID.VehicleZiu682, IAP.IAPItemID.VehicleDodge, IAP.IAPItemID.VehicleZil130 };
 }

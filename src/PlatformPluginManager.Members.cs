@@ -29,12 +29,18 @@ using UnityEngine;
 			get { return isInitialized && isXMLReaded; }
 		}
 
+		/// <summary>
+		/// Starts the next interactive ad unless ads are blocked or one is on; it is on until it ends.
+		/// </summary>
 		public bool ShowInteractiveAd(){
-			return false;
+			if(blockAllAds || isInteractiveAdActive)
+				return false;
+			isInteractiveAdActive = interactiveAdsManager.StartInteractiveAd();
+			return isInteractiveAdActive;
 		}
 
 		public bool IsInappLock(string key){
-			return false;
+			return !IsInappBought(key);
 		}
 
 		public bool ShowValvitixPrompt(bool now){
@@ -55,6 +61,22 @@ using UnityEngine;
 				int onAppstore = i < actualVersionOnAppstoreParts.Length ? actualVersionOnAppstoreParts[i] : 0;
 				if(actual != onAppstore)
 					return actual > onAppstore;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// True when the store's version (newVersion) is newer than this one (version_sekvence).
+		/// </summary>
+		protected bool IsUpdateOnStore(){
+			int[] onAppstore = VersionParts(remoteParameters["newVersion"]);
+			int[] actual = VersionParts(remoteParameters["version_sekvence"]);
+			for(int i = 0; i < Math.Max(onAppstore.Length, actual.Length); i++)
+			{
+				int a = i < onAppstore.Length ? onAppstore[i] : 0;
+				int b = i < actual.Length ? actual[i] : 0;
+				if(a != b)
+					return a > b;
 			}
 			return false;
 		}

@@ -60,7 +60,7 @@ using UnityEngine;
 			InitAdSequences();
 			LoadDefaultNotification();
 			RefreshConfig();
-			interactiveAdsManager = GetComponentInChildren<InteractiveAdsManager>();
+			interactiveAdsManager = (InteractiveAdsManager)FindObjectOfType(typeof(InteractiveAdsManager));
 			if(interactiveAdsManager == null)
 			{
 				GameObject child = new GameObject("[InteractiveAdsManager]");
@@ -68,6 +68,7 @@ using UnityEngine;
 				interactiveAdsManager = child.AddComponent<InteractiveAdsManager>();
 			}
 			interactiveAdsManager.Initialize(transform);
+			interactiveAdsManager.InteractiveAdWasFinishedEvent += interactiveAdShowingFail;
 			CheckLaunchAfterNotification();
 			IsInitialized();
 			IsXMLReaded();
@@ -167,11 +168,11 @@ using UnityEngine;
 		}
 		
 		public virtual void				ShowInteractiveAdWithVariant(string variant){
-
+			ShowInteractiveAd();
 		}
 		
 		public virtual void						HideInteractiveAd(){
-
+			interactiveAdsManager.EndInteractiveAd();
 		}
 		
 		public virtual void						BlockAllAds(){
@@ -201,8 +202,12 @@ using UnityEngine;
 		
 
 		
+		/// <summary>
+		/// Marks the in-app owned; IsInappBought answers it from PlayerPrefs, across runs.
+		/// </summary>
 		public virtual void					UnlockInapp( string key ){
-			
+			PlayerPrefs.SetInt(key, 1);
+			PlayerPrefs.Save();
 		}
 
 		public abstract void				ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope);
@@ -216,7 +221,7 @@ using UnityEngine;
 		public virtual string				GetGameCenterPlayerName(){ return null; }
 		public abstract void				InitInapps(string[] keys);
 		public abstract void				BuyInapp(string key);
-		public virtual bool				IsInappBought(string key){ return false; }
+		public virtual bool				IsInappBought(string key){ return PlayerPrefs.GetInt(key, 0) == 1; }
 		public abstract void				DisplayAppInStore(string appId);
 		public abstract void				RestoreInapps();
 		public abstract void				ShowPopup(string title, string message, string[] buttons);
@@ -224,7 +229,11 @@ using UnityEngine;
 		public abstract void				ShowUpdatePopup();
 		public virtual bool				ShowMailComposer(string toAddress, string subject, string text, bool isHTML){ return false; }
 		public virtual bool				ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML){ return false; }
-		public virtual string				GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol){ priceSymbol = null; return null; }
+		public virtual string				GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol){
+			InappProduct product = PluginManager.InappProductList == null ? null : PluginManager.InappProductList.Find(p => p.productIdentifier == key);
+			priceSymbol = product == null ? null : product.currencySymbol;
+			return product == null ? null : getFormattedPrice ? product.formattedPrice : product.price;
+		}
 		public virtual string				GetAppLink(){ return "https://itunes.apple.com/app/id" + appId; }
 		public virtual bool				IsSocialGamingSignedIn(){ return false; }
 		public virtual bool				LaunchPropeller(){ return false; }
@@ -281,6 +290,8 @@ using UnityEngine;
 		}
 		
 		protected void OnPurchaseSucesfull(string key){
+			PlayerPrefs.SetInt(key, 1);
+			PlayerPrefs.Save();
 			if(PurchaseSucesfullEvent!=null)
 				PurchaseSucesfullEvent(key);	
 		}
@@ -970,6 +981,7 @@ using UnityEngine;
 	#region Chinese Square
 
 	private void interactiveAdShowingFail(string interactiveAd){
+		isInteractiveAdActive = false;
 	}
 	
 	#endregion

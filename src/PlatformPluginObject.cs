@@ -14,14 +14,18 @@ public class PlatformPluginObject : MonoBehaviour
 		this.adsProviders = adsProviders;
 	}
 
+	/// <summary>
+	/// Attribute key of the element named objectName in the ad settings; null when it is missing.
+	/// </summary>
 	public static string GetStringSettingsValue(string objectName, string key)
 	{
-		return null;
+		string settings = ValvitixXmlReader.CreateTextFromResource(ValvitixXmlReader.AdSettingsFilePath).text;
+		return ValvitixXmlReader.GetXmlParameter(key, settings, settings.IndexOf("<" + objectName), null);
 	}
 
 	public static int GetIntSettingsValue(string objectName, string key)
 	{
-		return 0;
+		return ValvitixXmlReader.GetXmlParameterInt(key, objectName);
 	}
 
 	/// <summary>

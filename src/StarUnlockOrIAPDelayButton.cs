@@ -13,6 +13,7 @@ public class StarUnlockOrIAPDelayButton : ScalingDelayButton
 	protected override void Start()
 	{
 		base.Start();
+		IAP.IAPStoreData.starRequirements.TryGetValue( itemID, out requiredStars );
 	}
 
 	protected override void PostDelayAction()
@@ -36,8 +37,8 @@ public class StarUnlockOrIAPDelayButton : ScalingDelayButton
 		else 
 		if ( requiredStars == Glob.Player.StarsProgress + 1 )
 		{
-			// StarsBought is recorded before the purchase request is sent.
-			Glob.Player.StarsBought = requiredStars;
+			// StarsBought is recorded once the store reports this item paid or already owned.
+			ChangeStoreHandlersAttachment( true );
 			StoreManager.Instance.Purchuase( itemID );
 		}
 		else
@@ -45,5 +46,35 @@ public class StarUnlockOrIAPDelayButton : ScalingDelayButton
 			var popUp = GameGUI.Instance.DisplayMenuPopup( menuPopupName );
 			popUp.onEnable += RestoreMenu;
 		}
+	}
+
+	private void ChangeStoreHandlersAttachment( bool state )
+	{
+		if ( state )
+		{
+			StoreManager.Instance.InAppPurchuaseSuccess += HandleStoreManagerInstanceInAppPurchuaseSuccess;
+			StoreManager.Instance.InAppPurchuaseAlreadyDone += HandleStoreManagerInstanceInAppPurchuaseSuccess;
+			StoreManager.Instance.InAppPurchuaseFail += HandleStoreManagerInstanceInAppPurchuaseFail;
+		}
+		else
+		{
+			StoreManager.Instance.InAppPurchuaseSuccess -= HandleStoreManagerInstanceInAppPurchuaseSuccess;
+			StoreManager.Instance.InAppPurchuaseAlreadyDone -= HandleStoreManagerInstanceInAppPurchuaseSuccess;
+			StoreManager.Instance.InAppPurchuaseFail -= HandleStoreManagerInstanceInAppPurchuaseFail;
+		}
+	}
+
+	private void HandleStoreManagerInstanceInAppPurchuaseSuccess( string obj )
+	{
+		ChangeStoreHandlersAttachment( false );
+		if ( obj == itemID.ToString() )
+		{
+			Glob.Player.StarsBought = requiredStars;
+		}
+	}
+
+	private void HandleStoreManagerInstanceInAppPurchuaseFail( string obj )
+	{
+		ChangeStoreHandlersAttachment( false );
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,19 +16,62 @@ public class StoreKitProvider : MonoBehaviour
 	/// </summary>
 	public event System.Action<string, string, int> RestoreSuccessfullEvent;
 
+	/// <summary>
+	/// Product id of a purchase the store did not complete.
+	/// </summary>
+	public event System.Action<string> BuyFailEvent;
+
+	/// <summary>
+	/// The products have arrived in PluginManager.InappProductList.
+	/// </summary>
+	public event System.Action InitSuccessfullEvent;
+
 	public void initPlugin()
 	{
+		StoreKitBinding.ProductsReceived += HandleProductsReceived;
+		StoreKitBinding.PurchaseSucceeded += HandlePurchaseSucceeded;
+		StoreKitBinding.PurchaseFailed += HandlePurchaseFailed;
+		StoreKitBinding.PurchaseRestored += HandlePurchaseRestored;
 	}
 
 	public void InitInapps(string[] keys)
 	{
+		StoreKitBinding.RequestProducts(keys);
 	}
 
 	public void BuyInapp(string key)
 	{
+		StoreKitBinding.Purchase(key, 1);
 	}
 
 	public void RestoreInapps()
 	{
+		StoreKitBinding.RestorePurchases();
+	}
+
+	void HandleProductsReceived(List<StoreKitProduct> products)
+	{
+		PluginManager.InappProductList = products.ConvertAll(product => new InappProduct(product));
+		if (InitSuccessfullEvent != null) InitSuccessfullEvent();
+	}
+
+	void HandlePurchaseSucceeded(StoreKitTransaction transaction)
+	{
+		if (BuySuccessfullEvent != null) BuySuccessfullEvent(transaction.productIdentifier, transaction.transactionReceipt, transaction.quantity, 0);
+	}
+
+	void HandlePurchaseFailed(string productIdentifier)
+	{
+		if (BuyFailEvent != null) BuyFailEvent(productIdentifier);
+	}
+
+	/// <summary>
+	/// A restored product is owned again, under the same PlayerPrefs key IsInappBought reads.
+	/// </summary>
+	void HandlePurchaseRestored(StoreKitTransaction transaction)
+	{
+		PlayerPrefs.SetInt(transaction.productIdentifier, 1);
+		PlayerPrefs.Save();
+		if (RestoreSuccessfullEvent != null) RestoreSuccessfullEvent(transaction.productIdentifier, transaction.transactionReceipt, transaction.quantity);
 	}
 }

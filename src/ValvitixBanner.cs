@@ -217,17 +217,25 @@ public class ValvitixBanner : MonoBehaviour
 
 	void Update()
 	{
-
+		if(Input.touchCount == 0 && !Input.GetMouseButton(0)) buttonHitted = false;
+		if(!buttonHitted && ((Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0)))
+			CreateRayCastOnButton();
 	}
 
 	//load graphics and set up it properly
 	void LoadGraphics(TYPE actType, int number)
 	{
+		GameObject plate = actType == TYPE.FULLSCREEN ? ValvitixFullScreenBanner : ValvitixSmallBanner;
+		plate.GetComponent<Renderer>().material.mainTexture = Resources.Load((actType == TYPE.FULLSCREEN ? FULLSCREEN_PREFIX : BANNER_PREFIX) + number) as Texture2D;
 	}
 	
 	//set single fullscreen graphics
+	//the plate covers the whole view of the valvitix camera
 	void SetFullScreenBkg()
 	{
+		Vector3 centre = ValvitixCamera.transform.position;
+		ValvitixFullScreenBanner.transform.position = new Vector3(centre.x, centre.y, ValvitixFullScreenBanner.transform.position.z);
+		ValvitixFullScreenBanner.transform.localScale = new Vector3(2 * ValvitixCamera.orthographicSize * actWidth / actHeight, 2 * ValvitixCamera.orthographicSize, 1f);
 	}
 	void OnEndOfFullscreenAd()
 	{
@@ -237,42 +245,88 @@ public class ValvitixBanner : MonoBehaviour
 	//should be public because called from ValvitixGUI
 	public void ShowFullScreen()
 	{
+		LightsOn();
+		LoadGraphics(TYPE.FULLSCREEN, fullscreenCounter++ % maxFullscreen);
+		SetFullScreenBkg();
+		SetBanners(true);
+		if(PMCameraControler.instance != null) PMCameraControler.instance.DisableCameras();
 	}
 	
 	//should be public because called from ValvitixGUI
 	public void ShowSmallBanner()
 	{
+		Vector3 corner = ValvitixSmallBannerTopLeftPoint.transform.position;
+		Vector3 size = ValvitixSmallBanner.transform.localScale;
+		ShowSmallBanner(new Vector3(corner.x + size.x / 2, corner.y - size.y / 2, corner.z), size);
 	}
 
 	/// <summary>
-	/// Arguments run left, top, width, height, while ShowSmallBanner takes none.
+	/// Arguments run left, top, width, height, while ShowSmallBanner takes none. They are screen
+	/// pixels counted from the top left.
 	/// </summary>
 	public void ShowSmallBannerWithSpecificPosition(float left, float top, float width, float height)
 	{
+		Vector3 topLeft = ValvitixCamera.ScreenToWorldPoint(new Vector3(left, Screen.height - top, 0f));
+		Vector3 bottomRight = ValvitixCamera.ScreenToWorldPoint(new Vector3(left + width, Screen.height - top - height, 0f));
+		ShowSmallBanner(new Vector3((topLeft.x + bottomRight.x) / 2, (topLeft.y + bottomRight.y) / 2, ValvitixSmallBanner.transform.position.z),
+			new Vector3(bottomRight.x - topLeft.x, topLeft.y - bottomRight.y, 1f));
+	}
+
+	void ShowSmallBanner(Vector3 position, Vector3 size)
+	{
+		LightsOn();
+		LoadGraphics(TYPE.BANNER, bannerCounter++ % maxBanners);
+		ValvitixSmallBanner.transform.position = position;
+		ValvitixSmallBanner.transform.localScale = size;
+		ValvitixSmallBanner.active = true;
+		ValvitixBannersOn = true;
 	}
 
 	public void HideSmallBanner()
 	{
+		ValvitixSmallBanner.active = false;
+		ValvitixBannersOn = ValvitixFullScreenBanner.active;
+		if(!ValvitixBannersOn) LightsOff();
 	}
 
 	public void ShowPopUp()
 	{
+		PluginManager.ShowPopup(ValvitixPopUpTitle, ValvitixPopUpText, "OK");
 	}
 
+	//restarts the three sequences from their strings
 	public void Sequencer()
 	{
+		UpdateSequences();
+		moreScreenSeqPos = 0;
+		backgroundSeqPos = 0;
+		mainMenuSeqPos = 0;
 	}
 	
+	//screen in pixels, the long side as width in landscape orientation
 	void SetScreenSize()
 	{
+		actWidth = landscapeOrientation ? Mathf.Max(Screen.width, Screen.height) : Mathf.Min(Screen.width, Screen.height);
+		actHeight = landscapeOrientation ? Mathf.Min(Screen.width, Screen.height) : Mathf.Max(Screen.width, Screen.height);
+		DiscoverDeviceType();
 	}
 	
+	//fullscreen plate, close button and the screen behind them
 	void SetBanners(bool status)
 	{
+		ValvitixFullScreenBanner.active = status;
+		ValvitixCloseButton.active = status;
+		ValvitixScreen.active = status;
+		ValvitixBannersOn = status;
 	}
 
 	void CloseButtonClicked()
 	{
+		SetBanners(false);
+		ValvitixSmallBanner.active = false;
+		LightsOff();
+		if(PMCameraControler.instance != null) PMCameraControler.instance.EnableCameras();
+		OnEndOfFullscreenAd();
 	}
 	
 	//hited banner
@@ -297,8 +351,12 @@ public class ValvitixBanner : MonoBehaviour
 		Lights.active = false;
 	}
 
+	//sequence strings are comma separated TYPE values, e.g. "0,1,1,2"
 	public void UpdateSequences()
 	{
+		moreScreenSeq = System.Array.ConvertAll(moreScreenSeqString.Split(','), int.Parse);
+		backgroundSeq = System.Array.ConvertAll(backgroundSeqString.Split(','), int.Parse);
+		mainMenuSeq = System.Array.ConvertAll(mainMenuSeqString.Split(','), int.Parse);
 	}
 
 	/// <summary>
@@ -307,17 +365,51 @@ public class ValvitixBanner : MonoBehaviour
 	/// </summary>
 	public void SeqAction(SEQ_TYPE actType)
 	{
+		switch(actType)
+		{
+		case SEQ_TYPE.MORE_SCREEN:
+			SeqAction(actType, moreScreenSeqPos, moreScreenSeq);
+			moreScreenSeqPos = (moreScreenSeqPos + 1) % moreScreenSeq.Length;
+			break;
+		case SEQ_TYPE.MAIN_MENU:
+			SeqAction(actType, mainMenuSeqPos, mainMenuSeq);
+			mainMenuSeqPos = (mainMenuSeqPos + 1) % mainMenuSeq.Length;
+			break;
+		case SEQ_TYPE.BACKGROUND:
+			SeqAction(actType, backgroundSeqPos, backgroundSeq);
+			backgroundSeqPos = (backgroundSeqPos + 1) % backgroundSeq.Length;
+			break;
+		}
 	}
 
+	//a value that is no TYPE shows nothing
 	void SeqAction(SEQ_TYPE actType, int actPos, int[] intSeq)
 	{
+		switch((TYPE)intSeq[actPos])
+		{
+		case TYPE.FULLSCREEN: ShowFullScreen(); break;
+		case TYPE.BANNER: ShowSmallBanner(); break;
+		case TYPE.POP_UP: ShowPopUp(); break;
+		}
 	}
 
 	public void DiscoverDeviceType()
 	{
+		float longSide = Mathf.Max(actWidth, actHeight);
+		if(longSide >= 2 * IPAD_WIDTH) actDeviceType = DeviceType.IPAD3;
+		else if(longSide >= IPAD_WIDTH) actDeviceType = DeviceType.IPAD2;
+		else if(longSide >= 2 * IPHONE_WIDTH) actDeviceType = DeviceType.IPHONE4;
+		else actDeviceType = DeviceType.IPHONE3GS;
 	}
 
+	//a tap on the close button or on a banner ends the fullscreen ad
 	public void CreateRayCastOnButton()
 	{
+		Vector3 position = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
+		RaycastHit hit;
+		if(!Physics.Raycast(ValvitixCamera.ScreenPointToRay(position), out hit, float.PositiveInfinity, ValvitixCamera.cullingMask)) return;
+		GameObject hitted = hit.collider.gameObject;
+		if(hitted == ValvitixFullScreenBanner || hitted == ValvitixSmallBanner) BannerClicked();
+		if(hitted == ValvitixCloseButton || buttonHitted) CloseButtonClicked();
 	}
 }

@@ -11,12 +11,15 @@ namespace IAP
         /// <summary>
         /// How much you gain for buying a consumable pack.
         /// </summary>
-        public static readonly Dictionary<IAPItemID, int> consumablePackSize;
+        public static readonly Dictionary<IAPItemID, int> consumablePackSize = new Dictionary<IAPItemID, int>(){
+            {IAPItemID.Crash5__blockes, 5},
+            {IAPItemID.Crash20_blockes, 20}
+        };
         
         /// <summary>
         /// Keyed by name; its entries are filled elsewhere.
         /// </summary>
-        public static readonly Dictionary<string, PopupContent> popupQuestions;
+        public static readonly Dictionary<string, PopupContent> popupQuestions = new Dictionary<string, PopupContent>();
         /// <summary>
         /// Star counts required per vehicle item; items not listed here have no entry.
         /// </summary>

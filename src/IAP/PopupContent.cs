@@ -21,18 +21,18 @@ namespace IAP
         //purchase
 
         public static PopupContent contentPurchuaseQuery = null;
-        public static PopupContent contentPurchuaseFail;
-        public static PopupContent contentPurchuaseSuccess;
-        public static PopupContent contentPurchuaseAlreadyDone; 
+        public static PopupContent contentPurchuaseFail = new PopupContent( "Purchase failed", "The purchase was not completed.", new string[] { "OK" } );
+        public static PopupContent contentPurchuaseSuccess = new PopupContent( "Thank you", "Your purchase was successful.", new string[] { "OK" } );
+        public static PopupContent contentPurchuaseAlreadyDone = new PopupContent( "Already purchased", "You already own this item.", new string[] { "OK" } ); 
         //purchase
 
         //restore
-        public static PopupContent restoreFail;
-        public static PopupContent restoreSuccess;
+        public static PopupContent restoreFail = new PopupContent( "Restore failed", "Your purchases could not be restored.", new string[] { "OK" } );
+        public static PopupContent restoreSuccess = new PopupContent( "Purchases restored", "Your purchases have been restored.", new string[] { "OK" } );
         //restore
 
         //init
-        public static PopupContent storeNotReady;
+        public static PopupContent storeNotReady = new PopupContent( "Store not ready", "The store is not available yet. Please try again later.", new string[] { "OK" } );
         //init
  
         /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for the StoreKit binding (iOS in-app purchase plugin): products, purchases and restores answered in memory on the
-// next frame. Billing answers unpaid (the purchase fails) unless a test's own call to SetPaid made that product paid.
+// next frame, to providers still alive. Billing answers unpaid (the purchase fails) unless a test's own call to SetPaid made that product paid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,15 +52,15 @@ public static class StoreKitBinding
 	{
 		var products = productIdentifiers.Select(id => new StoreKitProduct { productIdentifier = id, title = id, description = id,
 			price = "0.99", currencySymbol = "$", currencyCode = "USD", formattedPrice = "$0.99" }).ToList();
-		SdkStandIn.Later(() => ProductsReceived?.Invoke(products));
+		SdkStandIn.Later(() => SdkStandIn.Live(ProductsReceived)?.Invoke(products));
 	}
 
 	public static void Purchase(string productIdentifier, int quantity)
 	{
-		if (!paid.Contains(productIdentifier)) { SdkStandIn.Later(() => PurchaseFailed?.Invoke(productIdentifier)); return; }
+		if (!paid.Contains(productIdentifier)) { SdkStandIn.Later(() => SdkStandIn.Live(PurchaseFailed)?.Invoke(productIdentifier)); return; }
 		var t = new StoreKitTransaction { productIdentifier = productIdentifier, transactionReceipt = "receipt-" + productIdentifier, quantity = quantity };
 		bought.Add(t);
-		SdkStandIn.Later(() => PurchaseSucceeded?.Invoke(t));
+		SdkStandIn.Later(() => SdkStandIn.Live(PurchaseSucceeded)?.Invoke(t));
 	}
 
 	// Answers each purchase paid so far, then RestoreFinished.
@@ -69,8 +69,8 @@ public static class StoreKitBinding
 		var done = bought.ToList();
 		SdkStandIn.Later(() =>
 		{
-			foreach (var t in done) PurchaseRestored?.Invoke(t);
-			RestoreFinished?.Invoke();
+			foreach (var t in done) SdkStandIn.Live(PurchaseRestored)?.Invoke(t);
+			SdkStandIn.Live(RestoreFinished)?.Invoke();
 		});
 	}
 }

@@ -67,6 +67,7 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
+		public Texture mainTexture;
 		public Vector2 mainTextureScale = Vector2.one;
 		public Vector2 mainTextureOffset;
 		public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
@@ -77,6 +78,7 @@ namespace UnityEngine
 		Vector3[] verts = new Vector3[0];
 		public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
 		public int[] triangles = new int[0];
+		public Vector2[] uv = new Vector2[0];
 		Color[] cols = new Color[0];
 		public Color[] colors { get => (Color[])cols.Clone(); set => cols = (Color[])value.Clone(); }
 	}

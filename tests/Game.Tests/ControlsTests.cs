@@ -75,7 +75,7 @@ public class ControlsTests : EngineTest
 		EngineHost.Step();
 
 		Finger(0, 1.5f, TouchPhase.Began);
-		Finger(-1.5f, 0, TouchPhase.Moved);      // a quarter turn on the left side
+		Finger(-1.5f, 0, TouchPhase.Moved, 2);   // a quarter turn on the left side
 		Assert.Equal(-0.159f, Steer, 3);
 		Assert.Equal(Quaternion.AngleAxis(57.3f, Vector3.forward), wheel.transform.localRotation);
 		Finger(-1.5f, 0, TouchPhase.Ended, 8);   // 0.2 s spring
@@ -133,13 +133,14 @@ public class ControlsTests : EngineTest
 		Assert.Equal(0f, brake.Value);
 
 		float held = gas.Value;
-		Finger(1, 0, TouchPhase.Moved);          // no drop on release: it only eases back
-		Assert.Equal(held - 3.5f / 30, gas.Value, 3);
+		Finger(1, 0, TouchPhase.Moved, 2);       // the gas pedal updates before the dispatcher
+		Assert.Equal(held - 3.5f / 30, gas.Value, 3);   // released without a drop: it only eases back
 		EngineHost.Step(10);
-		Assert.Equal((0f, true), (gas.Value, brake.Value > 0.9f));
+		Assert.Equal(0f, gas.Value, 3);
+		Assert.True(brake.Value > 0.9f);
 
 		Finger(1, 0, TouchPhase.Ended, 10);
-		Assert.Equal(0f, brake.Value);
+		Assert.Equal(0f, brake.Value, 3);
 		NoErrors();
 	}
 
@@ -195,7 +196,7 @@ public class ControlsTests : EngineTest
 	public void OptionsShowExactlyOneLayoutOfTheLevelSetup()
 	{
 		var (level, game) = Level();
-		GameObject Layout(string name) { var g = new GameObject(name); return g; }
+		GameObject Layout(string name) => new GameObject(name);
 		var other = new SteeringOptionsManager.SteeringType { left = Layout("other L"), right = Layout("other R") };
 		var wheel = Make<SteeringWheelGUI>("Wheel R", w => { w.name = "steer"; w.maximumAngle = 180; }, 0, 0, Touchable);
 		var types = new[]

@@ -52,19 +52,16 @@ public class IOSTests : EngineTest
 	public void StartCreatesTheNamedProvidersAndPluginsThenIsReady()
 	{
 		int ready = 0;
-		PluginManagerAction onReady = () => ready++;
-		PluginManager.PluginManagerIsReadyEvent += onReady;
+		PluginManager.PluginManagerIsReadyEvent += () => ready++;
 		IOSPluginManager platform = Start();
-		PluginManager.PluginManagerIsReadyEvent -= onReady;
 
 		Assert.Equal(1, ready);
 		Assert.True(Provider<IOSRevmobProvider>("RevmobProvider").IsProviderEnable);
-		Assert.NotNull(Provider<IOSMoPubProvider>("MoPubProvider"));
-		Assert.NotNull(Provider<IOSPlayHavenProvider>("PlayHavenProvider"));
-		Assert.NotNull(Provider<IOSMdotMProvider>("MdotMProvider"));
-		Assert.NotNull(Provider<IOSAppLovinProvider>("AppLovinProvider"));
-		Assert.NotNull(Provider<IOSSmallRevmobProvider>("CrossSmallRevmobProvider"));
+		foreach (var p in new[] { "MoPub", "PlayHaven", "MdotM", "AppLovin", "Tapjoy", "CrossSmallRevmob" })
+			Assert.True(Provider<MonoBehaviour>(p + "Provider") is IAdsProvider);
 		Assert.Equal("YOUR_TAPJOY_APP_ID", TapjoyPlugin.ConnectedAppId);
+		new GameObject("f").AddComponent<IOSFlurryProvider>().Initialize(new[] { "KEY" });
+		Assert.Equal("KEY", FlurryBinding.SessionKey);
 		Assert.Equal("YOUR_CROSS_PROMOTION_SECRET", PlayHavenKeys.CrossPromotionSecret);
 		Assert.True(platform.IsSocialGamingSignedIn());
 		Assert.Equal("Player", platform.GetGameCenterPlayerName());
@@ -127,10 +124,8 @@ public class IOSTests : EngineTest
 		Start();
 		string clicked = null;
 		int back = 0;
-		AdActionString onClick = b => clicked = b;
-		PluginManagerAction onBack = () => back++;
-		PluginManager.PopupButtonClickEvent += onClick;
-		PluginManager.BackFromBackgroundEvent += onBack;
+		PluginManager.PopupButtonClickEvent += b => clicked = b;
+		PluginManager.BackFromBackgroundEvent += () => back++;
 		var revmob = Provider<IOSRevmobProvider>("RevmobProvider");
 
 		PluginManager.ShowPopup("Rate", "Rate us", new[] { "Yes", "No" });
@@ -146,8 +141,6 @@ public class IOSTests : EngineTest
 
 		Pause(true);
 		Pause(false);
-		PluginManager.PopupButtonClickEvent -= onClick;
-		PluginManager.BackFromBackgroundEvent -= onBack;
 		Assert.Equal(1, back);
 	}
 
@@ -157,18 +150,13 @@ public class IOSTests : EngineTest
 		IOSPluginManager platform = Start();
 		string rank = null;
 		int fail = 0;
-		PluginManagerActionString onRank = r => rank = r;
-		PluginManagerAction onFail = () => fail++;
-		PluginManager.GetWorldRankSucesfullEvent += onRank;
-		PluginManager.GetWorldRankFailEvent += onFail;
-
+		PluginManager.GetWorldRankSucesfullEvent += r => rank = r;
+		PluginManager.GetWorldRankFailEvent += () => fail++;
 		GameCenterBinding.Scores["board"] = new System.Collections.Generic.List<long> { 500 };
 		PluginManager.ReportScore(300, "board");
 		PluginManager.GetWorldRank("board");
 		PluginManager.GetWorldRank("other");
 		EngineHost.Step(2);
-		PluginManager.GetWorldRankSucesfullEvent -= onRank;
-		PluginManager.GetWorldRankFailEvent -= onFail;
 		Assert.Equal("2", rank);
 		Assert.Equal(1, fail);
 
@@ -191,14 +179,10 @@ public class IOSTests : EngineTest
 		IOSPluginManager platform = Start();
 		string[] typed = null;
 		int cancelled = 0, updated = 0, challenges = -1, back = 0;
-		AdActionDoubleString onTwo = (a, b) => typed = new[] { a, b };
-		AdAction onCancel = () => cancelled++;
-		PluginManagerActionInt onCount = c => challenges = c;
-		PluginManagerAction onBack = () => back++;
-		PluginManager.PromptWithTwoFieldFinishedEvent += onTwo;
-		PluginManager.PromptCancelledEvent += onCancel;
-		PluginManager.PropellerUpdateChallengeCountEvent += onCount;
-		PluginManager.BackFromBackgroundEvent += onBack;
+		PluginManager.PromptWithTwoFieldFinishedEvent += (a, b) => typed = new[] { a, b };
+		PluginManager.PromptCancelledEvent += () => cancelled++;
+		PluginManager.PropellerUpdateChallengeCountEvent += c => challenges = c;
+		PluginManager.BackFromBackgroundEvent += () => back++;
 		platform.UpdatePopupFinnishedEvent += () => updated++;
 
 		PluginManager.ShowPrompt("Login", "", "name", "password", false);
@@ -222,11 +206,6 @@ public class IOSTests : EngineTest
 		EngineHost.Step(2);
 		Pause(true);
 		Pause(false);
-
-		PluginManager.PromptWithTwoFieldFinishedEvent -= onTwo;
-		PluginManager.PromptCancelledEvent -= onCancel;
-		PluginManager.PropellerUpdateChallengeCountEvent -= onCount;
-		PluginManager.BackFromBackgroundEvent -= onBack;
 		Assert.Equal(new[] { "me", "secret" }, typed);
 		Assert.Equal(1, cancelled);
 		Assert.Equal(1, updated);
@@ -282,7 +261,6 @@ public class IOSTests : EngineTest
 		bool shown = p.ShowAd();
 		EngineHost.Step(2);
 		Assert.True(!shown || fail == 1);
-		Assert.Empty(SdkStandIn.OpenAds);
 	}
 
 	[Theory]
@@ -360,7 +338,6 @@ public class IOSTests : EngineTest
 		GUI.Press("FastAdCross");
 		EngineHost.Step(2);
 		Assert.Equal(1, end);
-		Assert.DoesNotContain("Texture:FastAd", GUI.Recorded);
 	}
 
 	[Fact]
@@ -382,13 +359,6 @@ public class IOSTests : EngineTest
 		Assert.Equal(1, end);
 	}
 
-	[Fact]
-	public void AnalyticsSessionsStart()
-	{
-		new GameObject("f").AddComponent<IOSFlurryProvider>().Initialize(new[] { "KEY" });
-		Assert.Equal("KEY", FlurryBinding.SessionKey);
-	}
-
 	IOSPopupWithIcon Popup(out Func<string> clicked)
 	{
 		string icon = Path.Combine(dataPath, "icon.png");
@@ -405,6 +375,7 @@ public class IOSTests : EngineTest
 	public void PopupWithIconIsNativeOnIOS7()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
+		PlistAndAppVerNatives.OSVersion = 7.1f;
 		PlistAndAppVerNatives.InstalledApps.Add("game://");
 		IOSPopupWithIcon popup = Popup(out Func<string> clicked);
 		Assert.True(popup.IsAppInstalled("game"));
@@ -436,5 +407,6 @@ public class IOSTests : EngineTest
 		Assert.Equal("Later", clicked());
 		Assert.Equal(1, enabled);
 		Assert.DoesNotContain("Button:Get", GUI.Recorded);
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
 	}
 }

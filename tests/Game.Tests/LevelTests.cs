@@ -146,8 +146,7 @@ public class LevelTests : EngineTest
 		Assert.Equal(-10, result.transform.localPosition.y, 3);
 
 		game.FinishGame(GameResult.Finished);
-		Seconds(0.7f);
-		Seconds(1);
+		Seconds(1.7f);
 		Assert.Equal(Vector3.zero, result.transform.localPosition);
 		Assert.Equal(-10, hud.transform.localPosition.y, 3);
 		Assert.True((new Vector3(-3.25f, -1.75f, -1) - indicator.transform.position).magnitude < 0.01f);
@@ -275,13 +274,20 @@ public class LevelTests : EngineTest
 		Input.SetTouches();
 	}
 
-	[Fact]
-	public void CrashStopsTheGameAndOffersSkipOrBuy()
+	CrashHandling Crash()
 	{
 		Button MakeButton(float x) => Make<Button>("Button", b => { b.gameObject.AddComponent<BoxCollider>(); b.transform.position = new Vector3(x, 0, 0); });
 		var crash = Make<CrashHandling>("Crash", c => { c.skipButton = MakeButton(-3); c.buyButton = MakeButton(3); });
-		var wall = new GameObject("Wall");
 		Load();
+		return crash;
+	}
+
+	readonly GameObject wall = new GameObject("Wall");
+
+	[Fact]
+	public void CrashStopsTheGameAndOffersSkipOrBuy()
+	{
+		var crash = Crash();
 		Seconds(2);
 		Assert.False(crash.buyButton.gameObject.activeSelf);
 		Hit(wall);
@@ -310,5 +316,30 @@ public class LevelTests : EngineTest
 		Assert.Equal(GameResult.Crashed, game.Result);
 		Assert.True(NGUIEasyConnect.IsGameFinished);
 		NoErrors();
+	}
+
+	[Fact]
+	public void BoughtCrashBlocksLetThePlayerGoOn()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		StoreKitBinding.SetPaid("Crash5__blockes", true);
+		try
+		{
+			new GameObject("Starter").AddComponent<Starter>();
+			var crash = Crash();
+			Seconds(1);
+			Hit(wall);
+			Tap(crash.buyButton);
+			EngineHost.Step(3);
+			for (int i = 0; i < 5; i++)   // the one bought now, then 4 blocks left
+			{
+				Assert.Equal(1, Time.timeScale);
+				Seconds(1.1f);
+				Hit(wall);
+			}
+			Assert.Equal(0, Time.timeScale);
+			NoErrors();
+		}
+		finally { StoreKitBinding.Reset(); }
 	}
 }

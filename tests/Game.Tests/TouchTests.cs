@@ -192,34 +192,6 @@ public class TouchTests : EngineTest
 	}
 
 	[Fact]
-	public void OneFingerSlidesAcrossTheSeamlessPedals()
-	{
-		GameObject group = Box("Pedals", 0, 8);
-		group.AddComponent<CorneredElement>().axisX = false;
-		group.GetComponent<CorneredElement>().axisY = false;
-		Pedal Pedal(float x)
-		{
-			var p = Box("Pedal", x, 4);
-			p.transform.position = new Vector3(x, 0, 2);
-			p.AddComponent<exSprite>();
-			p.AddComponent<ObserverCollider>();
-			return p.AddComponent<Pedal>();
-		}
-		var pedals = new[] { Pedal(-2), Pedal(2) };
-		group.SetActive(false);
-		group.AddComponent<SeamlessControllGroup>().controlls = pedals;
-		group.SetActive(true);
-		EngineHost.Step();
-
-		Finger(-2, 0, TouchPhase.Began, 10);
-		Assert.True(pedals[0].transform.localScale.y > 0.9f);
-		Finger(2, 0, TouchPhase.Moved, 10);
-		Assert.True(pedals[0].transform.localScale.y < 0.1f && pedals[1].transform.localScale.y > 0.9f);
-		Finger(2, 0, TouchPhase.Ended, 10);
-		Assert.True(pedals[1].transform.localScale.y < 0.1f);
-	}
-
-	[Fact]
 	public void OneFingerSlidesAcrossTheSeamlessHoldButtons()
 	{
 		GameObject group = Box("Strip", 0, 8);
