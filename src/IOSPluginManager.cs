@@ -120,7 +120,6 @@ public class IOSPluginManager : PlatformPluginManager
             OnPurchaseSucesfull(productIdentifier);
         };
         storeKit.BuyFailEvent += OnPurchaseFail;
-        storeKit.InitSuccessfullEvent += OnInitInappsSuccessfull;
         
         storeKit.RestoreSuccessfullEvent += delegate(string productIdentifier, string transactionReceipt, int quantity)
         {

@@ -43,6 +43,14 @@ using UnityEngine;
 			return !IsInappBought(key);
 		}
 
+		/// <summary>
+		/// Owning any item of AdManagerData.adLockingIAP blocks ads.
+		/// </summary>
+		protected void BlockAdsIfInappOwned(){
+			if(Array.Exists(AdManagerData.adLockingIAP, item => IsInappBought(item.ToString())))
+				BlockAllAds();
+		}
+
 		public bool ShowValvitixPrompt(bool now){
 			if(valvitixPrompt == null)
 				valvitixPrompt = gameObject.AddComponent<ValvitixPrompt>();

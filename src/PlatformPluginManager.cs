@@ -264,6 +264,7 @@ using UnityEngine;
 	
 		protected void	OnPluginManagerIsReady(){
 			Debug.Log("Plugin manager is ready");
+			BlockAdsIfInappOwned();
 			if(PluginManagerIsReadyEvent!=null)
 				PluginManagerIsReadyEvent();
 		}
@@ -292,6 +293,7 @@ using UnityEngine;
 		protected void OnPurchaseSucesfull(string key){
 			PlayerPrefs.SetInt(key, 1);
 			PlayerPrefs.Save();
+			BlockAdsIfInappOwned();
 			if(PurchaseSucesfullEvent!=null)
 				PurchaseSucesfullEvent(key);	
 		}
@@ -302,6 +304,7 @@ using UnityEngine;
 		}
 		
 		protected void OnRestoreInappsSuccesssfull(){
+			BlockAdsIfInappOwned();
 			if(RestoreInappsSuccessfullEvent!=null)
 				RestoreInappsSuccessfullEvent();
 		}

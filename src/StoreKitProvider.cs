@@ -21,11 +21,6 @@ public class StoreKitProvider : MonoBehaviour
 	/// </summary>
 	public event System.Action<string> BuyFailEvent;
 
-	/// <summary>
-	/// The products have arrived in PluginManager.InappProductList.
-	/// </summary>
-	public event System.Action InitSuccessfullEvent;
-
 	public void initPlugin()
 	{
 		StoreKitBinding.ProductsReceived += HandleProductsReceived;
@@ -52,7 +47,6 @@ public class StoreKitProvider : MonoBehaviour
 	void HandleProductsReceived(List<StoreKitProduct> products)
 	{
 		PluginManager.InappProductList = products.ConvertAll(product => new InappProduct(product));
-		if (InitSuccessfullEvent != null) InitSuccessfullEvent();
 	}
 
 	void HandlePurchaseSucceeded(StoreKitTransaction transaction)

@@ -20,35 +20,30 @@ public class StoreManager
     public event System.Action<string> InAppPurchuaseFail;
     public event System.Action<string> InAppPurchuaseAlreadyDone;
 
-    /// <summary>
-    /// Set when the platform store reports its in-apps initialised; the store is ready while the
-    /// plugin manager that reported it runs.
-    /// </summary>
-    private bool storeReady;
-
     private StoreManager()
     {
-        PluginManager.InitInappsSuccessfullEvent += () => storeReady = true;
         PluginManager.PurchaseInappSucesfullEvent += HandlePurchaseInappSucesfull;
         PluginManager.PurchaseInappFailEvent += HandlePurchaseInappFail;
-        PluginManager.RestoreInappsSuccessfullEvent += HandleRestoreInappsSuccessfull;
+        PluginManager.RestoreInappsSuccessfullEvent += () => ShowPopup( PopupContent.restoreSuccess );
         PluginManager.RestoreInappsFailEvent += () => ShowPopup( PopupContent.restoreFail );
-        PluginManager.PluginManagerIsReadyEvent += InitStore;
-        if ( PluginManager.sharedManager != null ) InitStore();
+        PluginManager.PluginManagerIsReadyEvent += InitInapps;
+        if ( PluginManager.sharedManager != null ) InitInapps();
     }
 
     /// <summary>
-    /// Consumables can always be bought again; any other item already owned is reported as done.
+    /// The store is not ready until the plugin manager is. Consumables can always be bought again;
+    /// any other item already owned is reported as done.
     /// </summary>
     public void Purchuase( IAPItemID item )
     {
         string key = item.ToString();
-        if ( !storeReady || PluginManager.sharedManager == null )
+        PlatformPluginManager platform = PluginManager.sharedManager == null ? null : PluginManager.sharedManager.GetComponent<PlatformPluginManager>();
+        if ( platform == null || !platform.IsPluginManagerReady )
         {
             ShowPopup( PopupContent.storeNotReady );
             if ( InAppPurchuaseFail != null ) InAppPurchuaseFail( key );
         }
-        else if ( !IAPStoreData.consumablePackSize.ContainsKey( item ) && IsBought( item ) )
+        else if ( !IAPStoreData.consumablePackSize.ContainsKey( item ) && platform.IsInappBought( key ) )
         {
             ShowPopup( PopupContent.contentPurchuaseAlreadyDone );
             if ( InAppPurchuaseAlreadyDone != null ) InAppPurchuaseAlreadyDone( key );
@@ -58,29 +53,15 @@ public class StoreManager
     }
 
     /// <summary>
-    /// Asks the platform store for every item and keeps ads blocked if an ad locking item is owned.
+    /// Asks the platform store for every item, which fills PluginManager.InappProductList.
     /// </summary>
-    void InitStore()
+    void InitInapps()
     {
-        storeReady = false;
         PluginManager.InitInapps( System.Enum.GetNames( typeof( IAPItemID ) ) );
-        BlockAdsIfOwned();
-    }
-
-    void BlockAdsIfOwned()
-    {
-        if ( System.Array.Exists( AdManagerData.adLockingIAP, IsBought ) )
-            PluginManager.BlockAllAds();
-    }
-
-    static bool IsBought( IAPItemID item )
-    {
-        return PluginManager.sharedManager.GetComponent<PlatformPluginManager>().IsInappBought( item.ToString() );
     }
 
     void HandlePurchaseInappSucesfull( string key )
     {
-        BlockAdsIfOwned();
         ShowPopup( PopupContent.contentPurchuaseSuccess );
         if ( InAppPurchuaseSuccess != null ) InAppPurchuaseSuccess( key );
     }
@@ -89,12 +70,6 @@ public class StoreManager
     {
         ShowPopup( PopupContent.contentPurchuaseFail );
         if ( InAppPurchuaseFail != null ) InAppPurchuaseFail( key );
-    }
-
-    void HandleRestoreInappsSuccessfull()
-    {
-        BlockAdsIfOwned();
-        ShowPopup( PopupContent.restoreSuccess );
     }
 
     static void ShowPopup( PopupContent content )

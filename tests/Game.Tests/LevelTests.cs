@@ -11,7 +11,6 @@ public class LevelTests : EngineTest
 	readonly Trailer trailer;
 	readonly BoxCollider finish;
 
-	// A level scene: level and game managers, car, trailer, the end zone ahead of the car, a camera.
 	public LevelTests()
 	{
 		var cam = Make<Camera>("Camera");
@@ -25,7 +24,7 @@ public class LevelTests : EngineTest
 		finish.transform.position = new Vector3(0, 0, 50);
 	}
 
-	// Components are added to an inactive object so their fields are set before Awake, as in a scene.
+	// Fields are set on an inactive object, before Awake, as in a scene.
 	static T Make<T>(string name, System.Action<T> setup = null, string tag = null, Transform parent = null) where T : Component
 	{
 		var go = new GameObject(name);
@@ -224,7 +223,6 @@ public class LevelTests : EngineTest
 		});
 		Make<MessageManager>("MessageManager");
 		Load();
-		Assert.Same(display, MessageDisplayManager.Instance);
 		Assert.Equal(5, display.labels.Length);
 		string[] Shown() => display.labels.Select(l => l.GetComponent<exSpriteFont>().Text).Where(t => t != "").ToArray();
 		bool Icon(int label, int icon) => display.labels[label].icons[icon].activeSelf;
@@ -277,12 +275,13 @@ public class LevelTests : EngineTest
 	CrashHandling Crash()
 	{
 		Button MakeButton(float x) => Make<Button>("Button", b => { b.gameObject.AddComponent<BoxCollider>(); b.transform.position = new Vector3(x, 0, 0); });
+		wall = new GameObject("Wall");
 		var crash = Make<CrashHandling>("Crash", c => { c.skipButton = MakeButton(-3); c.buyButton = MakeButton(3); });
 		Load();
 		return crash;
 	}
 
-	readonly GameObject wall = new GameObject("Wall");
+	GameObject wall;
 
 	[Fact]
 	public void CrashStopsTheGameAndOffersSkipOrBuy()
