@@ -71,7 +71,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		storeKit.InitSuccessfullEvent += OnInitInappsSuccessfull;
 		storeKit.BuySuccessfullEvent += OnPurchaseSucesfull;
 		storeKit.BuyFailEvent += OnPurchaseFail;
-		storeKit.RestoreSuccessfullEvent += OnPurchaseSucesfull;
+		storeKit.RestoreSuccessfullEvent += UnlockInapp;
 		storeKit.RestoreFinishedEvent += OnRestoreInappsSuccesssfull;
 
 		etcetera.ShowedEvent += BlockSemafor;

@@ -168,20 +168,19 @@ public class StoreTests : EngineTest
 		Buy(IAPItemID.Crash5__blockes);
 		Assert.False(platform.IsInappLock("Crash5__blockes"));
 		Assert.Equal("alert Thank you", Buy(IAPItemID.Crash5__blockes));   // a consumable is bought again
-		PluginManager.ShowAdIfPossible();
-		EngineHost.Step(2);
-		Assert.Equal(new[] { "RevMob:interstitial" }, SdkStandIn.OpenAds);
-		SdkStandIn.CloseAd();
-		EngineHost.Step(2);
+		PluginManager.ShowBanner();
+		EngineHost.Step(3);
+		Assert.Equal(new[] { "RevMob" }, SdkStandIn.Banners);
+		PluginManager.HideBanner();
 
 		Buy(IAPItemID.VehicleDodge);
 		Assert.Equal(new[] { "Crash5__blockes", "Crash5__blockes", "VehicleDodge" }, done);
 		Assert.Equal((true, false), (platform.IsInappBought("VehicleDodge"), platform.IsInappBought("VehicleUaz")));
 		Assert.Equal("$0.99", platform.GetInappPrice("VehicleDodge", true, out string symbol));
 		Assert.Equal(("0.99", "$"), (platform.GetInappPrice("VehicleDodge", false, out symbol), symbol));
-		PluginManager.ShowAdIfPossible();
-		EngineHost.Step(2);
-		Assert.Empty(SdkStandIn.OpenAds);
+		PluginManager.ShowBanner();
+		EngineHost.Step(3);
+		Assert.Empty(SdkStandIn.Banners);
 
 		EngineHost.Reset();                                          // the next run
 		Starter.engine = false;
