@@ -198,6 +198,7 @@ public class IOSPluginManager : PlatformPluginManager
     
     public override void BlockAllAds()
     {
+        base.BlockAllAds();
         foreach(Ad m in providers)
         {
             m.Locked = true;
@@ -205,6 +206,7 @@ public class IOSPluginManager : PlatformPluginManager
     }
     public override void UnlockAllAds()
     {
+        base.UnlockAllAds();
         foreach(Ad m in providers)
         {
             m.Locked = false;

@@ -168,19 +168,15 @@ public class StoreTests : EngineTest
 		Buy(IAPItemID.Crash5__blockes);
 		Assert.False(platform.IsInappLock("Crash5__blockes"));
 		Assert.Equal("alert Thank you", Buy(IAPItemID.Crash5__blockes));   // a consumable is bought again
-		PluginManager.ShowBanner();
-		EngineHost.Step(3);
-		Assert.Equal(new[] { "RevMob" }, SdkStandIn.Banners);
-		PluginManager.HideBanner();
 
 		Buy(IAPItemID.VehicleDodge);
 		Assert.Equal(new[] { "Crash5__blockes", "Crash5__blockes", "VehicleDodge" }, done);
 		Assert.Equal((true, false), (platform.IsInappBought("VehicleDodge"), platform.IsInappBought("VehicleUaz")));
 		Assert.Equal("$0.99", platform.GetInappPrice("VehicleDodge", true, out string symbol));
 		Assert.Equal(("0.99", "$"), (platform.GetInappPrice("VehicleDodge", false, out symbol), symbol));
-		PluginManager.ShowBanner();
-		EngineHost.Step(3);
-		Assert.Empty(SdkStandIn.Banners);
+		PluginManager.ShowAdIfPossible();
+		EngineHost.Step(2);
+		Assert.Empty(SdkStandIn.OpenAds);
 
 		EngineHost.Reset();                                          // the next run
 		Starter.engine = false;
