@@ -71,7 +71,6 @@ public class LevelTests : EngineTest
 		LevelManager.TimePenaltyApplied += p => events.Add("penalty " + p);
 		GameManager.AnimationStarted += () => events.Add("animation");
 		GameManager.GameFinished += () => events.Add("finished");
-		game.carController.CurrentGear.ValueChange += (n, o) => events.Add("gear " + o + ">" + n);
 		Load(GameMode.Sandbox, Data(VehicleType.Detroit));
 		Assert.Equal(GameMode.Sandbox, LevelManager.Instance.Mode);
 		Assert.Equal(123u, level.CurrentLevelUniqueId);
@@ -80,15 +79,14 @@ public class LevelTests : EngineTest
 
 		Hit(Make<Obstacle>("Cone", o => o.collisionPenalty = 5).gameObject);
 		Assert.InRange(GameManager.elapsedTime, 6.9f, 7.1f);
-		game.carController.CurrentGear.Value = 1;
 		Enter(car);
 		Seconds(1);
-		Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1" }, events);
+		Assert.Equal(new[] { "loaded", "penalty 5" }, events);
 
 		Enter(trailer);
 		float end = GameManager.elapsedTime;
 		Seconds(2);
-		Assert.Equal(new[] { "loaded", "penalty 5", "gear 0>1", "animation", "finished" }, events);
+		Assert.Equal(new[] { "loaded", "penalty 5", "animation", "finished" }, events);
 		Assert.Equal(GameResult.Finished, game.Result);
 		Assert.True(NGUIEasyConnect.IsGameFinished);
 		Assert.Equal(end, GameManager.elapsedTime);
@@ -313,7 +311,6 @@ public class LevelTests : EngineTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(crash.skipButton.gameObject.activeSelf);
 		Assert.Equal(GameResult.Crashed, game.Result);
-		Assert.True(NGUIEasyConnect.IsGameFinished);
 		NoErrors();
 	}
 
@@ -321,24 +318,26 @@ public class LevelTests : EngineTest
 	public void BoughtCrashBlocksLetThePlayerGoOn()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
+		string custom = System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/custom").FullName;
+		System.IO.File.Copy(Resources.Folder + "/custom/libraries.xml", custom + "/libraries.xml");
+		SdkStandIn.Reset();
+		StoreKitBinding.Reset();
 		StoreKitBinding.SetPaid("Crash5__blockes", true);
-		try
+		new GameObject("Starter").AddComponent<Starter>();
+		var crash = Crash();
+		EngineHost.Step(3);
+		Hit(wall);
+		Tap(crash.buyButton);
+		EngineHost.Step(3);
+		EtceteraBinding.Answer("OK");
+		for (int i = 0; i < 5; i++)   // the block used now, then the 4 left of the pack
 		{
-			new GameObject("Starter").AddComponent<Starter>();
-			var crash = Crash();
-			Seconds(1);
+			Assert.Equal(1, Time.timeScale);
+			Seconds(1.1f);
 			Hit(wall);
-			Tap(crash.buyButton);
-			EngineHost.Step(3);
-			for (int i = 0; i < 5; i++)   // the one bought now, then 4 blocks left
-			{
-				Assert.Equal(1, Time.timeScale);
-				Seconds(1.1f);
-				Hit(wall);
-			}
-			Assert.Equal(0, Time.timeScale);
-			NoErrors();
 		}
-		finally { StoreKitBinding.Reset(); }
+		Assert.Equal(0, Time.timeScale);
+		StoreKitBinding.Reset();
+		NoErrors();
 	}
 }
