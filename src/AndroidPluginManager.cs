@@ -290,7 +290,8 @@ public class AndroidPluginManager : PlatformPluginManager
 	/// </summary>
 	public override void ShowBanner(BannerParameters bannerParameters)
 	{
-		actualBanner.ShowBanner(bannerParameters);
+		if(!blockAllAds)
+			actualBanner.ShowBanner(bannerParameters);
 	}
 
 	/// <summary>

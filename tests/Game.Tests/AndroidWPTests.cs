@@ -108,6 +108,10 @@ public class AndroidWPTests : EngineTest, IDisposable
 	{
 		Start();
 		PluginManager.BlockAllAds();
+		// A dialog gives the ad back its voice when it closes, but not past the block.
+		PluginManager.ShowPopup("Bought", "No more ads", new[] { "OK" });
+		AndroidDialogs.Answer("OK");
+		EngineHost.Step(2);
 		PluginManager.ShowAdIfPossible();
 		PluginManager.ShowBanner();
 		PluginManager.ShowMoreGames();
@@ -133,6 +137,22 @@ public class AndroidWPTests : EngineTest, IDisposable
 		Assert.Empty(SdkStandIn.Banners);
 		Assert.EndsWith(".1", platform.RemoteParameters["adSequence"]);
 		Assert.Single(EngineHost.Log, l => l.EndsWith("OnBannerIsNotShown"));
+	}
+
+	[Fact]
+	public void AndroidCustomAdsArePreparedThenShown()
+	{
+		Start();
+		AndroidRevmobProvider revmob = Revmob;
+		revmob.CompletePrepareCustomAdEvent += t => heard.Add("prepared " + t);
+		revmob.CompleteShowCustomAdEvent += () => heard.Add("shown");
+		revmob.FailShowCustomAdEvent += () => heard.Add("not prepared");
+		Assert.False(revmob.ShowCustomAd("bubble"));
+		Assert.True(revmob.PrepareCustomAd("bubble"));
+		Assert.True(revmob.HavePreparedCustomAd("bubble"));
+		Assert.True(revmob.ShowCustomAd("bubble"));
+		EngineHost.Step(2);
+		Assert.Equal(new[] { "not prepared", "prepared link", "shown" }, heard.Skip(1));
 	}
 
 	[Fact]
