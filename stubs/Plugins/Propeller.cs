@@ -1,4 +1,4 @@
-// Stand-in for the Propeller SDK (iOS tournament challenges): challenge counts set by the host or a test, answered on the next
+// Stand-in for the Propeller SDK (iOS and Android tournament challenges): challenge counts set by the host or a test, answered on the next
 // frame; its views stay open until the host closes them (SdkStandIn.CloseAd("Propeller")).
 using System;
 

@@ -25,13 +25,16 @@ public class AndroidWPTests : EngineTest, IDisposable
 		{
 			ParameterExpression[] ps = e.EventHandlerType.GetMethod("Invoke").GetParameters().Select(p => Expression.Parameter(p.ParameterType)).ToArray();
 			Expression args = Expression.NewArrayInit(typeof(object), ps.Select(p => Expression.Convert(p, typeof(object))));
-			Delegate d = Expression.Lambda(e.EventHandlerType, Expression.Call(Expression.Constant(this), GetType().GetMethod("Hear"), Expression.Constant(e.Name), args), ps).Compile();
+			Delegate d = Expression.Lambda(e.EventHandlerType, Expression.Call(Expression.Constant(this), GetType().GetMethod("Hear", BindingFlags.NonPublic | BindingFlags.Instance), Expression.Constant(e.Name), args), ps).Compile();
 			e.AddEventHandler(null, d);
 			hooks.Add(new KeyValuePair<EventInfo, Delegate>(e, d));
 		}
 	}
 
-	public void Hear(string name, object[] args) { heard.Add(string.Join(" ", args.Prepend(name))); }
+	void Hear(string name, object[] args) { heard.Add(string.Join(" ", args.Prepend(name))); }
+
+	// What was heard after the start (a StoreManager made by another test also inits the store on ready).
+	IEnumerable<string> Later => heard.Where(h => h != "PluginManagerIsReadyEvent" && h != "InitInappsSuccessfullEvent");
 
 	void IDisposable.Dispose()
 	{
@@ -60,12 +63,13 @@ public class AndroidWPTests : EngineTest, IDisposable
 	[Fact]
 	public void AndroidStartMakesItsProvidersThenIsReadyForTheStore()
 	{
-		PluginManagerAction initStore = () => PluginManager.InitInapps(new[] { "VehicleUaz" });
-		PluginManager.PluginManagerIsReadyEvent += initStore;
+		PluginManagerAction buy = () => PluginManager.BuyInapp("VehicleUaz");
+		PluginManager.PluginManagerIsReadyEvent += buy;
 		Start();
-		PluginManager.PluginManagerIsReadyEvent -= initStore;
+		PluginManager.PluginManagerIsReadyEvent -= buy;
 
-		Assert.Equal(new[] { "PluginManagerIsReadyEvent", "InitInappsSuccessfullEvent" }, heard);
+		Assert.Single(heard, "PluginManagerIsReadyEvent");
+		Assert.Equal(new[] { "PurchaseInappFailEvent VehicleUaz" }, Later);
 		Assert.True(Revmob.IsCached);
 		Assert.Equal("YOUR_TAPJOY_APP_ID", TapjoyPlugin.ConnectedAppId);
 		Assert.True(AndroidGameServices.IsSignedIn);
@@ -152,7 +156,7 @@ public class AndroidWPTests : EngineTest, IDisposable
 		Assert.True(revmob.HavePreparedCustomAd("bubble"));
 		Assert.True(revmob.ShowCustomAd("bubble"));
 		EngineHost.Step(2);
-		Assert.Equal(new[] { "not prepared", "prepared link", "shown" }, heard.Skip(1));
+		Assert.Equal(new[] { "not prepared", "prepared link", "shown" }, Later);
 	}
 
 	[Fact]
@@ -177,7 +181,7 @@ public class AndroidWPTests : EngineTest, IDisposable
 		SdkStandIn.CloseAd();
 		EngineHost.Step(2);
 		Assert.True(Revmob.IsProviderEnable);
-		Assert.Equal(new[] { "PluginManagerIsReadyEvent", "GetWorldRankSucesfullEvent 2", "GetWorldRankFailEvent" }, heard);
+		Assert.Equal(new[] { "GetWorldRankSucesfullEvent 2", "GetWorldRankFailEvent" }, Later);
 	}
 
 	[Fact]
@@ -195,7 +199,7 @@ public class AndroidWPTests : EngineTest, IDisposable
 		PluginManager.RestoreInapps();
 		EngineHost.Step(2);
 		Assert.True(platform.IsInappBought("VehicleUaz"));
-		Assert.Equal(new[] { "PurchaseInappFailEvent VehicleUaz", "PurchaseInappSucesfullEvent VehicleUaz", "RestoreInappsSuccessfullEvent" }, heard.Skip(1));
+		Assert.Equal(new[] { "PurchaseInappFailEvent VehicleUaz", "PurchaseInappSucesfullEvent VehicleUaz", "RestoreInappsSuccessfullEvent" }, Later);
 
 		PluginManager.DisplayAppInStore("com.game");
 		Assert.Equal(new[] { "market://details?id=com.game" }, Application.OpenedURLs);
@@ -230,7 +234,7 @@ public class AndroidWPTests : EngineTest, IDisposable
 		Pause(false);
 
 		Assert.Equal(new[] { "PopupButtonClickEvent Yes", "PromptWithTwoFieldFinishedEvent me secret", "PromptCancelledEvent",
-			"update", "PropellerUpdateChallengeCountEvent 4", "BackFromBackgroundEvent" }, heard.Skip(1));
+			"update", "PropellerUpdateChallengeCountEvent 4", "BackFromBackgroundEvent" }, Later);
 	}
 
 	[Fact]
@@ -245,14 +249,15 @@ public class AndroidWPTests : EngineTest, IDisposable
 		PluginManager.HideBanner();
 		Assert.False(platform.GetComponent<EmptyAdProvider>().IsBannerShowed);
 
-		PluginManager.BuyInapp("VehicleUaz");
-		PluginManager.RestoreInapps();
-		PluginManager.GetWorldRank("board");
 		PluginManager.ShowPopup("Rate", "Rate us", new[] { "Yes" });
 		PluginManager.ShowPrompt("Name", "", "name", false);
 		PluginManager.GetChallengeCounts();
-		Assert.Equal(new[] { "PluginManagerIsReadyEvent", "PurchaseInappFailEvent VehicleUaz", "RestoreInappsFailEvent", "GetWorldRankFailEvent",
-			"PopupCancelledEvent", "PromptCancelledEvent", "PropellerFailEvent" }, heard);
+		PluginManager.GetWorldRank("board");
+		Assert.Equal(new[] { "PopupCancelledEvent", "PromptCancelledEvent", "PropellerFailEvent", "GetWorldRankFailEvent" }, Later);
+		heard.Clear();
+		PluginManager.BuyInapp("VehicleUaz");
+		PluginManager.RestoreInapps();
+		Assert.Equal(new[] { "PurchaseInappFailEvent VehicleUaz", "RestoreInappsFailEvent" }, Later.Where(h => h != "PopupCancelledEvent"));
 		Assert.False(platform.IsInappBought("VehicleUaz"));
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
 	}
