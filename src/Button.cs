@@ -47,11 +47,12 @@ public class Button : ListElement
 	}
 
 	/// <summary>
-	/// True when the touch is over this button's enabled collider now. A null touch never is.
+	/// True when the touch is over this button's enabled collider now. A null touch, or one a
+	/// SlideList took over for a drag (Disabled), never is.
 	/// </summary>
 	protected bool CheckTouch( ObserverTouch touch )
 	{
-		return touch != null && TouchDispatcher.Hit( touch.touch.position ) == observer;
+		return touch != null && touch.CurrentState != FingerState.Disabled && TouchDispatcher.Hit( touch.touch.position ) == observer;
 	}
 
 	protected void OnPressed()

@@ -234,6 +234,8 @@ public class SlideList : StoringMonoBehaviour
         if (!isDragging)
             return;
         isDragging = false;
+        // The list took this finger over: a button it began on is not pressed on its release.
+        touch.CurrentState = FingerState.Disabled;
 
         int target = FocusedElementIndex;
         if (blockOneElement)

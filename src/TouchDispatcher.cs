@@ -77,7 +77,7 @@ public class TouchDispatcher : MonoBehaviour
 			fingers.Remove( touch.fingerId );
 			owners.Remove( touch.fingerId );
 			if ( finger.CurrentState == FingerState.FingerMove ) owner.OnEndMove( finger );
-			finger.CurrentState = FingerState.Ended;
+			if ( finger.CurrentState != FingerState.Disabled ) finger.CurrentState = FingerState.Ended;
 			owner.OnEndTouch( finger );
 		}
 	}

@@ -62,20 +62,19 @@ public class VipClub : MonoBehaviour
     }
 
     /// <summary>
-    /// A player who has been here before goes back at once; otherwise the VIP check runs (and
-    /// leaves for the loading scene when done).
+    /// Start runs as a coroutine, so the history check below happens only after CheckForVIP has
+    /// finished.
     /// </summary>
     IEnumerator Start()
     {
-        if (SceneManager.Instance.HasVisited(SceneList.VipClub.ToString()))
-        {
-            SceneManager.Instance.GoBack();
-            yield break;
-        }
         // Set before the server call so that a send pressed meanwhile waits in SendMail until
         // CheckForVIP clears this flag.
         isVipServerActive = true;
         yield return StartCoroutine(CheckForVIP());
+        if (SceneManager.Instance.HasVisited(SceneList.VipClub.ToString()))
+        {
+            SceneManager.Instance.GoBack();
+        }
     }
 
     /// <summary>

@@ -15,8 +15,8 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static void OpenURL(string url) => OpenedURLs.Add(url);
-		// There are no scenes here: the scene asked for becomes loadedLevelName.
-		public static void LoadLevel(string name) => loadedLevelName = name;
+		// There are no scene files here: the scene asked for becomes loadedLevelName and the current scene is unloaded.
+		public static void LoadLevel(string name) { loadedLevelName = name; EngineHost.LoadLevel(); }
 	}
 
 	public static class Screen

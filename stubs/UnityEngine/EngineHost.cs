@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): the frame driver the host calls (the player loop: lifecycle messages, coroutines, invokes, destruction).
+// Stand-in for Unity's engine (UnityEngine): the frame driver the host calls (the player loop: lifecycle messages, coroutines, invokes, destruction, level loads).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,6 +17,8 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
+		internal static readonly HashSet<Object> kept = new HashSet<Object>();
+		static bool inFrame, levelPending;
 
 		internal class PendingInvoke { public MonoBehaviour owner; public string method; public float due, repeat; }
 
@@ -29,6 +31,7 @@ namespace UnityEngine
 
 		static void Frame()
 		{
+			inFrame = true;
 			Time.Advance(FrameDelta);
 			Input.NextFrame();
 			foreach (var mb in Behaviours())
@@ -53,6 +56,23 @@ namespace UnityEngine
 			ForRunning("OnGUI");
 			foreach (var d in toDestroy.ToArray())
 				if (d.Value <= Time.time) { toDestroy.Remove(d); if (!d.Key.destroyed) DestroyNow(d.Key, true); }
+			inFrame = false;
+			if (levelPending) UnloadScene();
+		}
+
+		// Application.LoadLevel: at the end of the frame (at once outside a frame) every root object not kept by
+		// DontDestroyOnLoad is destroyed, and timeSinceLevelLoad starts again.
+		internal static void LoadLevel()
+		{
+			if (inFrame) levelPending = true; else UnloadScene();
+		}
+
+		static void UnloadScene()
+		{
+			levelPending = false;
+			foreach (var g in objects.ToArray())
+				if (!g.destroyed && g.transform.parent == null && !kept.Contains(g)) DestroyNow(g, true);
+			Time.LevelLoaded();
 		}
 
 		static List<MonoBehaviour> Behaviours()
@@ -73,6 +93,8 @@ namespace UnityEngine
 			routines.Clear();
 			invokes.Clear();
 			toDestroy.Clear();
+			kept.Clear();
+			inFrame = levelPending = false;
 			Log.Clear();
 			Time.Reset();
 			Input.Reset();

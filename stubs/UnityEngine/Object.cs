@@ -110,7 +110,7 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			EngineHost.DestroyNow(obj, true);
 		}
-		public static void DontDestroyOnLoad(Object target) { }
+		public static void DontDestroyOnLoad(Object target) { EngineHost.kept.Add(target is Component c ? c.gameObject : target); }
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }

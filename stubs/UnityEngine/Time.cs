@@ -19,6 +19,8 @@ namespace UnityEngine
 			frameCount++;
 		}
 
+		internal static void LevelLoaded() { timeSinceLevelLoad = 0; }
+
 		internal static void Reset()
 		{
 			time = deltaTime = timeSinceLevelLoad = realtimeSinceStartup = 0;

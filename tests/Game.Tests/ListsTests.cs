@@ -276,19 +276,25 @@ public class ListsTests : EngineTest
 		Assert.Equal(new[] { 1, 0, 0, 0, 0, 0 }, levels.Select(ShownState));
 		Assert.Equal(0, list.FocusedElementIndex);
 
+		// No data for Kids: every level is locked.
+		GameSettings.Instance.CurrentDifficulty = GameDifficulty.Kids;
+		Assert.All(manager.listElements, b => Assert.Equal(0, ShownState(b)));
+		GameSettings.Instance.CurrentDifficulty = GameDifficulty.Normal;
+		EngineHost.Step(20);
+		levels = manager.listElements;
+
+		// A locked level stays; an open one loads its scene, which unloads this one.
+		// A drag that starts on an open level slides the list and loads nothing.
+		Touch(levels[0].transform.position, levels[0].transform.position + Vector3.left, 2);
+		EngineHost.Step(15);
+		Assert.Equal("", Application.loadedLevelName);
 		foreach (int tapped in new[] { 1, 0 })
 		{
 			Tap(levels[tapped]);
 			EngineHost.Step(5);
 			Assert.Equal(tapped == 1 ? "" : "Marina1_1", Application.loadedLevelName);
 		}
-
-		// No data for Kids: every level is locked.
-		GameSettings.Instance.CurrentDifficulty = GameDifficulty.Kids;
-		Assert.All(manager.listElements, b => Assert.Equal(0, ShownState(b)));
-
-		Object.DestroyImmediate(manager.gameObject);
-		GameSettings.Instance.CurrentDifficulty = GameDifficulty.Normal;
+		Assert.True(manager == null);
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
 	}
 
