@@ -87,9 +87,12 @@ public class Credits : MonoBehaviour {
 	
 	private bool isPlaying;
 	
+	private Vector3 startPosition;
+	
 	// Awake, not Start: a closed menu is inactive, so Start would only run after its first opening.
 	void Awake () 
 	{
+		startPosition = transform.localPosition;
 		MenuManager.Instance.MenuClosed += HandleMenuManagerInstanceMenuClosed;
 		MenuManager.Instance.MenuOpened += HandleMenuManagerInstanceMenuOpened;
 	}
@@ -142,7 +145,7 @@ public class Credits : MonoBehaviour {
 	
 	void ResetPosition()
 	{
-		transform.position = Vector3.zero;
+		transform.localPosition = startPosition;
 	}
 	
 	private void StopCredits()

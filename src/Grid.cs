@@ -76,12 +76,11 @@ public class Grid : ListElement
 			BoundsObject child = transform.GetChild( i ).GetComponent<BoundsObject>();
 			if ( child == null ) continue;
 			child.transform.position = transform.position.SetZ( 0 );
-			// Moves to the top-left cell from the centre. The integer division in xLength / 2
-			// drops the half column.
+			// Moves to the top-left cell from the centre.
 			child.transform.position =
-				child.transform.position - Vector3.right * ( xLength / 2 * _GridCellSize.size.x - _GridCellSize.size.x / 2 );
+				child.transform.position - Vector3.right * ( xLength / 2f * _GridCellSize.size.x - _GridCellSize.size.x / 2 );
 			child.transform.position =
-				child.transform.position + Vector3.up * ( yLength / 2 * _GridCellSize.size.y - _GridCellSize.size.y / 2 );
+				child.transform.position + Vector3.up * ( yLength / 2f * _GridCellSize.size.y - _GridCellSize.size.y / 2 );
 
 			// The child needs a renderer on itself or below it.
 			currentBounds = child.GetComponentInChildren<Renderer>().bounds;

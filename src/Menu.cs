@@ -88,7 +88,8 @@ public class Menu : MonoBehaviour {
 		transform.localPosition = Vector3.zero;
 		currentMenuState = MenuState.Open;
 		OnStateChangeStarted();
-		OnStateChangeFinished();
+		if(!neverAnimate)
+			OnStateChangeFinished();
 	}
 	
 	#endregion
@@ -127,7 +128,8 @@ public class Menu : MonoBehaviour {
 		CalculateOffscreenPosition(offscreenPlacement);
 		currentMenuState = MenuState.Close;
 		OnStateChangeStarted();
-		OnStateChangeFinished();
+		if(!neverAnimate)
+			OnStateChangeFinished();
 	}
 	
 	public void DisableImmediate(OffscreenPlacement offscreenPlacement)
@@ -140,7 +142,8 @@ public class Menu : MonoBehaviour {
 		CalculateOffscreenPosition(offscreenPlacement);
 		currentMenuState = MenuState.Close;
 		OnStateChangeStarted();
-		OnStateChangeFinished();
+		if(!neverAnimate)
+			OnStateChangeFinished();
 	}
 	
 	#endregion

@@ -20,7 +20,9 @@ public class PlaceChildrenOnGrid : MonoBehaviour
 			// Children are activated so that their renderers report bounds.
 			child.gameObject.SetActive( true );
 			child.Init();
-			// Each BoundsObject needs a Renderer on its own GameObject.
+			// Each BoundsObject needs a Renderer on its own GameObject. The first child's bounds are
+			// the start, since new Bounds() would take in the world origin.
+			if ( child == children[0] ) bounds = child.GetComponent<Renderer>().bounds;
 			bounds.Encapsulate( child.GetComponent<Renderer>().bounds );
 		}
 		GetComponent<BoxCollider>().size = bounds.size;

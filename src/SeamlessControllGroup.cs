@@ -39,7 +39,7 @@ public class SeamlessControllGroup : Button
             Vector3 topRight = collider.bounds.max.ToVector2();
 
             botLeft = Camera.main.NGUIToWorld( botLeft + Vector3.right * ( ( topRight.x - botLeft.x ) / controlls.Length ) * i );
-            topRight = Camera.main.NGUIToWorld( topRight - Vector3.right * ( ( topRight.x - botLeft.x ) / controlls.Length ) * ( controlls.Length - i - 1 ) );
+            topRight = Camera.main.NGUIToWorld( topRight - Vector3.right * ( collider.bounds.size.x / controlls.Length ) * ( controlls.Length - i - 1 ) );
 
             var rect = Rect.MinMaxRect( botLeft.x, botLeft.y, topRight.x, topRight.y );
             buttonAreas[i] = rect;
@@ -95,10 +95,11 @@ public class SeamlessControllGroup : Button
     {
         if ( touch != null )
         {
-			// While the steer axis is above 0.01 in magnitude, the switch is skipped, so neither
-			// the index nor the press changes.
-			if (Mathf.Abs(InputManager.Value(MyInput.steer)) > 0.01f) // Don't release when there is steering in Twist mode
+			// While the steer axis is above 0.01 in magnitude, a moving touch does not switch: the
+			// index stays and its pedal is pressed again. A first press goes through.
+			if (Mathf.Abs(InputManager.Value(MyInput.steer)) > 0.01f && touch.touch.phase != TouchPhase.Began) // Don't release when there is steering in Twist mode
 			{
+				controlls[currentIndex].HandleColliderTouchDown( touch );
 				return;
 			}
             for ( int i = 0; i < controlls.Length; i++ )

@@ -133,11 +133,6 @@ public class SteeringWheelGUI : InputControll {
 		
 		currentAngle = Mathf.Clamp(currentAngle - tempAngle, -maximumAngle/2, maximumAngle/2);
 		
-		// For touches with a positive x the delta is added back with a modifier of 3, so that side
-		// turns 2x the other way.
-		if(touch.CurrWorldPos.x > 0)
-			currentAngle = Mathf.Clamp(currentAngle + tempAngle * rotationIncreaseModifier, -maximumAngle/2, maximumAngle/2);
-		
 		// Maps the angle to a state from -0.5 to 0.5, with the sign flipped.
 		Value = - (currentAngle/maximumAngle);
 	}

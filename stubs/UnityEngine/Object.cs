@@ -81,22 +81,36 @@ namespace UnityEngine
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
-					object v = f.GetValue(from);
-					if (v is System.Collections.IList list && !(v is Array) && v.GetType().IsGenericType)
-						v = Activator.CreateInstance(v.GetType(), list);
-					if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
-					else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
-					{
-						var na = (Array)arr.Clone();
-						for (int i = 0; i < na.Length; i++)
-							if (na.GetValue(i) is Object e && map.TryGetValue(e, out var me)) na.SetValue(me, i);
-						v = na;
-					}
-					f.SetValue(to, v);
-				}
+				CopyDeclared(t, from, to, map);
+		}
+
+		static void CopyDeclared(Type t, object from, object to, Dictionary<Object, Object> map)
+		{
+			foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+				if (!f.IsNotSerialized && !f.IsInitOnly) f.SetValue(to, CopyValue(f.GetValue(from), map));
+		}
+
+		// Arrays, lists and [Serializable] plain objects are copied, not shared, with their contents copied the same way.
+		static object CopyValue(object v, Dictionary<Object, Object> map)
+		{
+			if (v is Object o) return map.TryGetValue(o, out var mapped) ? mapped : o;
+			if (v is Array arr)
+			{
+				var na = (Array)arr.Clone();
+				for (int i = 0; i < na.Length; i++) na.SetValue(CopyValue(na.GetValue(i), map), i);
+				return na;
+			}
+			if (v is System.Collections.IList list && v.GetType().IsGenericType)
+			{
+				var nl = (System.Collections.IList)Activator.CreateInstance(v.GetType());
+				foreach (var e in list) nl.Add(CopyValue(e, map));
+				return nl;
+			}
+			if (v == null || v.GetType().Assembly == typeof(object).Assembly || v.GetType().IsEnum || !v.GetType().IsDefined(typeof(SerializableAttribute), false)) return v;
+			object copy = MemberwiseCloneOf(v);
+			for (Type t = v.GetType(); t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
+				CopyDeclared(t, v, copy, map);
+			return copy;
 		}
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
