@@ -190,7 +190,7 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 	private IEnumerator LoadIconsFromServer(string url, int time) {
 		Debug.Log("Time:" + time);
 		
-		while (true) {
+		while (time < IconsInfoHolder.GetPackegesNames().Count) {
 			WWW www = new WWW(url + time + ".png");
 			yield return www;
 			
@@ -206,10 +206,10 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 				time = time + 32;
 			} else {
 				Debug.Log(IconsInfoHolder.GetPackegesNames()[time] + " not load");
-				LoadNextIcon();
 				break;
 			}
 		}
+		LoadNextIcon();
 	}
 	
 	private IEnumerator LoadXMLIconsData() {

@@ -121,10 +121,11 @@ public class LevelButton : ScalingDelayButton {
 	}
 	
 	/// <summary>
-	/// Each level is a scene of its own name.
+	/// Each level is a scene of its own name; the level is recorded for the scene's LevelManager.
 	/// </summary>
 	public void LoadLevel()
 	{
+		PlayerPrefs.SetString(PrefNames.LevelName.ToString(), levelName);
 		Application.LoadLevel(levelName);
 	}
 

@@ -1,6 +1,7 @@
 /// <summary>
 /// Definition of the loaded level. Times are in seconds.
 /// </summary>
+[System.Serializable]
 public class LevelData
 {
     public VehicleType Vehicle;

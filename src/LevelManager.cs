@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -17,9 +18,31 @@ public class LevelManager : MonoBehaviour
 
     public uint CurrentLevelUniqueId { get; private set; }
 
+    /// <summary>
+    /// The level's own data, held by the level scene (star times, speed window and precision).
+    /// </summary>
+    public LevelData levelData = new LevelData();
+
+    /// <summary>
+    /// The scene's level becomes current: the level the player tapped (recorded by LevelButton),
+    /// in the mode and vehicle of GameSettings, with the scene's level data.
+    /// </summary>
     private void Awake()
     {
         Instance = this;
+        CurrentLevelUniqueId = (uint)Levels.GetLevelID( PlayerPrefs.GetString( PrefNames.LevelName.ToString() ) );
+        Mode = GameSettings.Instance.CurrentGameMode;
+        levelData.Vehicle = GameSettings.Instance.CurrentVehicle;
+        Glob.LevelData = levelData;
+    }
+
+    /// <summary>
+    /// LevelLoaded is raised a frame later, once every script of the scene has started.
+    /// </summary>
+    private IEnumerator Start()
+    {
+        yield return null;
+        if ( LevelLoaded != null ) LevelLoaded();
     }
 
     /// <summary>
@@ -34,10 +57,11 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds the penalty to the level clock and raises TimePenaltyApplied.
+    /// Adds the penalty to the level clock and raises TimePenaltyApplied; only while the run is going.
     /// </summary>
     public void ApplyTimePenalty( float penalty )
     {
+        if ( NGUIEasyConnect.IsGameFinished ) return;
         GameManager.elapsedTime += penalty;
         if ( TimePenaltyApplied != null ) TimePenaltyApplied( penalty );
     }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,12 @@ public abstract class EngineTest : IDisposable
 		Resources.Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 		Directory.CreateDirectory(dataPath);
 		Application.persistentDataPath = dataPath;
+		// The level statics start empty: Glob's level, player and camera, GameSettings, LevelManager's instance and events.
+		foreach (Type t in new[] { typeof(Glob), typeof(GameSettings), typeof(LevelManager) })
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				f.SetValue(null, null);
+		Glob.LevelData = new LevelData();
+		Glob.Player = new Player();
 	}
 
 	public void Dispose()

@@ -5,7 +5,7 @@ using Xunit;
 
 public class LevelTests : EngineTest
 {
-	readonly LevelManager level;
+	LevelManager level;
 	readonly GameManager game;
 	readonly Car car;
 	readonly Trailer trailer;
@@ -16,7 +16,6 @@ public class LevelTests : EngineTest
 		var cam = Make<Camera>("Camera");
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 0, -10);
-		level = Make<LevelManager>("Level");
 		car = Make<Car>("Car", null, "Car");
 		trailer = Make<Trailer>("Trailer", null, "Trailer");
 		game = Make<GameManager>("Game", g => g.carController = car.gameObject.AddComponent<CarController>());
@@ -40,10 +39,14 @@ public class LevelTests : EngineTest
 	static LevelData Data(VehicleType vehicle = VehicleType.Zil131, float window = 4) => new LevelData
 	{ Vehicle = vehicle, TimeFor3Stars = 10, TimeFor2Stars = 20, TimeFor1Star = 30, TargetSpeedWindow = window, PrecisionFor1Star = 1 };
 
+	// The level scene after a tap on level 123 ("Marina3_24"): its LevelManager holds the data.
 	void Load(GameMode mode = GameMode.Marina1, LevelData data = null)
 	{
-		EngineHost.Step();
-		level.LoadLevel(123, mode, data ?? Data());
+		PlayerPrefs.SetString(PrefNames.LevelName.ToString(), "Marina3_24");
+		GameSettings.Instance.CurrentGameMode = mode;
+		GameSettings.Instance.CurrentVehicle = (data ??= Data()).Vehicle;
+		level = Make<LevelManager>("Level", l => l.levelData = data);
+		EngineHost.Step(2);
 	}
 
 	static void Seconds(float s) => EngineHost.Step((int)(s * 30));
