@@ -21,7 +21,11 @@ public class AndroidIABProvider : MonoBehaviour
 
 	public void InitInapps(string[] keys)
 	{
-		AndroidBilling.Init(keys, () => { if(InitSuccessfullEvent != null) InitSuccessfullEvent(); });
+		AndroidBilling.Init(keys, products =>
+		{
+			PluginManager.InappProductList = products.ConvertAll(product => new InappProduct(product));
+			if(InitSuccessfullEvent != null) InitSuccessfullEvent();
+		});
 	}
 
 	public void BuyInapp(string key)

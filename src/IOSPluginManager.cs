@@ -123,8 +123,10 @@ public class IOSPluginManager : PlatformPluginManager
         
         storeKit.RestoreSuccessfullEvent += delegate(string productIdentifier, string transactionReceipt, int quantity)
         {
-            OnRestoreInappsSuccesssfull();
+            // StoreKitProvider has recorded the item; the restore is answered once, when it finishes.
         };
+        storeKit.RestoreFinishedEvent += OnRestoreInappsSuccesssfull;
+        storeKit.RestoreFailEvent += OnRestoreInappsFail;
 
         etcetera.PopupShowedEvent += delegate()
         {

@@ -1,5 +1,5 @@
 /// <summary>
-/// A store product as the game keeps it, copied from the StoreKit product.
+/// A store product as the game keeps it, copied from the StoreKit or Android billing product.
 /// </summary>
 public class InappProduct {
     public string productIdentifier;
@@ -18,5 +18,13 @@ public class InappProduct {
         currencySymbol = storeKitProduct.currencySymbol;
         currencyCode = storeKitProduct.currencyCode;
         formattedPrice = storeKitProduct.formattedPrice;
+	}
+
+    public InappProduct(AndroidBillingProduct androidProduct) {
+        productIdentifier = androidProduct.productId;
+        price = androidProduct.price;
+        currencySymbol = androidProduct.currencySymbol;
+        currencyCode = androidProduct.currencyCode;
+        formattedPrice = androidProduct.formattedPrice;
 	}
 }

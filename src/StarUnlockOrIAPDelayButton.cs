@@ -66,15 +66,15 @@ public class StarUnlockOrIAPDelayButton : ScalingDelayButton
 
 	private void HandleStoreManagerInstanceInAppPurchuaseSuccess( string obj )
 	{
-		ChangeStoreHandlersAttachment( false );
 		if ( obj == itemID.ToString() )
 		{
+			ChangeStoreHandlersAttachment( false );
 			Glob.Player.StarsBought = requiredStars;
 		}
 	}
 
 	private void HandleStoreManagerInstanceInAppPurchuaseFail( string obj )
 	{
-		ChangeStoreHandlersAttachment( false );
+		if ( obj == itemID.ToString() ) ChangeStoreHandlersAttachment( false );
 	}
 }

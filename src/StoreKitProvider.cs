@@ -21,12 +21,20 @@ public class StoreKitProvider : MonoBehaviour
 	/// </summary>
 	public event System.Action<string> BuyFailEvent;
 
+	/// <summary>
+	/// The restore finished, after each restored product; or the store could not restore.
+	/// </summary>
+	public event System.Action RestoreFinishedEvent;
+	public event System.Action RestoreFailEvent;
+
 	public void initPlugin()
 	{
 		StoreKitBinding.ProductsReceived += HandleProductsReceived;
 		StoreKitBinding.PurchaseSucceeded += HandlePurchaseSucceeded;
 		StoreKitBinding.PurchaseFailed += HandlePurchaseFailed;
 		StoreKitBinding.PurchaseRestored += HandlePurchaseRestored;
+		StoreKitBinding.RestoreFinished += HandleRestoreFinished;
+		StoreKitBinding.RestoreFailed += HandleRestoreFailed;
 	}
 
 	public void InitInapps(string[] keys)
@@ -67,5 +75,15 @@ public class StoreKitProvider : MonoBehaviour
 		PlayerPrefs.SetInt(transaction.productIdentifier, 1);
 		PlayerPrefs.Save();
 		if (RestoreSuccessfullEvent != null) RestoreSuccessfullEvent(transaction.productIdentifier, transaction.transactionReceipt, transaction.quantity);
+	}
+
+	void HandleRestoreFinished()
+	{
+		if (RestoreFinishedEvent != null) RestoreFinishedEvent();
+	}
+
+	void HandleRestoreFailed()
+	{
+		if (RestoreFailEvent != null) RestoreFailEvent();
 	}
 }

@@ -1,12 +1,13 @@
 // Stand-in for the Android native bridges (Google Play game services, Google Play in-app billing, native dialogs): each call
 // answers on the next frame through the callbacks handed to it. Game services sign a local player in and keep reported scores
 // and achievements in memory; a board's world rank is the place of the player's best score among every score reported to it
-// (higher first); their views stay open until the host closes them (SdkStandIn.CloseAd("GameServices")). Billing answers unpaid
-// (the purchase fails) unless a test's own call to SetPaid made that product paid. A dialog waits for the host or a test to
-// answer it.
+// (higher first); their views stay open until the host closes them (SdkStandIn.CloseAd("GameServices")). Billing looks products
+// up in the table the host or a test sets (SetProduct; an id not in it is reported invalid) and answers unpaid (the purchase
+// fails) unless a test's own call to SetPaid made that product paid. A dialog waits for the host or a test to answer it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 public static class AndroidGameServices
 {
@@ -56,23 +57,47 @@ public static class AndroidGameServices
 	}
 }
 
+// A product's details, as the store answers them.
+public class AndroidBillingProduct
+{
+	public string productId;
+	public string price;
+	public string currencyCode;
+	public string currencySymbol;
+	public string formattedPrice;
+}
+
 public static class AndroidBilling
 {
 	static readonly HashSet<string> paid = new HashSet<string>();
 	static readonly List<string> owned = new List<string>();
+	static readonly Dictionary<string, AndroidBillingProduct> products = new Dictionary<string, AndroidBillingProduct>();
+
+	// Host/test: a product of the store's table, e.g. ("VehicleUaz", "0.99", "USD", "$").
+	public static void SetProduct(string productId, string price, string currencyCode, string currencySymbol)
+	{
+		products[productId] = new AndroidBillingProduct { productId = productId, price = price, currencyCode = currencyCode,
+			currencySymbol = currencySymbol, formattedPrice = currencySymbol + price };
+	}
 
 	// Test only: purchases of this product answer paid (true) or unpaid (false, the default).
 	public static void SetPaid(string productId, bool isPaid) { if (isPaid) paid.Add(productId); else paid.Remove(productId); }
 
-	// Test: nothing paid, nothing owned.
+	// Test: nothing paid, nothing owned, no products.
 	public static void Reset()
 	{
 		paid.Clear();
 		owned.Clear();
+		products.Clear();
 	}
 
-	// Connects to the store and looks the products up.
-	public static void Init(string[] productIds, Action done) { SdkStandIn.Later(done); }
+	// Connects to the store and looks the products up: answers the details of those in the table.
+	public static void Init(string[] productIds, Action<List<AndroidBillingProduct>> done)
+	{
+		var found = productIds.Where(products.ContainsKey).Select(id => products[id]).ToList();
+		foreach (string id in productIds.Where(id => !products.ContainsKey(id))) Debug.Log("AndroidBilling: invalid product id " + id);
+		SdkStandIn.Later(() => done(found));
+	}
 
 	public static void Purchase(string productId, Action<string> purchased, Action<string> failed)
 	{

@@ -1,8 +1,10 @@
 // Stand-in for the StoreKit binding (iOS in-app purchase plugin): products, purchases and restores answered in memory on the
-// next frame, to providers still alive. Billing answers unpaid (the purchase fails) unless a test's own call to SetPaid made that product paid.
+// next frame, to providers still alive. Products come from the table the host or a test sets (SetProduct); an id not in it is
+// reported invalid. Billing answers unpaid (the purchase fails) unless a test's own call to SetPaid made that product paid.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 public class StoreKitProduct
 {
@@ -27,6 +29,10 @@ public static class StoreKitBinding
 {
 	static readonly HashSet<string> paid = new HashSet<string>();
 	static readonly List<StoreKitTransaction> bought = new List<StoreKitTransaction>();
+	static readonly Dictionary<string, StoreKitProduct> products = new Dictionary<string, StoreKitProduct>();
+
+	// Host/test: restores fail (the store cannot be reached) while set.
+	public static bool RestoreFails;
 
 	public static event Action<List<StoreKitProduct>> ProductsReceived;
 	public static event Action<StoreKitTransaction> PurchaseSucceeded;
@@ -34,6 +40,14 @@ public static class StoreKitBinding
 	public static event Action<string> PurchaseFailed;
 	public static event Action<StoreKitTransaction> PurchaseRestored;
 	public static event Action RestoreFinished;
+	public static event Action RestoreFailed;
+
+	// Host/test: a product of the store's table, e.g. ("VehicleUaz", "0.99", "USD", "$").
+	public static void SetProduct(string productIdentifier, string price, string currencyCode, string currencySymbol)
+	{
+		products[productIdentifier] = new StoreKitProduct { productIdentifier = productIdentifier, title = productIdentifier, description = productIdentifier,
+			price = price, currencySymbol = currencySymbol, currencyCode = currencyCode, formattedPrice = currencySymbol + price };
+	}
 
 	// Test only: purchases of this product answer paid (true) or unpaid (false, the default).
 	public static void SetPaid(string productIdentifier, bool isPaid)
@@ -41,18 +55,20 @@ public static class StoreKitBinding
 		if (isPaid) paid.Add(productIdentifier); else paid.Remove(productIdentifier);
 	}
 
-	// Test: nothing paid, nothing bought.
+	// Test: nothing paid, nothing bought, no products, restores work.
 	public static void Reset()
 	{
 		paid.Clear();
 		bought.Clear();
+		products.Clear();
+		RestoreFails = false;
 	}
 
 	public static void RequestProducts(string[] productIdentifiers)
 	{
-		var products = productIdentifiers.Select(id => new StoreKitProduct { productIdentifier = id, title = id, description = id,
-			price = "0.99", currencySymbol = "$", currencyCode = "USD", formattedPrice = "$0.99" }).ToList();
-		SdkStandIn.Later(() => SdkStandIn.Live(ProductsReceived)?.Invoke(products));
+		var found = productIdentifiers.Where(products.ContainsKey).Select(id => products[id]).ToList();
+		foreach (string id in productIdentifiers.Where(id => !products.ContainsKey(id))) Debug.Log("StoreKit: invalid product identifier " + id);
+		SdkStandIn.Later(() => SdkStandIn.Live(ProductsReceived)?.Invoke(found));
 	}
 
 	public static void Purchase(string productIdentifier, int quantity)
@@ -63,9 +79,10 @@ public static class StoreKitBinding
 		SdkStandIn.Later(() => SdkStandIn.Live(PurchaseSucceeded)?.Invoke(t));
 	}
 
-	// Answers each purchase paid so far, then RestoreFinished.
+	// Answers each purchase paid so far, then RestoreFinished; RestoreFailed alone when restores fail.
 	public static void RestorePurchases()
 	{
+		if (RestoreFails) { SdkStandIn.Later(() => SdkStandIn.Live(RestoreFailed)?.Invoke()); return; }
 		var done = bought.ToList();
 		SdkStandIn.Later(() =>
 		{

@@ -159,6 +159,7 @@ public class StoreTests : EngineTest
 		StoreManager.Instance.Purchuase(IAPItemID.VehicleDodge);   // before the plugin manager runs
 		Assert.Equal(new[] { "VehicleDodge" }, failed);
 
+		StoreKitBinding.SetProduct("VehicleDodge", "0.99", "USD", "$");
 		IOSPluginManager platform = StartIOS();
 		StoreKitBinding.SetPaid("VehicleDodge", true);
 		StoreKitBinding.SetPaid("Crash5__blockes", true);
