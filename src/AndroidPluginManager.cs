@@ -393,6 +393,7 @@ public class AndroidPluginManager : PlatformPluginManager
 		revmob.BannerHideEvent += OnBannerHide;
 		revmob.BannerIsNotShownEvent += OnBannerIsNotShown;
 		actualAd = actualMoreGames = actualBanner = new Ad("RevmobProvider", revmob, true);
+		adsProviders = new Dictionary<string, Ad> { { "RevMob", actualAd } };
 
 		(new GameObject("[TapjoyProvider]")).AddComponent<AndroidTapjoyProvider>().Initialize(transform, providerKey["TapjoyProvider"]);
 	}

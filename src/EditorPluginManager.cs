@@ -124,6 +124,8 @@ public class EditorPluginManager : PlatformPluginManager {
 		result = actualBanner.ShowBanner(bannerParameters);
 		if (!result)
 			OnBannerIsNotShown();
+		else
+			ValvitixBanner.SequenceIndex++;
 	}
 	
 	public override void ShowBannerWithVariant(string bannerVariant, BannerParameters bannerParameters) {

@@ -181,7 +181,6 @@ public class EmptyAdProvider : MonoBehaviour, IAdsProvider {
 		if (!isBannerShowed)
 			return false;
 		isBannerShowed = false;
-		OnBannerHide();
 		return true;
 	}
 	

@@ -658,6 +658,10 @@ public class IOSPluginManager : PlatformPluginManager
             m.Provider.BannerHideEvent += OnBannerHide;
             m.Provider.BannerIsNotShownEvent += OnBannerIsNotShown;
         }
+        // The fullscreen ads under the editor's network keys; there is no Chartboost ad here
+        adsProviders = new Dictionary<string, Ad>();
+        foreach(Ad m in providers.FindAll(ad => ad.Name == "RevmobProvider"))
+            adsProviders.Add("RevMob", m);
         actualAd = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Fullscreen, StaticContainer.VariantActionIds.FullScreenVariant01);
         if(actualAd == null)
         {

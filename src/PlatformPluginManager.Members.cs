@@ -103,11 +103,7 @@ using UnityEngine;
 		/// </summary>
 		void InitAdSequences(){
 			InitDefaultXmlParams();
-			adSequenceString = remoteParameters["adSequence"];
-			int dot = adSequenceString.LastIndexOf('.');
-			int index;
-			if(dot > 0 && int.TryParse(adSequenceString.Substring(dot + 1), out index))
-				adSequenceString = adSequenceString.Substring(0, dot);
+			adSequenceString = WithoutIndex(remoteParameters["adSequence"]);
 			saveAdsSequenceString = remoteParameters["saveAdsSequence"];
 			doubleAdsSequenceString = remoteParameters["doubleAdsSequence"];
 			saveBannersSequenceString = remoteParameters["saveBannersSequence"];
@@ -119,6 +115,17 @@ using UnityEngine;
 			saveBannersSequence = NewSequence(saveBannersSequenceString);
 			bannerSequence = NewSequence(bannerSequenceString);
 			moreGamesSequence = NewSequence(moreGamesSequenceString);
+		}
+
+		/// <summary>
+		/// The sequence without the ".index" that EndOfAd stores.
+		/// </summary>
+		static string WithoutIndex(string sequence){
+			int dot = sequence.LastIndexOf('.');
+			int index;
+			if(dot > 0 && int.TryParse(sequence.Substring(dot + 1), out index))
+				return sequence.Substring(0, dot);
+			return sequence;
 		}
 
 		static InteligentAdSequence NewSequence(string sequence){

@@ -55,6 +55,7 @@ using UnityEngine;
 		/// and config, the InteractiveAdsManager child, then the ready event.
 		/// </summary>
 		public virtual 		                                        void				Initialize(){
+			actualVersion = PlistAndAppVerReader.GetAppVersion();
 			xmlConfigs = new Stack< Dictionary< string , string > >();
 			adsWeights = new Dictionary< string , float >();
 			InitAdSequences();
@@ -500,11 +501,10 @@ using UnityEngine;
 
 		/// <summary>
 		/// Only a RevMob ad can trigger a follow-up, and that follow-up is always the first
-		/// Chartboost variant. A missing "RevMob" or "Chartboost" provider key throws here, because
-		/// this method has no try block.
+		/// Chartboost variant. Without a "RevMob" and a "Chartboost" ad there is no follow-up.
 		/// </summary>
 		protected void 					ShowDoubleAd(Ad actualAd){
-			if(doubleAdsOn == true)
+			if(doubleAdsOn == true && adsProviders.ContainsKey("RevMob") && adsProviders.ContainsKey("Chartboost"))
 			{
 				if(actualAd.ClickToRemote == adsProviders["RevMob"].adNameToSend)
 				{
@@ -529,7 +529,7 @@ using UnityEngine;
 	
 		void							LoadDefaultNotification(){
 			localNotifications = new List< PMLocalNotification >();
-			localNotifications.Add(new PMLocalNotification("Come back and play!", 24));
+			localNotifications.Add(new PMLocalNotification(MiscTexts.localNotificationAwayMessage, 24));
 		}
 		void							LoadNotificationsFromServer(){}
 		protected				     void							CheckLaunchAfterNotification(){
@@ -774,6 +774,7 @@ using UnityEngine;
 				if(config.TryGetValueAndConvertTo<string>("failCap", out value)){ remoteParameters["failCap"] = value; }
 				if(config.TryGetValueAndConvertTo<string>("adSequence", out value)){
 					remoteParameters["adSequence"] = value;
+					adSequenceString = WithoutIndex(value);
 				}else{
 					remoteParameters["adSequence"] = adSequenceString;
 				}
