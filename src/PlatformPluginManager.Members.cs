@@ -135,8 +135,9 @@ using UnityEngine;
 		}
 
 		/// <summary>
-		/// Refreshes the config once lastUpdate + delay has passed. When that happens while a config
-		/// is being read, the read found no config, and the next try is set by ConfiXmlReadFail.
+		/// Refreshes the config once lastUpdate + delay has passed, and downloads it from xmlUrl. When
+		/// that happens while a config is being read, the read found no config, and the next try is
+		/// set by ConfiXmlReadFail.
 		/// </summary>
 		void OnApplicationFocus(bool focus){
 			DateTime lastUpdate;
@@ -147,7 +148,40 @@ using UnityEngine;
 			if(readingXML)
 				ConfiXmlReadFail();
 			else
+			{
 				RefreshConfig();
+				LoadConfigFromServer();
+			}
+		}
+
+		/// <summary>
+		/// The XmlLoader on this object downloads the config at xmlUrl; a failed download sets the
+		/// next try through ConfiXmlReadFail.
+		/// </summary>
+		void LoadConfigFromServer(){
+			XmlLoader loader = GetComponent<XmlLoader>();
+			if(loader == null)
+			{
+				loader = gameObject.AddComponent<XmlLoader>();
+				loader.Init();
+				loader.XmlLoadEvent += ConfigXmlLoaded;
+				loader.XmlLoadFailEvent += ConfiXmlReadFail;
+			}
+			loader.LoadXml(xmlUrl);
+		}
+
+		/// <summary>
+		/// A downloaded config is taken and saved as one read from file, then written, with the xmlUrl
+		/// it keeps, where readXml looks first, so the next start reads it.
+		/// </summary>
+		void ConfigXmlLoaded(Dictionary< string , string > config){
+			ConfigXmlInterpretation(config);
+			SaveXmlParams();
+			config["xmlUrl"] = xmlUrl;
+			System.Xml.Linq.XElement saved = new System.Xml.Linq.XElement("config");
+			foreach(KeyValuePair<string, string> pair in config)
+				saved.Add(new System.Xml.Linq.XElement(pair.Key, pair.Value));
+			saved.Save(System.IO.Path.Combine(Application.persistentDataPath, "xml.config.valvitix.xml"));
 		}
 
 		/// <summary>

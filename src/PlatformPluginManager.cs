@@ -785,6 +785,7 @@ using UnityEngine;
 				if(config.TryGetValueAndConvertTo<string>("squareRotationInterval", out value)){ remoteParameters["squareRotationInterval"] = value; }
 				if(config.TryGetValueAndConvertTo<string>("squareRotationTransNum", out value)){ remoteParameters["squareRotationTransNum"] = value; }
 				if(config.TryGetValueAndConvertTo<string>("squareDemoMode", out value)){ remoteParameters["squareDemoMode"] = value; }
+				if(config.TryGetValueAndConvertTo<string>("xmlUrl", out value)){ xmlUrl = value; }
 			}catch(Exception e){
 				Console.WriteLine(getTime()+"#PlatformPluginManager#GetNewConfig: "+e.ToString());
 				}
