@@ -176,6 +176,7 @@ public class IOSTests : EngineTest
 	public void PromptsUpdatePopupStoreMailAndChallenges()
 	{
 		PlayerPrefs.SetString("actualVersionOnAppstore", "2.0");
+		PlistAndAppVerNatives.AppVersion = "1.0";
 		IOSPluginManager platform = Start();
 		string[] typed = null;
 		int cancelled = 0, updated = 0, challenges = -1, back = 0;
