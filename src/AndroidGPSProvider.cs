@@ -19,6 +19,16 @@ public class AndroidGPSProvider : MonoBehaviour
 		AndroidGameServices.SignIn();
 	}
 
+	public string PlayerName
+	{
+		get { return AndroidGameServices.IsSignedIn ? AndroidGameServices.PlayerName : null; }
+	}
+
+	public bool IsSignedIn
+	{
+		get { return AndroidGameServices.IsSignedIn; }
+	}
+
 	public void ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope)
 	{
 		ShowView("leaderboard " + leaderboardId + " " + timeScope);

@@ -192,6 +192,16 @@ public class AndroidPluginManager : PlatformPluginManager
 	{
 		gameCenter.GetWorldRank(leaderboard);
 	}
+
+	public override bool IsSocialGamingSignedIn()
+	{
+		return gameCenter.IsSignedIn;
+	}
+
+	public override string GetGameCenterPlayerName()
+	{
+		return gameCenter.PlayerName;
+	}
 	
 	#endregion
 	
@@ -230,6 +240,14 @@ public class AndroidPluginManager : PlatformPluginManager
 	public override void DisplayAppInStore (string appId)
 	{
 		Application.OpenURL("market://details?id=" + appId);
+	}
+
+	/// <summary>
+	/// The app's page in the market, the one DisplayAppInStore opens.
+	/// </summary>
+	public override string GetAppLink()
+	{
+		return "market://details?id=" + appId;
 	}
 	
 	/// <summary>

@@ -126,6 +126,9 @@ public class AndroidRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
             OnBannerNotShown();
         } else if (revMobAdType.Equals("link") && FailPrepareCustomAdEvent != null) {
             FailPrepareCustomAdEvent(revMobAdType);
+        } else if (revMobAdType.Equals("moreGames")) {
+            // A more games that fails ends as a closed one does.
+            OnEndOfMoreGames();
         }
     }
 

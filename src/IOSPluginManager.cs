@@ -68,14 +68,17 @@ public class IOSPluginManager : PlatformPluginManager
         if(storeKit == null)
         {
             storeKit = (new GameObject("[StoreKitProvider]")).AddComponent<StoreKitProvider>();
+            storeKit.transform.parent = transform;
         }
         if(etcetera == null)
         {
             etcetera = (new GameObject("[IOSEtceteraProvider]")).AddComponent<IOSEtceteraProvider>();
+            etcetera.transform.parent = transform;
         }
         if(propeller == null)
         {
             propeller = (new GameObject("[PropellerSdkProvider]")).AddComponent<PropellerSDKProvider>();
+            propeller.transform.parent = transform;
         }
         if(gameCenter == null)
         {
@@ -157,6 +160,7 @@ public class IOSPluginManager : PlatformPluginManager
         etcetera.PromptCancelledEvent += OnPomptCancelled;
         etcetera.UpdatePopupFinnishedEvent += OnUpdatePopupFinnished;
         etcetera.FalseBackFromBackgroundEvent += OnFalseBackFromBackground;
+        propeller.EndGUIEvent += OnPropellerEndGUI;
     }
     void Update()
     {
@@ -173,6 +177,10 @@ public class IOSPluginManager : PlatformPluginManager
     public override void ShowBanner(BannerParameters bannerParameters)
     {
         Log("[IOSPluginManager] ShowBanner");
+        if(blockAllAds)
+        {
+            return;
+        }
         actualBanner = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Banner, bannerParameters.VariantProportion);
         if(actualBanner != null)
         {
@@ -182,6 +190,10 @@ public class IOSPluginManager : PlatformPluginManager
     public override void ShowBannerWithVariant(string bannerVariant, BannerParameters bannerParameters)
     {
         Log("[IOSPluginManager] ShowBannerWithVariant");
+        if(blockAllAds)
+        {
+            return;
+        }
         actualBanner = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Banner, bannerVariant);
         if(actualBanner != null)
         {
@@ -364,6 +376,25 @@ public class IOSPluginManager : PlatformPluginManager
         {
             etcetera.GetChallengeCounts();
         }
+    }
+    public override bool LaunchPropeller()
+    {
+        return PropellerLaunched(propeller.Launch());
+    }
+    public override bool LaunchPropellerAferMatch(int score)
+    {
+        return PropellerLaunched(propeller.Launch(score));
+    }
+    /// <summary>
+    /// A Propeller view that could not be opened is reported as failed.
+    /// </summary>
+    bool PropellerLaunched(bool launched)
+    {
+        if(!launched)
+        {
+            OnPropellerFail();
+        }
+        return launched;
     }
 
     public override void UnlockInapp(string key)
@@ -590,6 +621,7 @@ public class IOSPluginManager : PlatformPluginManager
             bundle.Add(new KeyValuePair<string, string[]>(adProviders[i], providerKey[adProviders[i]])); 
             
             GameObject go = new GameObject("[" + adProviders[i] + "]");
+            go.transform.parent = transform;
             adProvidersComponents.Add(adProviders[i], (IAdsProvider)go.AddComponent(providerClass[adProviders[i]]));
             adProvidersComponents[adProviders[i]].Initialize((Transform)transform, providerKey[adProviders[i]]);
         }
@@ -598,6 +630,7 @@ public class IOSPluginManager : PlatformPluginManager
             if(currentProvider.Value.Length > 0)
             { 
                 GameObject go = new GameObject("[" + currentProvider.Key + "]");
+                go.transform.parent = transform;
                 adProvidersComponents.Add(currentProvider.Key, (IAdsProvider)go.AddComponent(providerClass[currentProvider.Key]));
                 adProvidersComponents[currentProvider.Key].Initialize((Transform)transform, currentProvider.Value);
             }

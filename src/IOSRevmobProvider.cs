@@ -261,11 +261,16 @@ public partial class IOSRevmobProvider : MonoBehaviour, IAdsProvider, ICustomAds
         }
     }
     /// <summary>
-    /// Only banner types reset state and report not shown; the custom failure event fires for all
-    /// types.
+    /// Banner types reset state and report not shown; a shown fullscreen that fails ends as a
+    /// failed ad; the custom failure event fires for all types.
     /// </summary>
     public void AdDidFail(string revMobAdType)
     {
+        if (revMobAdType == StaticContainer.REMOVED_ADS_TYPE_FULLSCREEN && isAdShow)
+        {
+            isAdShow = false;
+            OnAdFail();
+        }
         if (revMobAdType == StaticContainer.REMOVED_ADS_TYPE_BANNER || revMobAdType == StaticContainer.REMOVED_ADS_TYPE_BANNER_AND_ICON)
         {
             isAdShow = false;

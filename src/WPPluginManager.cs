@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Every member overrides PlatformPluginManager, so it is reached through that base type. Windows
 /// Phone has no game center, store, native popups or Propeller: those calls are logged and the ones
-/// that expect a result fail. Ads come from the editor's fake provider.
+/// that expect a result fail; the store link opens the app's page in the store. Ads come from the
+/// editor's fake provider.
 /// </summary>
 public class WPPluginManager : PlatformPluginManager
 {
@@ -76,6 +77,7 @@ public class WPPluginManager : PlatformPluginManager
 	public override void DisplayAppInStore(string appId)
 	{
 		Debug.Log("WP: DisplayAppInStore " + appId);
+		Application.OpenURL("zune:navigate?appid=" + appId);
 	}
 
 	public override void RestoreInapps()
@@ -99,6 +101,7 @@ public class WPPluginManager : PlatformPluginManager
 	public override void ShowUpdatePopup()
 	{
 		Debug.Log("WP: ShowUpdatePopup");
+		OnUpdatePopupFinnished();
 	}
 
 	public override void GetChallengeCounts()

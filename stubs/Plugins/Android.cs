@@ -12,6 +12,8 @@ public static class AndroidGameServices
 {
 	static readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
+	// Host/test: the signed-in player's name.
+	public static string PlayerName = "Player";
 	public static bool IsSignedIn { get; private set; }
 	// Every score reported to each board (a test may add other players' scores), and each achievement's percent.
 	public static readonly Dictionary<string, List<long>> Scores = new Dictionary<string, List<long>>();

@@ -24,4 +24,12 @@ public static class PropellerSDK
 		SdkStandIn.Opened("Propeller", "challenges", () => SdkStandIn.Later(() => SdkStandIn.Live(EndGUI)?.Invoke()));
 		return true;
 	}
+
+	// After a match: the view opens on the match's score.
+	public static bool Launch(int matchScore)
+	{
+		if (!Supported) return false;
+		SdkStandIn.Opened("Propeller", "match " + matchScore, () => SdkStandIn.Later(() => SdkStandIn.Live(EndGUI)?.Invoke()));
+		return true;
+	}
 }
