@@ -270,7 +270,7 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
             else
             {
                 ++sign;
-                buttonRects[i - sign + 1] = new Rect((Screen.width / 2) - currentButtonWidth, box.y + box.height - bh - 5 - ((bh + 5) * (buttonRects.Length - 1 + sign)), currentButtonWidth, bh);
+                buttonRects[i] = new Rect((Screen.width / 2) - currentButtonWidth, box.y + box.height - bh - 5 - ((bh + 5) * (buttonRects.Length - 1 + sign)), currentButtonWidth, bh);
             }
         }
         
