@@ -65,7 +65,7 @@ public class GameCenterProvider : MonoBehaviour
 		// Each score raises the success event separately. An empty list raises nothing but still
 		// logs success.
 		foreach (var score in scores) {
-			Debug.Log("recived world rank: " + int.Parse(score.FormattedValue));
+			Debug.Log("recived world rank: " + score.FormattedValue);
 			
 			OnGetWorldRankSucesfull(score.FormattedValue);
 		}
