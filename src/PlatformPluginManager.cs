@@ -971,8 +971,7 @@ using UnityEngine;
 				+"remoteParameters[lastUpdate] "+remoteParameters["lastUpdate"]+"\n"
 				+"timeSpan "+remoteParameters["delay"].TimeSpanFromString().TotalSeconds+"\n"
 				+"all "+DateTime.Parse(remoteParameters["lastUpdate"]).ToShortDateString()+" "+DateTime.Parse(remoteParameters["lastUpdate"]).ToShortTimeString()+"\n");
-				PlayerPrefs.SetString("lastUpdate", DateTime.Now.AddSeconds(duplicit.TotalSeconds) - delay
-				+" "+ (DateTime.Now - delay).ToShortTimeString());
+				PlayerPrefs.SetString("lastUpdate", remoteParameters["lastUpdate"]);
 				// Reinterprets the current remote parameters, so sequences and weights are rebuilt
 				// from the stored values when no config was read.
 				ConfigXmlInterpretation(remoteParameters);

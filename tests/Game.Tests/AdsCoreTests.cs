@@ -294,4 +294,13 @@ public class AdsCoreTests : EngineTest
 		PluginManager.PropellerFailEvent -= onPropellerFail;
 		Assert.Equal(new[] { "fail VehicleUaz", "restore fail", "rank fail", "propeller fail" }, answers);
 	}
+
+	[Fact]
+	public void AFailedConfigDownloadStoresANextTryTheNextStartCanRead()
+	{
+		Start("<delay>00:00:00</delay><xmlUrl>" + new Uri(Path.Combine(dataPath, "missing.xml")).AbsoluteUri + "</xmlUrl>");
+		EngineHost.SendMessageToAll("OnApplicationFocus", true);
+		EngineHost.Step(2);
+		Assert.InRange(DateTime.Parse(PlayerPrefs.GetString("lastUpdate")), DateTime.Now.AddMinutes(8), DateTime.Now.AddMinutes(11));
+	}
 }
