@@ -410,4 +410,24 @@ public class IOSTests : EngineTest
 		Assert.DoesNotContain("Button:Get", GUI.Recorded);
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
 	}
+
+	[Fact]
+	public void PopupWithIconGivesEachFullWidthButtonItsOwnRect()
+	{
+		IOSPopupWithIcon popup = Popup(out _);
+		popup.ShowPopup("game", "New game", "Get it", new[] { "Download now", "Maybe later" });
+		var rects = (Rect[])typeof(IOSPopupWithIcon).GetField("buttonRects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup);
+		Assert.All(rects, r => Assert.Equal(360, r.width));
+	}
+
+	[Fact]
+	public void AWorldRankWithSeparatorsIsReported()
+	{
+		var gc = new GameObject("gc").AddComponent<GameCenterProvider>();
+		string rank = null;
+		gc.GetWorldRankSucesfullEvent += r => rank = r;
+		typeof(GameCenterProvider).GetMethod("RecivedWorldRank", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.Invoke(gc, new object[] { new System.Collections.Generic.List<GameCenterScore> { new GameCenterScore { FormattedValue = "1,234" } } });
+		Assert.Equal("1,234", rank);
+	}
 }
