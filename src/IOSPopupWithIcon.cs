@@ -179,11 +179,11 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
             OnDisableAllTouches();
             WWW imgRequest = new WWW(iconsUrl[appId]);
 
-            // Stopping by name only affects coroutines started by name; this one is started by
-            // IEnumerator, so earlier downloads are not stopped.
+            // Stopping by name only affects coroutines started by name, so this one is started by
+            // name too and an earlier download is stopped.
             StopCoroutine("DownloadImage");
 
-            StartCoroutine(DownloadImage(imgRequest));
+            StartCoroutine("DownloadImage", imgRequest);
         }
     }
     
@@ -203,6 +203,7 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
         }
 
         Texture2D tex = imgRequest.texture;
+        imgRequest.Dispose();
         tex.filterMode = FilterMode.Bilinear;
 
         IOS7PopupData popupData = new IOS7PopupData();
@@ -212,7 +213,7 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
         popupData.buttons = buttons;
         // The icon goes to the native popup as PNG bytes, so the texture must be readable.
         popupData.iconData = tex.EncodeToPNG();
-        popupData.productName = appId;
+        popupData.productName = productNames[appId];
 
         IOS7Popup.Show(popupData);
     }
@@ -234,6 +235,7 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
         }
         
         iconTex = imgRequest.texture;
+        imgRequest.Dispose();
         PrepareIOS7Parameters();
     }
     #endregion
