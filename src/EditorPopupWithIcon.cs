@@ -107,7 +107,7 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon {
 
             for (int i = 0; i < count; i++) {
                 string button = buttons[i];
-                if (button.Equals(buttons[0])) {
+                if (i == 0) {
                     if (GUILayout.Button(button)) {
 						OnClickButton(popupAppId);
                         popupActive = false;
@@ -149,6 +149,8 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon {
 		
 #if UNITY_ANDROID
 			int index1 = www.text.IndexOf("https://lh6.ggpht.com/");
+			if (index1 < 0)
+				continue;
 			int index2 = www.text.IndexOf("=", index1);
 			string iconUrl = www.text.Substring(index1, index2 - index1 + 1);
 			iconsUrl.Add(app, iconUrl);
@@ -165,7 +167,10 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon {
 	}
 	
 	private IEnumerator LoadIcon(string appId) {
-		WWW www = new WWW(iconsUrl[appId]);
+		string iconUrl;
+		if (iconsUrl == null || !iconsUrl.TryGetValue(appId, out iconUrl))
+			yield break;
+		WWW www = new WWW(iconUrl);
 		yield return www;
 		tex = www.texture;
 	}	
