@@ -206,6 +206,7 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 				time = time + 32;
 			} else {
 				Debug.Log(IconsInfoHolder.GetPackegesNames()[time] + " not load");
+				www.Dispose();
 				break;
 			}
 		}
