@@ -56,18 +56,20 @@ public class Pedal : InputControll {
 		{
 			animationValue += Time.deltaTime * increaseSpeed;
 			
-			// Touches are only taken again once the pedal is at least 0.2 of the way up.
-			if(animationValue >= 0.2f)
+			// Touches are taken again once the pedal is back up from below zero.
+			if(animationValue >= 0)
 			{
 				collider.enabled = true;
 			}
 		}
 		
-		// When the pedal overshoots its target it is pulled back at the same speed it rises.
+		// When the pedal overshoots its target it is pulled back at the same speed it rises, but
+		// not past the target.
 		if(animationValue > targetValue)
-			animationValue -= Time.deltaTime * increaseSpeed;
+			animationValue = Mathf.Max(animationValue - Time.deltaTime * increaseSpeed, targetValue);
 		
-		// A negative value means the pedal is fully released, so it stops taking touches.
+		// A negative value means the pedal is springing back from a release, so it stops taking
+		// touches.
 		if(animationValue < 0)
 		{
 			collider.enabled = false;

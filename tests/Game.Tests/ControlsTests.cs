@@ -232,4 +232,17 @@ public class ControlsTests : EngineTest
 		Assert.Equal(Quaternion.AngleAxis(-90, Vector3.forward), wheel.transform.localRotation);
 		NoErrors();
 	}
+
+	[Fact]
+	public void PedalTakesTouchesAgainAfterItsRelease()
+	{
+		var pedal = Make<Pedal>("Gas", p => p.name = "gas", 0, 0, Touchable);
+		EngineHost.Step();
+		Finger(0, 0, TouchPhase.Began, 10);
+		Finger(0, 0, TouchPhase.Ended, 15);
+		Assert.Equal(0f, pedal.Value);
+		Finger(0, 0, TouchPhase.Began, 10);
+		Assert.True(pedal.Value > 0.9f);
+		NoErrors();
+	}
 }
