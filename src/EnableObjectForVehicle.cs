@@ -10,9 +10,14 @@ public class EnableObjectForVehicle : MonoBehaviour
 	
 	private void Awake()
 	{
-        // The static subscription is never removed in this class.
+        // The static subscription is removed in OnDestroy.
         LevelManager.LevelLoaded += HandleLevelManagerInstanceLevelLoaded;
 	}
+
+    private void OnDestroy()
+    {
+        LevelManager.LevelLoaded -= HandleLevelManagerInstanceLevelLoaded;
+    }
 
     private void HandleLevelManagerInstanceLevelLoaded()
     {

@@ -29,7 +29,7 @@ public partial class GearStick : StateControll {
 		// Example: background 100 and stick 30 give travel 70 and a base at 15.
 		basePosition = (backgroundModel.Height - renderSize)/2;
 		
-		// Subscribed here and never removed, so each Start adds one more handler.
+		// Subscribed here and removed in OnDestroy.
 		StartCoroutine(WaitForGameStart());
 		
 		NGUIEasyConnect.LevelLoaded += HandleLevelLoaded;
@@ -54,6 +54,12 @@ public partial class GearStick : StateControll {
 		}
 	}
 	
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		NGUIEasyConnect.LevelLoaded -= HandleLevelLoaded;
+	}
+	
 	private void HandleLevelLoaded()
 	{
 		// gearState is static, so it is shared by every GearStick and must be cleared on each
@@ -65,8 +71,8 @@ public partial class GearStick : StateControll {
 	}
 	
 	/// <summary>
-	/// A stick pulled through its whole swing (twice the inclination, or past the end of the asin
-	/// range, where the state is NaN) steps the gear up; any release puts the stick back to rest.
+	/// A stick pulled through its whole swing (twice the inclination) steps the gear up; any
+	/// release puts the stick back to rest.
 	/// </summary>
 	public override void HandleColliderTouchUp (ObserverTouch touch)
 	{
@@ -85,8 +91,8 @@ public partial class GearStick : StateControll {
 			stickModel.Position = new Vector3(stickModel.Position.x, touch.CurrWorldPos.y, stickModel.Position.z);
 			
 			// The state is the remaining angle: the inclination minus the asin of the stick's
-			// offset from the base, scaled by the multiplier.
-			currState = (inclination - Mathf.Asin(Mathf.Abs((stickModel.Position.y + stickModel.Height/2) - basePosition)/rendererSizeNultiplier));
+			// offset from the base, scaled by the multiplier and kept within the asin range.
+			currState = (inclination - Mathf.Asin(Mathf.Clamp01(Mathf.Abs((stickModel.Position.y + stickModel.Height/2) - basePosition)/rendererSizeNultiplier)));
 		}
 	}
 	

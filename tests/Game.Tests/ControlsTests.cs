@@ -245,4 +245,30 @@ public class ControlsTests : EngineTest
 		Assert.True(pedal.Value > 0.9f);
 		NoErrors();
 	}
+
+	[Fact]
+	public void GearStickAtTheTopHasAnAngleAndDestroyedControlsLeaveTheLevelEvent()
+	{
+		cam.orthographicSize = 384;
+		var bg = Make<exSprite>("Background", s => s.Height = 100, 0, 50);
+		var stick = Make<GearStick>("Stick", g =>
+		{
+			g.GetComponent<BoxCollider>().size = new Vector3(30, 30, 1);
+			g.stickModel = g.GetComponent<exSprite>();
+			g.stickModel.Height = 30;
+			g.backgroundModel = bg;
+		}, 0, 0, Touchable);
+		var shown = Make<EnableObjectForVehicle>("Shown", e => e.vehicles = new VehicleType[0]);
+		EngineHost.Step();
+		Finger(0, 25, TouchPhase.Began);
+		Finger(0, 100, TouchPhase.Moved);        // the top of the background
+		var flags = System.Reflection.BindingFlags.NonPublic;
+		Assert.False(float.IsNaN((float)typeof(GearStick).GetField("currState", flags | System.Reflection.BindingFlags.Instance).GetValue(stick)));
+
+		Object.Destroy(stick.gameObject);
+		Object.Destroy(shown.gameObject);
+		EngineHost.Step();
+		Assert.Null(typeof(LevelManager).GetField("LevelLoaded", flags | System.Reflection.BindingFlags.Static).GetValue(null));
+		NoErrors();
+	}
 }
