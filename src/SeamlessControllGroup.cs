@@ -51,6 +51,7 @@ public class SeamlessControllGroup : Button
         Gizmos.matrix = Matrix4x4.identity;
         // buttonAreas is null until Awake has run, which matters when gizmos are drawn in the
         // editor.
+        if ( buttonAreas == null ) return;
         foreach( Rect  area in buttonAreas)
         {
             Gizmos.DrawCube( area.center, area.size );

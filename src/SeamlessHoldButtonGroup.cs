@@ -43,6 +43,7 @@ public class SeamlessHoldButtonGroup : Button
     private void OnDrawGizmos()
     {
         Gizmos.matrix = Matrix4x4.identity;
+        if ( buttonAreas == null ) return;
         foreach( Rect  area in buttonAreas)
         {
             Gizmos.DrawCube( area.center, area.size );

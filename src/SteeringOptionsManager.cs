@@ -98,6 +98,11 @@ public class SteeringOptionsManager : MonoBehaviour {
 		OnSteeringSetupSet();
 	}
 	
+	void OnDestroy()
+	{
+		NGUIEasyConnect.LevelLoaded -= HandleLevelLoaded;
+	}
+	
 	void HandleLevelLoaded ()
 	{
 		// Shows the chosen type again after a load, without hiding anything first.

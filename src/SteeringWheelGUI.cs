@@ -37,6 +37,11 @@ public class SteeringWheelGUI : InputControll {
 		NGUIEasyConnect.GameFinished += HandleGameFinished;
 	}
 	
+	void OnDestroy()
+	{
+		NGUIEasyConnect.GameFinished -= HandleGameFinished;
+	}
+	
 	void Update()
 	{
 		if(rotateBack)
