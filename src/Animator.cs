@@ -126,12 +126,10 @@ public static class Animator
 			yield return null;
 		}
 					
-		// The target y is about half of the start offset minus 10: with a start of 500, that gives
-		// 500 - 250 - 10 = 240.
 		transform.localPosition = new Vector3(0, Screen.height + transform.localPosition.y, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash("x", transform.localPosition.x,
-				"y", Mathf.Abs(transform.localPosition.y) - ((Mathf.Abs(transform.localPosition.y) / 2)) - 10, 
+				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()
 			)
@@ -240,12 +238,10 @@ public static class Animator
 			yield return null;
 		}
 					
-		// The target is the already mirrored x, so the object ends at -oldPos.x and oldPos goes
-		// unused.
 		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
-			iTween.Hash("x", transform.localPosition.x,
+			iTween.Hash("x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInExpo.ToString()
@@ -268,7 +264,7 @@ public static class Animator
 		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
-			iTween.Hash("x", transform.localPosition.x,
+			iTween.Hash("x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()
@@ -279,15 +275,15 @@ public static class Animator
 
 
 	/// <summary>
-	/// Starts one screen width to the right and tweens to that same x, so no horizontal move
-	/// happens; y goes to 0.
+	/// Starts one screen width to the right and slides back to its x; y goes to 0.
 	/// </summary>
 	public static IEnumerator UseFromRight(Transform transform, float animationTime)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInExpo.ToString()
@@ -300,10 +296,11 @@ public static class Animator
 	public static IEnumerator UseFromRight(
 		Transform transform, float animationTime, Ease ease)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()
@@ -314,15 +311,16 @@ public static class Animator
 
 
 	/// <summary>
-	/// As in UseFromRight, the target equals the new start x.
+	/// As in UseFromRight, from one screen width to the left.
 	/// </summary>
 	public static IEnumerator UseFromLeft(Transform transform, float animationTime)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInExpo.ToString()
@@ -335,11 +333,12 @@ public static class Animator
 	public static IEnumerator UseFromLeft(
 		Transform transform, float animationTime, Ease ease)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()

@@ -271,4 +271,26 @@ public class MenusTests : EngineTest
 		Assert.Equal(0f, b.localEulerAngles.z, 3);
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
 	}
+
+	[Fact]
+	public void SlideInTweensEndWhereTheObjectWas()
+	{
+		Window window = new GameObject("Window").AddComponent<Window>();
+		var moves = new System.Func<Transform, System.Collections.IEnumerator>[] {
+			t => Animator.UseFromRight(t, 0, 0.1f), t => Animator.UseFromRight(t, 0, 0.1f, Ease.Linear),
+			t => Animator.UseFromRight(t, 0.1f), t => Animator.UseFromRight(t, 0.1f, Ease.Linear),
+			t => Animator.UseFromLeft(t, 0.1f), t => Animator.UseFromLeft(t, 0.1f, Ease.Linear) };
+		var ts = System.Array.ConvertAll(moves, m =>
+		{
+			Transform t = new GameObject("M").transform;
+			t.localPosition = Vector3.right;
+			window.StartCoroutine(m(t));
+			return t;
+		});
+		Transform up = new GameObject("Up").transform;
+		window.StartCoroutine(Animator.UseFromUp(up, 0, 0.1f, Ease.Linear));
+		EngineHost.Step(6);
+		Assert.All(ts, t => Assert.Equal(Vector3.right, t.localPosition));
+		Assert.Equal(Vector3.zero, up.localPosition);
+	}
 }
