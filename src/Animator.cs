@@ -90,7 +90,7 @@ public static class Animator
 
 
 	/// <summary>
-	/// Places the object below at -(Screen.height + y) and moves it to y 0; x is reset to 0 first.
+	/// Places the object above at Screen.height + y and moves it to y 0; x is reset to 0 first.
 	/// </summary>
 	public static IEnumerator UseFromUp(
 		Transform transform, float waitTime, 
@@ -102,7 +102,7 @@ public static class Animator
 			yield return null;
 		}
 					
-		transform.localPosition = new Vector3(0, -(Screen.height + transform.localPosition.y), 0);
+		transform.localPosition = new Vector3(0, Screen.height + transform.localPosition.y, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash("x", transform.localPosition.x,
 				"y", 0, 
@@ -140,14 +140,13 @@ public static class Animator
 
 
 	/// <summary>
-	/// Despite the name, this starts above at +Screen.height, unlike the Ease overload, which
-	/// starts below.
+	/// Starts below at -(Screen.height + y), as the Ease overload does.
 	/// </summary>
 	public static IEnumerator UseFromDown(
 		Transform transform, float animationTime)
 	{
 
-		transform.localPosition = new Vector3(0, Screen.height + transform.localPosition.y, 0);
+		transform.localPosition = new Vector3(0, -(Screen.height + transform.localPosition.y), 0);
 		iTween.MoveTo(
 			transform.gameObject, 
 			iTween.Hash(

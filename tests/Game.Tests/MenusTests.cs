@@ -245,7 +245,7 @@ public class MenusTests : EngineTest
 		window.StartCoroutine(Animator.OnWindow(new[] { b }, 0, 0.3f));
 		EngineHost.Step(6);
 		Assert.InRange(a.localScale.x, 0.01f, 0.99f);
-		Assert.InRange(a.localPosition.y, -767f, -1f);
+		Assert.InRange(a.localPosition.y, 1f, 767f);
 		Assert.InRange(sprite.color.g, 0.01f, 0.99f);
 		Assert.NotEqual(Vector3.zero, mesh.vertices[0]);
 		EngineHost.Step(5);
