@@ -372,7 +372,7 @@ public static class Animator
 		fStartTime = Time.time + 0.1f;
 		iTween.RotateTo(transform.gameObject, 
 			iTween.Hash(
-				"rotation", -1 * -3.333f * 1,
+				"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 				"time", 0.1f, 
 				"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 				"space", Space.Self
@@ -384,16 +384,16 @@ public static class Animator
 		}
 					
 		tempQuater = transform.localRotation;
-		// The rotation used for the final return is a fixed 3.333° about z, not the original
+		// The rotation used for the final return is a fixed -3.333° about z, not the original
 		// rotation.
-		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 		tempQuater = sourceCorrectionRotation;
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + animationTime;
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", 3.333f * 1,
+				"rotation", new Vector3(0, 0, 3.333f * 1),
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 				"space", Space.Self
@@ -415,7 +415,7 @@ public static class Animator
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", -1 * -3.333f * 1,
+					"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 					"time", animationTime, 
 					"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 					"space", Space.Self
@@ -426,13 +426,13 @@ public static class Animator
 				yield return null;
 			}
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", 3.333f * 1,
+					"rotation", new Vector3(0, 0, 3.333f * 1),
 					"time", animationTime, 
 					"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 					"space", Space.Self
@@ -484,7 +484,7 @@ public static class Animator
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", -1 * -3.333f * 1,
+				"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 				"time", 0.1f, 
 				"easetype", ease.ToString(), 
 				"space", Space.Self
@@ -496,14 +496,14 @@ public static class Animator
 		}
 					
 		tempQuater = transform.localRotation;
-		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 		tempQuater = sourceCorrectionRotation;
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + animationTime;
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", 3.333f * 1,
+				"rotation", new Vector3(0, 0, 3.333f * 1),
 				"time", animationTime, 
 				"easetype", ease.ToString(), 
 				"space", Space.Self
@@ -522,7 +522,7 @@ public static class Animator
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(transform.gameObject, 
 				iTween.Hash(
-					"rotation", -1 * -3.333f * 1,
+					"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 					"time", animationTime, 
 					"easetype", ease.ToString(), 
 					"space", Space.Self
@@ -533,13 +533,13 @@ public static class Animator
 				yield return null;
 			}
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", 3.333f * 1,
+					"rotation", new Vector3(0, 0, 3.333f * 1),
 					"time", animationTime, 
 					"easetype", ease.ToString(), 
 					"space", Space.Self

@@ -293,4 +293,27 @@ public class MenusTests : EngineTest
 		Assert.All(ts, t => Assert.Equal(Vector3.right, t.localPosition));
 		Assert.Equal(Vector3.zero, up.localPosition);
 	}
+
+	[Fact]
+	public void RotateAnimationSwingsBothWaysAndReturns()
+	{
+		Window window = new GameObject("Window").AddComponent<Window>();
+		Transform a = new GameObject("A").transform, b = new GameObject("B").transform;
+		window.StartCoroutine(Animator.RotateAnimation(a, 0, 0.1f));
+		window.StartCoroutine(Animator.RotateAnimation(b, 0, 0.1f, Ease.EaseInOutSine));
+		float min = 0, max = 0;
+		for (int i = 0; i < 60; i++)
+		{
+			EngineHost.Step();
+			foreach (float z in new[] { a.localEulerAngles.z, b.localEulerAngles.z })
+			{
+				min = Mathf.Min(min, (z + 180) % 360 - 180);
+				max = Mathf.Max(max, (z + 180) % 360 - 180);
+			}
+		}
+		Assert.InRange(min, -3.4f, -3f);
+		Assert.InRange(max, 3f, 3.4f);
+		Assert.Equal(0f, a.localEulerAngles.z, 3);
+		Assert.Equal(0f, b.localEulerAngles.z, 3);
+	}
 }
