@@ -847,8 +847,8 @@ public static class Animator
 
 
 	/// <summary>
-	/// newVertices aliases Vertices, so the caller's array is changed in place each frame; the
-	/// final restore writes that same, changed array. The unused factor value has no effect.
+	/// Waves the mesh from a copy of Vertices each frame, so the final restore writes the caller's
+	/// unchanged array. The unused factor value has no effect.
 	/// </summary>
 	public static IEnumerator TweeningWave(
 		Mesh mesh, Vector3[] Vertices, 
@@ -866,7 +866,7 @@ public static class Animator
 		{
 			float factor = Mathf.Sin(vFactor * 18f) * 0.002f;
 			vFactor += Time.deltaTime;
-			Vector3[] newVertices = Vertices;
+			Vector3[] newVertices = (Vector3[])Vertices.Clone();
 			for (int i = 0; i < Vertices.Length; i++)
 			{
 				Vector3 v = newVertices[i];
@@ -885,7 +885,7 @@ public static class Animator
 		{
 			float factor = Mathf.Sin(vFactor * 18f) * 0.002f;
 			vFactor += Time.deltaTime;
-			Vector3[] newVertices = Vertices;
+			Vector3[] newVertices = (Vector3[])Vertices.Clone();
 			for (int i = 0; i < TmpVertices.Length; i++)
 			{
 				Vector3 v = newVertices[i];

@@ -316,4 +316,17 @@ public class MenusTests : EngineTest
 		Assert.Equal(0f, a.localEulerAngles.z, 3);
 		Assert.Equal(0f, b.localEulerAngles.z, 3);
 	}
+
+	[Fact]
+	public void TweeningWaveRestoresTheCallersVertices()
+	{
+		Window window = new GameObject("Window").AddComponent<Window>();
+		Mesh mesh = new Mesh();
+		Vector3[] vertices = { Vector3.zero, Vector3.one };
+		mesh.vertices = vertices;
+		window.StartCoroutine(Animator.TweeningWave(mesh, vertices, 0, 0.1f));
+		EngineHost.Step(10);
+		Assert.Equal(new[] { Vector3.zero, Vector3.one }, vertices);
+		Assert.Equal(vertices, mesh.vertices);
+	}
 }
