@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Collects the sizes of the child renderers into bounds.
+/// Collects the bounds of the child renderers into bounds.
 /// </summary>
 public class BoundsObject : MonoBehaviour
 {
@@ -31,7 +31,7 @@ public class BoundsObject : MonoBehaviour
 		foreach ( Renderer renderer in GetComponentsInChildren<Renderer>( true ) )
 		{
 			if ( renderer == null ) continue;
-			bounds.Encapsulate( renderer.bounds.size );
+			bounds.Encapsulate( renderer.bounds );
 		}
 	}
 }

@@ -13,7 +13,7 @@ public class MultiRendererBoundsObject : BoundsObject
 			{
 				continue;
 			}
-			bounds.Encapsulate( renderer.bounds.size );
+			bounds.Encapsulate( renderer.bounds );
 		}
 	}
 }

@@ -331,4 +331,17 @@ public class ListsTests : EngineTest
 		Assert.Equal(expected.Keys.OrderBy(k => k), scores[0].Keys.OrderBy(k => k));
 		Assert.All(expected, e => Assert.Equal(e.Value.Price, scores[0][e.Key].Price));
 	}
+
+	[Fact]
+	public void BoundsObjectsTakeInTheirRenderersBounds()
+	{
+		foreach (System.Type type in new[] { typeof(BoundsObject), typeof(MultiRendererBoundsObject) })
+		{
+			GameObject go = Make("Item", g => { g.transform.position = new Vector3(5, 0, 0); g.AddComponent<MeshRenderer>(); });
+			var item = (BoundsObject)go.AddComponent(type);
+			item.Init();
+			object bounds = typeof(BoundsObject).GetField("bounds", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(item);
+			Assert.Equal(go.transform.renderer.bounds.max, ((Bounds)bounds).max);
+		}
+	}
 }
