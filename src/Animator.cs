@@ -90,7 +90,7 @@ public static class Animator
 
 
 	/// <summary>
-	/// Places the object below at -(Screen.height + y) and moves it to y 0; x is reset to 0 first.
+	/// Places the object above at Screen.height + y and moves it to y 0; x is reset to 0 first.
 	/// </summary>
 	public static IEnumerator UseFromUp(
 		Transform transform, float waitTime, 
@@ -102,7 +102,7 @@ public static class Animator
 			yield return null;
 		}
 					
-		transform.localPosition = new Vector3(0, -(Screen.height + transform.localPosition.y), 0);
+		transform.localPosition = new Vector3(0, Screen.height + transform.localPosition.y, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash("x", transform.localPosition.x,
 				"y", 0, 
@@ -126,12 +126,10 @@ public static class Animator
 			yield return null;
 		}
 					
-		// The target y is about half of the start offset minus 10: with a start of 500, that gives
-		// 500 - 250 - 10 = 240.
 		transform.localPosition = new Vector3(0, Screen.height + transform.localPosition.y, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash("x", transform.localPosition.x,
-				"y", Mathf.Abs(transform.localPosition.y) - ((Mathf.Abs(transform.localPosition.y) / 2)) - 10, 
+				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()
 			)
@@ -142,14 +140,13 @@ public static class Animator
 
 
 	/// <summary>
-	/// Despite the name, this starts above at +Screen.height, unlike the Ease overload, which
-	/// starts below.
+	/// Starts below at -(Screen.height + y), as the Ease overload does.
 	/// </summary>
 	public static IEnumerator UseFromDown(
 		Transform transform, float animationTime)
 	{
 
-		transform.localPosition = new Vector3(0, Screen.height + transform.localPosition.y, 0);
+		transform.localPosition = new Vector3(0, -(Screen.height + transform.localPosition.y), 0);
 		iTween.MoveTo(
 			transform.gameObject, 
 			iTween.Hash(
@@ -240,12 +237,10 @@ public static class Animator
 			yield return null;
 		}
 					
-		// The target is the already mirrored x, so the object ends at -oldPos.x and oldPos goes
-		// unused.
 		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
-			iTween.Hash("x", transform.localPosition.x,
+			iTween.Hash("x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInExpo.ToString()
@@ -268,7 +263,7 @@ public static class Animator
 		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
-			iTween.Hash("x", transform.localPosition.x,
+			iTween.Hash("x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()
@@ -279,15 +274,15 @@ public static class Animator
 
 
 	/// <summary>
-	/// Starts one screen width to the right and tweens to that same x, so no horizontal move
-	/// happens; y goes to 0.
+	/// Starts one screen width to the right and slides back to its x; y goes to 0.
 	/// </summary>
 	public static IEnumerator UseFromRight(Transform transform, float animationTime)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInExpo.ToString()
@@ -300,10 +295,11 @@ public static class Animator
 	public static IEnumerator UseFromRight(
 		Transform transform, float animationTime, Ease ease)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()
@@ -314,15 +310,16 @@ public static class Animator
 
 
 	/// <summary>
-	/// As in UseFromRight, the target equals the new start x.
+	/// As in UseFromRight, from one screen width to the left.
 	/// </summary>
 	public static IEnumerator UseFromLeft(Transform transform, float animationTime)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInExpo.ToString()
@@ -335,11 +332,12 @@ public static class Animator
 	public static IEnumerator UseFromLeft(
 		Transform transform, float animationTime, Ease ease)
 	{
+		var oldPos = transform.localPosition;
 		transform.localPosition = new Vector3(-Screen.width + transform.localPosition.x, 0, 0);
 		iTween.MoveTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"x", transform.localPosition.x,
+				"x", oldPos.x,
 				"y", 0, 
 				"time", animationTime, 
 				"easetype", ease.ToString()
@@ -374,7 +372,7 @@ public static class Animator
 		fStartTime = Time.time + 0.1f;
 		iTween.RotateTo(transform.gameObject, 
 			iTween.Hash(
-				"rotation", -1 * -3.333f * 1,
+				"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 				"time", 0.1f, 
 				"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 				"space", Space.Self
@@ -386,16 +384,16 @@ public static class Animator
 		}
 					
 		tempQuater = transform.localRotation;
-		// The rotation used for the final return is a fixed 3.333° about z, not the original
+		// The rotation used for the final return is a fixed -3.333° about z, not the original
 		// rotation.
-		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 		tempQuater = sourceCorrectionRotation;
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + animationTime;
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", 3.333f * 1,
+				"rotation", new Vector3(0, 0, 3.333f * 1),
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 				"space", Space.Self
@@ -417,7 +415,7 @@ public static class Animator
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", -1 * -3.333f * 1,
+					"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 					"time", animationTime, 
 					"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 					"space", Space.Self
@@ -428,13 +426,13 @@ public static class Animator
 				yield return null;
 			}
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", 3.333f * 1,
+					"rotation", new Vector3(0, 0, 3.333f * 1),
 					"time", animationTime, 
 					"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 					"space", Space.Self
@@ -486,7 +484,7 @@ public static class Animator
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", -1 * -3.333f * 1,
+				"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 				"time", 0.1f, 
 				"easetype", ease.ToString(), 
 				"space", Space.Self
@@ -498,14 +496,14 @@ public static class Animator
 		}
 					
 		tempQuater = transform.localRotation;
-		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 		tempQuater = sourceCorrectionRotation;
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + animationTime;
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", 3.333f * 1,
+				"rotation", new Vector3(0, 0, 3.333f * 1),
 				"time", animationTime, 
 				"easetype", ease.ToString(), 
 				"space", Space.Self
@@ -524,7 +522,7 @@ public static class Animator
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(transform.gameObject, 
 				iTween.Hash(
-					"rotation", -1 * -3.333f * 1,
+					"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
 					"time", animationTime, 
 					"easetype", ease.ToString(), 
 					"space", Space.Self
@@ -535,13 +533,13 @@ public static class Animator
 				yield return null;
 			}
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, -1 * -3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", 3.333f * 1,
+					"rotation", new Vector3(0, 0, 3.333f * 1),
 					"time", animationTime, 
 					"easetype", ease.ToString(), 
 					"space", Space.Self
@@ -849,8 +847,8 @@ public static class Animator
 
 
 	/// <summary>
-	/// newVertices aliases Vertices, so the caller's array is changed in place each frame; the
-	/// final restore writes that same, changed array. The unused factor value has no effect.
+	/// Waves the mesh from a copy of Vertices each frame, so the final restore writes the caller's
+	/// unchanged array. The unused factor value has no effect.
 	/// </summary>
 	public static IEnumerator TweeningWave(
 		Mesh mesh, Vector3[] Vertices, 
@@ -868,7 +866,7 @@ public static class Animator
 		{
 			float factor = Mathf.Sin(vFactor * 18f) * 0.002f;
 			vFactor += Time.deltaTime;
-			Vector3[] newVertices = Vertices;
+			Vector3[] newVertices = (Vector3[])Vertices.Clone();
 			for (int i = 0; i < Vertices.Length; i++)
 			{
 				Vector3 v = newVertices[i];
@@ -887,7 +885,7 @@ public static class Animator
 		{
 			float factor = Mathf.Sin(vFactor * 18f) * 0.002f;
 			vFactor += Time.deltaTime;
-			Vector3[] newVertices = Vertices;
+			Vector3[] newVertices = (Vector3[])Vertices.Clone();
 			for (int i = 0; i < TmpVertices.Length; i++)
 			{
 				Vector3 v = newVertices[i];

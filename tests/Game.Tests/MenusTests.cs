@@ -245,7 +245,7 @@ public class MenusTests : EngineTest
 		window.StartCoroutine(Animator.OnWindow(new[] { b }, 0, 0.3f));
 		EngineHost.Step(6);
 		Assert.InRange(a.localScale.x, 0.01f, 0.99f);
-		Assert.InRange(a.localPosition.y, -767f, -1f);
+		Assert.InRange(a.localPosition.y, 1f, 767f);
 		Assert.InRange(sprite.color.g, 0.01f, 0.99f);
 		Assert.NotEqual(Vector3.zero, mesh.vertices[0]);
 		EngineHost.Step(5);
@@ -270,5 +270,63 @@ public class MenusTests : EngineTest
 		Assert.Equal(1.05f, a.localScale.x, 3);
 		Assert.Equal(0f, b.localEulerAngles.z, 3);
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
+	}
+
+	[Fact]
+	public void SlideInTweensEndWhereTheObjectWas()
+	{
+		Window window = new GameObject("Window").AddComponent<Window>();
+		var moves = new System.Func<Transform, System.Collections.IEnumerator>[] {
+			t => Animator.UseFromRight(t, 0, 0.1f), t => Animator.UseFromRight(t, 0, 0.1f, Ease.Linear),
+			t => Animator.UseFromRight(t, 0.1f), t => Animator.UseFromRight(t, 0.1f, Ease.Linear),
+			t => Animator.UseFromLeft(t, 0.1f), t => Animator.UseFromLeft(t, 0.1f, Ease.Linear) };
+		var ts = System.Array.ConvertAll(moves, m =>
+		{
+			Transform t = new GameObject("M").transform;
+			t.localPosition = Vector3.right;
+			window.StartCoroutine(m(t));
+			return t;
+		});
+		Transform up = new GameObject("Up").transform;
+		window.StartCoroutine(Animator.UseFromUp(up, 0, 0.1f, Ease.Linear));
+		EngineHost.Step(6);
+		Assert.All(ts, t => Assert.Equal(Vector3.right, t.localPosition));
+		Assert.Equal(Vector3.zero, up.localPosition);
+	}
+
+	[Fact]
+	public void RotateAnimationSwingsBothWaysAndReturns()
+	{
+		Window window = new GameObject("Window").AddComponent<Window>();
+		Transform a = new GameObject("A").transform, b = new GameObject("B").transform;
+		window.StartCoroutine(Animator.RotateAnimation(a, 0, 0.1f));
+		window.StartCoroutine(Animator.RotateAnimation(b, 0, 0.1f, Ease.EaseInOutSine));
+		float min = 0, max = 0;
+		for (int i = 0; i < 60; i++)
+		{
+			EngineHost.Step();
+			foreach (float z in new[] { a.localEulerAngles.z, b.localEulerAngles.z })
+			{
+				min = Mathf.Min(min, (z + 180) % 360 - 180);
+				max = Mathf.Max(max, (z + 180) % 360 - 180);
+			}
+		}
+		Assert.InRange(min, -3.4f, -3f);
+		Assert.InRange(max, 3f, 3.4f);
+		Assert.Equal(0f, a.localEulerAngles.z, 3);
+		Assert.Equal(0f, b.localEulerAngles.z, 3);
+	}
+
+	[Fact]
+	public void TweeningWaveRestoresTheCallersVertices()
+	{
+		Window window = new GameObject("Window").AddComponent<Window>();
+		Mesh mesh = new Mesh();
+		Vector3[] vertices = { Vector3.zero, Vector3.one };
+		mesh.vertices = vertices;
+		window.StartCoroutine(Animator.TweeningWave(mesh, vertices, 0, 0.1f));
+		EngineHost.Step(10);
+		Assert.Equal(new[] { Vector3.zero, Vector3.one }, vertices);
+		Assert.Equal(vertices, mesh.vertices);
 	}
 }
