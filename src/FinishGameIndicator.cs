@@ -76,7 +76,7 @@ public partial class FinishGameIndicator : MonoBehaviour
 
 		// These later assignments replace the position, rotation and scale set above.
 		requiredPrecisionIndicator.transform.localPosition = Vector3.up * 1.05f;
-		requiredPrecisionIndicator.transform.localRotation = Quaternion.EulerAngles(new Vector3(0, 0, 90));
+		requiredPrecisionIndicator.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 90));
 		requiredPrecisionIndicator.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		precisionBar.transform.localPosition = Vector3.up * 1;
 	}

@@ -343,4 +343,17 @@ public class LevelTests : EngineTest
 		StoreKitBinding.Reset();
 		NoErrors();
 	}
+
+	[Fact]
+	public void RequiredPrecisionIndicatorTurnsNinetyDegrees()
+	{
+		Glob.LevelData = Data();
+		var indicator = Make<FinishGameIndicator>("Indicator", f =>
+		{
+			f.precisionBar = Make<exSprite>("Precision", null, null, f.transform);
+			f.requiredPrecisionIndicator = Make<exSprite>("Required", null, null, f.transform).transform;
+		});
+		Load();
+		Assert.Equal(90, indicator.requiredPrecisionIndicator.localEulerAngles.z, 1);
+	}
 }
