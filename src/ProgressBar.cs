@@ -53,10 +53,10 @@ public class ProgressBar : MonoBehaviour
 			bar.transform.localScale = Vector3.zero;
 			bar.transform.localPosition = Vector3.zero;
 
-			if ( GameManager.elapsedTime >= value )
+			// Past the last threshold the index stays there and the bar stays empty.
+			if ( GameManager.elapsedTime >= value && starIndex < timeThresholds.Length - 1 )
 			{
 				starIndex++;
-				// Wraps back to 0 after the last threshold.
 				starIndex %= timeThresholds.Length;
 				LevelLoaded();
 			}

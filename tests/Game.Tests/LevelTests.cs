@@ -356,4 +356,18 @@ public class LevelTests : EngineTest
 		Load();
 		Assert.Equal(90, indicator.requiredPrecisionIndicator.localEulerAngles.z, 1);
 	}
+
+	[Fact]
+	public void ProgressBarStopsAtTheLastStarTime()
+	{
+		var bar = Make<ProgressBar>("Progress");
+		bar.bar = Make<exSprite>("Bar", null, null, bar.transform).transform;
+		Load();
+		Seconds(31);
+		var index = typeof(ProgressBar).GetField("starIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		for (int i = 0; i < 3; i++, EngineHost.Step())
+			Assert.Equal(2, index.GetValue(bar));   // not wrapping round every frame
+		Assert.Equal(Vector3.zero, bar.bar.localScale);
+		NoErrors();
+	}
 }
