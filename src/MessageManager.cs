@@ -12,6 +12,12 @@ public class MessageManager : MonoBehaviour
         LevelManager.TimePenaltyApplied += HandleLevelManagerInstanceTimePenaltyApplied;
         LevelManager.LevelLoaded += HandleLevelManagerInstanceLevelLoaded;
     }
+
+    private void OnDestroy()
+    {
+        LevelManager.TimePenaltyApplied -= HandleLevelManagerInstanceTimePenaltyApplied;
+        LevelManager.LevelLoaded -= HandleLevelManagerInstanceLevelLoaded;
+    }
     
     private void Update()
     {

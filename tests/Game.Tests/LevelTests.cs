@@ -370,4 +370,17 @@ public class LevelTests : EngineTest
 		Assert.Equal(Vector3.zero, bar.bar.localScale);
 		NoErrors();
 	}
+
+	[Fact]
+	public void UnloadedMessageManagerLeavesTheLevelEvents()
+	{
+		var m = Make<MessageManager>("MessageManager");
+		EngineHost.Step();
+		Application.LoadLevel("Menu");
+		foreach (string e in new[] { "LevelLoaded", "TimePenaltyApplied" })
+		{
+			var d = (System.Delegate)typeof(LevelManager).GetField(e, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			Assert.DoesNotContain(m, d?.GetInvocationList().Select(x => x.Target) ?? new object[0]);
+		}
+	}
 }
