@@ -58,6 +58,12 @@ public partial class FinishGameIndicator : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		LevelManager.LevelLoaded -= HandleLevelLoaded;
+		GameManager.GameFinished -= HandleGameFinished;
+	}
+
 	/// <summary>
 	/// Sets the scale of the bar.
 	/// </summary>

@@ -30,6 +30,11 @@ public class ProgressBarSteady : MonoBehaviour
 		LevelManager.LevelLoaded += LevelLoaded;
 	}
 
+	private void OnDestroy()
+	{
+		LevelManager.LevelLoaded -= LevelLoaded;
+	}
+
 	private void Update()
 	{
 		AnimateBar();

@@ -372,15 +372,18 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void UnloadedMessageManagerLeavesTheLevelEvents()
+	public void UnloadedHudPartsLeaveTheLevelEvents()
 	{
-		var m = Make<MessageManager>("MessageManager");
+		Glob.LevelData = Data();
+		var parts = new Component[] { Make<MessageManager>("MessageManager"),
+			Make<ProgressBarSteady>("Steady", p => p.starHighlight = Make<exSprite>("Star", s => s.gameObject.AddComponent<LoopingAnimation>())),
+			Make<FinishGameIndicator>("Indicator", f => { f.precisionBar = Make<exSprite>("Bar"); f.requiredPrecisionIndicator = f.transform; }) };
 		EngineHost.Step();
 		Application.LoadLevel("Menu");
-		foreach (string e in new[] { "LevelLoaded", "TimePenaltyApplied" })
+		foreach (var e in new[] { (typeof(LevelManager), "LevelLoaded"), (typeof(LevelManager), "TimePenaltyApplied"), (typeof(GameManager), "GameFinished") })
 		{
-			var d = (System.Delegate)typeof(LevelManager).GetField(e, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-			Assert.DoesNotContain(m, d?.GetInvocationList().Select(x => x.Target) ?? new object[0]);
+			var d = (System.Delegate)e.Item1.GetField(e.Item2, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			Assert.Empty(parts.Intersect(d?.GetInvocationList().Select(x => x.Target as Component) ?? new Component[0]));
 		}
 	}
 }
