@@ -108,6 +108,6 @@ public class MessageLabel : Label
 		spriteFont.Text = string.Empty;
 		HideAllIcons();
 
-		OnAnimationFinished(message);
+		OnAnimationFinished((MessageDisplayManager.Message)param);
     }
 }

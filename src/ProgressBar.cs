@@ -47,6 +47,7 @@ public class ProgressBar : MonoBehaviour
 
 	private void CheckStars()
 	{
+		if ( bar == null ) return;
 		float value = timeThresholds[starIndex];
 		if ( GameManager.elapsedTime >= value )
 		{

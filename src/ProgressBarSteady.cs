@@ -61,6 +61,7 @@ public class ProgressBarSteady : MonoBehaviour
 
 	private void CheckStar()
 	{
+		if ( timeThresholds == null ) CalculateScale();
 		// Fires once per level; LevelLoaded clears isWarning.
 		if ( GameManager.elapsedTime >= timeThresholds[0] )
 		{
