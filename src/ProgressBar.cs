@@ -47,16 +47,17 @@ public class ProgressBar : MonoBehaviour
 
 	private void CheckStars()
 	{
+		if ( bar == null ) return;
 		float value = timeThresholds[starIndex];
 		if ( GameManager.elapsedTime >= value )
 		{
 			bar.transform.localScale = Vector3.zero;
 			bar.transform.localPosition = Vector3.zero;
 
-			if ( GameManager.elapsedTime >= value )
+			// Past the last threshold the index stays there and the bar stays empty.
+			if ( GameManager.elapsedTime >= value && starIndex < timeThresholds.Length - 1 )
 			{
 				starIndex++;
-				// Wraps back to 0 after the last threshold.
 				starIndex %= timeThresholds.Length;
 				LevelLoaded();
 			}

@@ -30,6 +30,11 @@ public class ProgressBarSteady : MonoBehaviour
 		LevelManager.LevelLoaded += LevelLoaded;
 	}
 
+	private void OnDestroy()
+	{
+		LevelManager.LevelLoaded -= LevelLoaded;
+	}
+
 	private void Update()
 	{
 		AnimateBar();
@@ -56,6 +61,7 @@ public class ProgressBarSteady : MonoBehaviour
 
 	private void CheckStar()
 	{
+		if ( timeThresholds == null ) CalculateScale();
 		// Fires once per level; LevelLoaded clears isWarning.
 		if ( GameManager.elapsedTime >= timeThresholds[0] )
 		{

@@ -343,4 +343,47 @@ public class LevelTests : EngineTest
 		StoreKitBinding.Reset();
 		NoErrors();
 	}
+
+	[Fact]
+	public void RequiredPrecisionIndicatorTurnsNinetyDegrees()
+	{
+		Glob.LevelData = Data();
+		var indicator = Make<FinishGameIndicator>("Indicator", f =>
+		{
+			f.precisionBar = Make<exSprite>("Precision", null, null, f.transform);
+			f.requiredPrecisionIndicator = Make<exSprite>("Required", null, null, f.transform).transform;
+		});
+		Load();
+		Assert.Equal(90, indicator.requiredPrecisionIndicator.localEulerAngles.z, 1);
+	}
+
+	[Fact]
+	public void ProgressBarStopsAtTheLastStarTime()
+	{
+		var bar = Make<ProgressBar>("Progress");
+		bar.bar = Make<exSprite>("Bar", null, null, bar.transform).transform;
+		Load();
+		Seconds(31);
+		var index = typeof(ProgressBar).GetField("starIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		for (int i = 0; i < 3; i++, EngineHost.Step())
+			Assert.Equal(2, index.GetValue(bar));   // not wrapping round every frame
+		Assert.Equal(Vector3.zero, bar.bar.localScale);
+		NoErrors();
+	}
+
+	[Fact]
+	public void UnloadedHudPartsLeaveTheLevelEvents()
+	{
+		Glob.LevelData = Data();
+		var parts = new Component[] { Make<MessageManager>("MessageManager"),
+			Make<ProgressBarSteady>("Steady", p => p.starHighlight = Make<exSprite>("Star", s => s.gameObject.AddComponent<LoopingAnimation>())),
+			Make<FinishGameIndicator>("Indicator", f => { f.precisionBar = Make<exSprite>("Bar"); f.requiredPrecisionIndicator = f.transform; }) };
+		EngineHost.Step();
+		Application.LoadLevel("Menu");
+		foreach (var e in new[] { (typeof(LevelManager), "LevelLoaded"), (typeof(LevelManager), "TimePenaltyApplied"), (typeof(GameManager), "GameFinished") })
+		{
+			var d = (System.Delegate)e.Item1.GetField(e.Item2, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			Assert.Empty(parts.Intersect(d?.GetInvocationList().Select(x => x.Target as Component) ?? new Component[0]));
+		}
+	}
 }
