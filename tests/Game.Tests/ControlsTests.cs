@@ -262,13 +262,12 @@ public class ControlsTests : EngineTest
 		EngineHost.Step();
 		Finger(0, 25, TouchPhase.Began);
 		Finger(0, 100, TouchPhase.Moved);        // the top of the background
-		var flags = System.Reflection.BindingFlags.NonPublic;
-		Assert.False(float.IsNaN((float)typeof(GearStick).GetField("currState", flags | System.Reflection.BindingFlags.Instance).GetValue(stick)));
+		Assert.False(float.IsNaN((float)Field(typeof(GearStick), "currState", stick)));
 
 		Object.Destroy(stick.gameObject);
 		Object.Destroy(shown.gameObject);
 		EngineHost.Step();
-		Assert.Null(typeof(LevelManager).GetField("LevelLoaded", flags | System.Reflection.BindingFlags.Static).GetValue(null));
+		Assert.Null(Field(typeof(LevelManager), "LevelLoaded"));
 		NoErrors();
 	}
 }

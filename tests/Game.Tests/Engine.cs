@@ -28,6 +28,14 @@ public abstract class EngineTest : IDisposable
 		Glob.Player = new Player();
 	}
 
+	/// <summary>
+	/// A non-public field's value: of target, or a static one of type when target is null.
+	/// </summary>
+	protected static object Field(Type type, string name, object target = null)
+	{
+		return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(target);
+	}
+
 	public void Dispose()
 	{
 		EngineHost.Reset();

@@ -416,7 +416,7 @@ public class IOSTests : EngineTest
 	{
 		IOSPopupWithIcon popup = Popup(out _);
 		popup.ShowPopup("game", "New game", "Get it", new[] { "Download now", "Maybe later" });
-		var rects = (Rect[])typeof(IOSPopupWithIcon).GetField("buttonRects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(popup);
+		var rects = (Rect[])Field(typeof(IOSPopupWithIcon), "buttonRects", popup);
 		Assert.All(rects, r => Assert.Equal(360, r.width));
 	}
 

@@ -364,9 +364,8 @@ public class LevelTests : EngineTest
 		bar.bar = Make<exSprite>("Bar", null, null, bar.transform).transform;
 		Load();
 		Seconds(31);
-		var index = typeof(ProgressBar).GetField("starIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 		for (int i = 0; i < 3; i++, EngineHost.Step())
-			Assert.Equal(2, index.GetValue(bar));   // not wrapping round every frame
+			Assert.Equal(2, Field(typeof(ProgressBar), "starIndex", bar));   // not wrapping round every frame
 		Assert.Equal(Vector3.zero, bar.bar.localScale);
 		NoErrors();
 	}
@@ -382,7 +381,7 @@ public class LevelTests : EngineTest
 		Application.LoadLevel("Menu");
 		foreach (var e in new[] { (typeof(LevelManager), "LevelLoaded"), (typeof(LevelManager), "TimePenaltyApplied"), (typeof(GameManager), "GameFinished") })
 		{
-			var d = (System.Delegate)e.Item1.GetField(e.Item2, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			var d = (System.Delegate)Field(e.Item1, e.Item2);
 			Assert.Empty(parts.Intersect(d?.GetInvocationList().Select(x => x.Target as Component) ?? new Component[0]));
 		}
 	}

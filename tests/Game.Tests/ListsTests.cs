@@ -340,8 +340,7 @@ public class ListsTests : EngineTest
 			GameObject go = Make("Item", g => { g.transform.position = new Vector3(5, 0, 0); g.AddComponent<MeshRenderer>(); });
 			var item = (BoundsObject)go.AddComponent(type);
 			item.Init();
-			object bounds = typeof(BoundsObject).GetField("bounds", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(item);
-			Assert.Equal(go.transform.renderer.bounds.max, ((Bounds)bounds).max);
+			Assert.Equal(go.transform.renderer.bounds.max, ((Bounds)Field(typeof(BoundsObject), "bounds", item)).max);
 		}
 	}
 }
