@@ -625,7 +625,7 @@ public class IOSPluginManager : PlatformPluginManager
             GameObject go = new GameObject("[" + adProviders[i] + "]");
             go.transform.parent = transform;
             adProvidersComponents.Add(adProviders[i], (IAdsProvider)go.AddComponent(providerClass[adProviders[i]]));
-            adProvidersComponents[adProviders[i]].Initialize((Transform)transform, providerKey[adProviders[i]]);
+            adProvidersComponents[adProviders[i]].Initialize(transform, providerKey[adProviders[i]]);
         }
         foreach(KeyValuePair<string, string[]> currentProvider in customProviders)
         {
@@ -634,7 +634,7 @@ public class IOSPluginManager : PlatformPluginManager
                 GameObject go = new GameObject("[" + currentProvider.Key + "]");
                 go.transform.parent = transform;
                 adProvidersComponents.Add(currentProvider.Key, (IAdsProvider)go.AddComponent(providerClass[currentProvider.Key]));
-                adProvidersComponents[currentProvider.Key].Initialize((Transform)transform, currentProvider.Value);
+                adProvidersComponents[currentProvider.Key].Initialize(transform, currentProvider.Value);
             }
         }        
             
