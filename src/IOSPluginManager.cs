@@ -509,7 +509,7 @@ public class IOSPluginManager : PlatformPluginManager
 				fileRevMobPath = Application.persistentDataPath + @"/RevMobAppId.txt";
 			}
 			
-			bool currentOperator = true;
+			bool appIdWritten = true;
 #if !UNITY_ANDROID || UNITY_EDITOR
 			try
 			{
@@ -519,10 +519,10 @@ public class IOSPluginManager : PlatformPluginManager
 			}
 			catch(Exception)
 			{
-				currentOperator = false;
+				appIdWritten = false;
 			}
 #endif
-			if(currentOperator)
+			if(appIdWritten)
 			{
 				adProviders.Add("RevmobProvider");
                 if(IntroManager.freshInstall == false)
