@@ -804,13 +804,13 @@ using UnityEngine;
 			}
 			else if(remoteParameters["lastUpdate"] != "fail" && remoteParameters["delay"] != "fail" && remoteParameters["duplicit"] != "fail")
 			{
-				DateTime dev = DateTime.Now;
-				if(DateTime.TryParse(remoteParameters["lastUpdate"], out dev))
+				DateTime lastUpdate = DateTime.Now;
+				if(DateTime.TryParse(remoteParameters["lastUpdate"], out lastUpdate))
 				{
 					TimeSpan delay;
 					if(TimeSpan.TryParse(remoteParameters["delay"], out delay))
 					{
-						if(DateTime.Now >= dev + delay)
+						if(DateTime.Now >= lastUpdate + delay)
 						{
 							OnApplicationFocus(true);
 						}
