@@ -81,10 +81,10 @@ using UnityEngine;
 			int[] actual = VersionParts(remoteParameters["version_sekvence"]);
 			for(int i = 0; i < Math.Max(onAppstore.Length, actual.Length); i++)
 			{
-				int a = i < onAppstore.Length ? onAppstore[i] : 0;
-				int b = i < actual.Length ? actual[i] : 0;
-				if(a != b)
-					return a > b;
+				int storePart = i < onAppstore.Length ? onAppstore[i] : 0;
+				int actualPart = i < actual.Length ? actual[i] : 0;
+				if(storePart != actualPart)
+					return storePart > actualPart;
 			}
 			return false;
 		}
