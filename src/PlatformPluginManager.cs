@@ -69,7 +69,7 @@ using UnityEngine;
 				interactiveAdsManager = child.AddComponent<InteractiveAdsManager>();
 			}
 			interactiveAdsManager.Initialize(transform);
-			interactiveAdsManager.InteractiveAdWasFinishedEvent += interactiveAdShowingFail;
+			interactiveAdsManager.InteractiveAdWasFinishedEvent += interactiveAdWasFinished;
 			CheckLaunchAfterNotification();
 			IsInitialized();
 			IsXMLReaded();
@@ -984,7 +984,7 @@ using UnityEngine;
 
 	#region Chinese Square
 
-	private void interactiveAdShowingFail(string interactiveAd){
+	private void interactiveAdWasFinished(string adType){
 		isInteractiveAdActive = false;
 	}
 	
