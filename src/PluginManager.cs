@@ -6,7 +6,7 @@ using UnityEngine;
 	public partial class PluginManager : MonoBehaviour {
 
 		/// <summary>
-		/// The platform implementation that the static methods below would forward to.
+		/// The platform implementation that the static methods below forward to.
 		/// </summary>
 		private IPlatformPluginManager platformPluginManager;
 
@@ -491,7 +491,7 @@ using UnityEngine;
 		public static List<InappProduct> InappProductList;
 
         /// <summary>
-        /// Always null as declared, because it is readonly and has no initializer.
+        /// Always null, because it is readonly and initialized to null.
         /// </summary>
         public static readonly string[] kindleDeviceTypes = null;
 
