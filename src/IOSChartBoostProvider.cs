@@ -352,14 +352,14 @@ public class IOSChartBoostProvider : MonoBehaviour, IAdsProvider, ICustomAdsProv
 		return ShowMoreGames();
 	}
 
-	private void didCacheInPlayInterestitial(string ad)
+	private void didCacheInPlayInterestitial(string location)
 	{
-		if(!customAdIds.ContainsKey(ad))
+		if(!customAdIds.ContainsKey(location))
 		{
-			customAdIds[ad] = new List<string>();
+			customAdIds[location] = new List<string>();
 		}
-		customAdIds[ad].Add(ad);
-		OnCompletePreparedCustomAd(ad);
+		customAdIds[location].Add(location);
+		OnCompletePreparedCustomAd(location);
 	}
 
 	private void failToCacheInPlayInterestitial(string location)
