@@ -37,5 +37,5 @@ public class BannerParameters
 	/// <summary>
 	/// Variant id of the banner action (StaticContainer.VariantActionIds).
 	/// </summary>
-	public string VariantProportion;
+	public string VariantId;
 }

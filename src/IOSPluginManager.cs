@@ -183,7 +183,7 @@ public class IOSPluginManager : PlatformPluginManager
         {
             return;
         }
-        actualBanner = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Banner, bannerParameters.VariantProportion);
+        actualBanner = FindVariantProvider(providerVariants, StaticContainer.VariantActionType.Banner, bannerParameters.VariantId);
         if(actualBanner != null)
         {
             actualBanner.ShowBanner(bannerParameters);
