@@ -16,7 +16,7 @@ public class VipClub : MonoBehaviour
     public float maxTextWidth;
 
     private readonly string vipCheckUrl = Setting("vipCheckUrl");
-    private readonly string url = Setting("newsUrl");
+    private readonly string newsUrl = Setting("newsUrl");
     private readonly string xmlVipKey = Setting("xmlVipKey");
     private readonly string tooLongAppendix = Setting("tooLongAppendix");
     private TouchScreenKeyboard keyboard;
@@ -123,7 +123,7 @@ public class VipClub : MonoBehaviour
 
         // The query is the local SecretKey followed by a fixed suffix string.
         string request = SceneManager.Instance.localData.SecretKey + "_non_ios_version_1.3.0_10_09_2012_kids_4_2_facebook";
-        ServerCall serverCall = new ServerCall(url, false, false);
+        ServerCall serverCall = new ServerCall(newsUrl, false, false);
         serverCall.SetQuery("userdata", request);
         yield return StartCoroutine(serverCall.Start());
         if (!serverCall.anyError)
@@ -180,8 +180,7 @@ public class VipClub : MonoBehaviour
     }
 
     /// <summary>
-    /// The isSending guard drops repeated presses while a send is in flight; it is never reset in
-    /// the code shown.
+    /// The isSending guard drops repeated presses while a send is in flight; it is never reset.
     /// </summary>
     private void HandleSendButtonButtonPressed(Button button)
     {
@@ -207,7 +206,7 @@ public class VipClub : MonoBehaviour
         }
     }
 
-    private void HandleSkipButtonButtonPressed(Button obj)
+    private void HandleSkipButtonButtonPressed(Button button)
     {
         SceneManager.Instance.AddSceneToHistiory(SceneList.VipClub.ToString());
         SceneManager.Instance.LoadScene(SceneManager.Instance.LoadingSceneName, false);
