@@ -33,7 +33,7 @@ public class TextureOperations : MonoBehaviour
 		Vector3 size = actPrefab.localScale;
 		for(int i = 0; i < elementsCount; i++)
 		{
-			Transform element = (Transform)Instantiate(actPrefab);
+			Transform element = Instantiate(actPrefab);
 			element.parent = transform;
 			element.localPosition = new Vector3(i % elementsInLine * size.x, -(i / elementsInLine) * size.y, 0f);
 		}
