@@ -200,7 +200,7 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 				
 				int number = IconsInfoHolder.AddIconInfo(new IconInfo(IconsInfoHolder.GetPackegesNames()[time], www.texture));
 				
-				OnResourceLoad(new PMResource(PMResourceType.Texture, number + "", (Texture2D)www.texture, LoadIconFromServerCalback));
+				OnResourceLoad(new PMResource(PMResourceType.Texture, number + "", www.texture, LoadIconFromServerCalback));
 				
 				www.Dispose();
 				time = time + 32;
