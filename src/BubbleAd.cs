@@ -138,10 +138,10 @@ public class BubbleAd : MonoBehaviour
 		move = true;
 	}
 
-	public void Follow(Vector3 follow)
+	public void Follow(Vector3 position)
 	{
 		SaveLastPosition();
-		transform.position = new Vector3(follow.x, follow.y, transform.position.z);
+		transform.position = new Vector3(position.x, position.y, transform.position.z);
 	}
 
 	public void MoveIcon()
