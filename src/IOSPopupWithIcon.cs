@@ -104,26 +104,26 @@ public class IOSPopupWithIcon : MonoBehaviour, IPopupWithIcon
     public void Initialize(Transform parent, string[] apps)
     {
         MonoBehaviour.print("[PopupWithIcon] Initialize");
-        foreach (string g in apps)
+        foreach (string app in apps)
         {
-            string[] pair = g.Split(new char[] { '|' });
+            string[] fields = app.Split(new char[] { '|' });
             // An empty icon URL falls back to a default icon under the base web URL.
-            if (!string.IsNullOrEmpty(pair[1]))
+            if (!string.IsNullOrEmpty(fields[1]))
             {
-                iconsUrl.Add(pair[0], pair[1]);
+                iconsUrl.Add(fields[0], fields[1]);
             }
             else
             {
-                iconsUrl.Add(pair[0], WebUrlConstants.BaseWebUrl + "/images/icons/intromenu/default_icon.png");
+                iconsUrl.Add(fields[0], WebUrlConstants.BaseWebUrl + "/images/icons/intromenu/default_icon.png");
             }
             
-            if(!string.IsNullOrEmpty(pair[3]))
+            if(!string.IsNullOrEmpty(fields[3]))
             {
-                productNames.Add(pair[0], pair[3]);
+                productNames.Add(fields[0], fields[3]);
             }
             else
             {
-                productNames.Add(pair[0], "MonopolyRuby://");
+                productNames.Add(fields[0], "MonopolyRuby://");
             }
         }
         
