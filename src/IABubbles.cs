@@ -145,26 +145,26 @@ public partial class IABubbles : MonoBehaviour, IInteractiveAd {
 		
 		TextAsset iconsData = ValvitixXmlReader.CreateTextFromResource(ValvitixXmlReader.AdSettingsFilePath);
 		int index = iconsData.text.IndexOf("<BubbleSettings");
-		int index1 = iconsData.text.IndexOf("minutesBetweenUpdates", index);
-		index1 = iconsData.text.IndexOf("\"", index1);
-		index1++;
+		int start = iconsData.text.IndexOf("minutesBetweenUpdates", index);
+		start = iconsData.text.IndexOf("\"", start);
+		start++;
 		
-		int index2 = iconsData.text.IndexOf("min", index1);
+		int end = iconsData.text.IndexOf("min", start);
 		
-		if (index1 - index2 < 0) {
-			string[] parseString = iconsData.text.Substring(index1, index2 - index1).Split(new char[] {':'} );
+		if (start - end < 0) {
+			string[] parts = iconsData.text.Substring(start, end - start).Split(new char[] {':'} );
 			
 			int time = 25;			
-			if (parseString.Length > 1) {
-				time = SeizureManager.GetNumberFromUncompletedString(parseString[1]);
+			if (parts.Length > 1) {
+				time = SeizureManager.GetNumberFromUncompletedString(parts[1]);
 			}
 			
-			index1 = iconsData.text.IndexOf("iconsFolderName", index);
-			index1 = iconsData.text.IndexOf("\"", index1);
-			index1++;
-			index2 = iconsData.text.IndexOf("\"", index1);
+			start = iconsData.text.IndexOf("iconsFolderName", index);
+			start = iconsData.text.IndexOf("\"", start);
+			start++;
+			end = iconsData.text.IndexOf("\"", start);
 		
-			string folderName = iconsData.text.Substring(index1, index2 - index1);
+			string folderName = iconsData.text.Substring(start, end - start);
 			
 			StartCoroutine(LoadIconsFromServer(ftpUrl + folderName + "/", time + 1));
 		}
