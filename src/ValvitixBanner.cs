@@ -242,7 +242,7 @@ public class ValvitixBanner : MonoBehaviour
 		// An event with no subscribers is null, and invoking it unchecked would throw.
 		if(EndOfFullscreenAdEvent != null) EndOfFullscreenAdEvent();
 	}
-	//should be public because called from ValvitixGUI
+	//should be public because called from ValvitixBannerGUI
 	public void ShowFullScreen()
 	{
 		LightsOn();
@@ -252,7 +252,7 @@ public class ValvitixBanner : MonoBehaviour
 		if(PMCameraControler.instance != null) PMCameraControler.instance.DisableCameras();
 	}
 	
-	//should be public because called from ValvitixGUI
+	//should be public because called from ValvitixBannerGUI
 	public void ShowSmallBanner()
 	{
 		Vector3 corner = ValvitixSmallBannerTopLeftPoint.transform.position;
