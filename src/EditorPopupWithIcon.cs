@@ -148,16 +148,16 @@ public class EditorPopupWithIcon : MonoBehaviour, IPopupWithIcon {
 			yield return www;
 		
 #if UNITY_ANDROID
-			int index1 = www.text.IndexOf("https://lh6.ggpht.com/");
-			if (index1 < 0)
+			int start = www.text.IndexOf("https://lh6.ggpht.com/");
+			if (start < 0)
 				continue;
-			int index2 = www.text.IndexOf("=", index1);
-			string iconUrl = www.text.Substring(index1, index2 - index1 + 1);
+			int end = www.text.IndexOf("=", start);
+			string iconUrl = www.text.Substring(start, end - start + 1);
 			iconsUrl.Add(app, iconUrl);
 #elif UNITY_IPHONE
-			int index1 = www.text.IndexOf(@"""artworkUrl60""");
-			int index2 = www.text.IndexOf(@"""", index1 + 16);
-			string iconUrl = www.text.Substring(index1 + 15, index2 - index1 - 15).Replace("\\/", "/"); 
+			int start = www.text.IndexOf(@"""artworkUrl60""");
+			int end = www.text.IndexOf(@"""", start + 16);
+			string iconUrl = www.text.Substring(start + 15, end - start - 15).Replace("\\/", "/"); 
 			iconsUrl.Add(app, iconUrl);
 #else		
 			iconsUrl.Add(app, app);
