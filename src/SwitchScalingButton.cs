@@ -26,7 +26,6 @@ public class SwitchScalingButton : SwitchButton
 
 	protected override void SetButtonVisualState()
 	{
-		Vector3 state = State ? Vector3.one : Vector3.one * .2f;
-		transform.localScale = state;
+		transform.localScale = State ? Vector3.one : Vector3.one * .2f;
 	}
 }
