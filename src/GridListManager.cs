@@ -10,7 +10,7 @@ public class GridListManager : ListManager {
 	
 	protected override void CreateListElements ()
 	{
-		Grid gridElement = list.man.elements3D[0] as Grid;
+		Grid gridElement = list.man.elements3D[0];
 		
 		// Column count is 100 divided by the horizontal offset, rounded; an offset of 25 gives 4
 		// columns.
@@ -49,9 +49,8 @@ public class GridListManager : ListManager {
 			}
 			
 			grid.CalculateScale(gridElement.HorizontalOffset, gridElement.VerticalOffset);
-			Renderer rend = grid.renderer;
 			// Sets the grid's own material offset after its scale has been worked out.
-			rend.material.SetTextureOffset("_MainTex", grid.Offset);
+			grid.renderer.material.SetTextureOffset("_MainTex", grid.Offset);
 			
 			list.AddElement(grid);
 			grids.Add(grid);
