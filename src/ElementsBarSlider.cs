@@ -29,9 +29,9 @@ public class ElementsBarSlider : MonoBehaviour
 		bar = GetComponent<ElementsBar>();
         
 		// The first button steps the value by -1 and the second by +1, as the handlers below show.
-		buttons[0].ButtonDown += HandleButtonPressedIncrease;
+		buttons[0].ButtonDown += HandleButtonPressedDecrease;
 		buttons[0].ButtonUp += HandleButtonReleased;
-		buttons[1].ButtonDown += HandleButtonPressedDecrease;
+		buttons[1].ButtonDown += HandleButtonPressedIncrease;
 		buttons[1].ButtonUp += HandleButtonReleased;
 
 		valueChangeIntervalCurrent = valueChangeIntervalMax;
@@ -71,12 +71,12 @@ public class ElementsBarSlider : MonoBehaviour
 		}
 	}
 
-	private void HandleButtonPressedIncrease()
+	private void HandleButtonPressedDecrease()
 	{
 		valueChange = -1;
 	}
 
-	private void HandleButtonPressedDecrease()
+	private void HandleButtonPressedIncrease()
 	{
 		valueChange = +1;
 	}
