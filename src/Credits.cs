@@ -106,9 +106,9 @@ public class Credits : MonoBehaviour {
 	/// <summary>
 	/// Credits stop only when a menu that holds them closes.
 	/// </summary>
-	void HandleMenuManagerInstanceMenuClosed (Menu obj)
+	void HandleMenuManagerInstanceMenuClosed (Menu menu)
 	{
-		if(transform.IsChildOf(obj.transform))
+		if(transform.IsChildOf(menu.transform))
 			StopCredits();
 	}
 	
@@ -122,9 +122,9 @@ public class Credits : MonoBehaviour {
 			lines.AddRange(credit.Lines);
     }
 
-	void HandleMenuManagerInstanceMenuOpened (Menu obj)
+	void HandleMenuManagerInstanceMenuOpened (Menu menu)
 	{
-		if(transform.IsChildOf(obj.transform))
+		if(transform.IsChildOf(menu.transform))
 			StartCredits();
 	}
 	

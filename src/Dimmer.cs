@@ -37,16 +37,16 @@ public class Dimmer : MonoBehaviour {
 	#endregion
 	#region Menu Event Handling
 
-	void HandleMenuManagerInstanceMenuOpen (Menu obj)
+	void HandleMenuManagerInstanceMenuOpen (Menu menu)
 	{			
-		if(System.Array.IndexOf(dimmMenus, obj.name) >= 0)
-			EnableDimm(obj.isLockingMenu);
+		if(System.Array.IndexOf(dimmMenus, menu.name) >= 0)
+			EnableDimm(menu.isLockingMenu);
 	}
 
-	void HandleMenuManagerInstanceMenuClose (Menu obj)
+	void HandleMenuManagerInstanceMenuClose (Menu menu)
 	{		
-		if(System.Array.IndexOf(dimmMenus, obj.name) >= 0)
-			DisableDimm(obj.isLockingMenu);
+		if(System.Array.IndexOf(dimmMenus, menu.name) >= 0)
+			DisableDimm(menu.isLockingMenu);
 	}
 
 	#endregion
