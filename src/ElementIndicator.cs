@@ -43,14 +43,14 @@ public class ElementIndicator : MonoBehaviour {
 	{
 	}
 	
-	void HandleSlideListFocusChange (int obj)
+	void HandleSlideListFocusChange (int index)
 	{
 		for(int i = 0; i < indicators.Count; i++)
-			indicators[i].transform.localScale = Vector3.one * (i == obj ? indicatorSize : indicatorSize / 2);
+			indicators[i].transform.localScale = Vector3.one * (i == index ? indicatorSize : indicatorSize / 2);
 		
 		// No previous from the first element, no next from the last.
-		buttonPrevius.gameObject.SetActive(obj > 0);
-		buttonNext.gameObject.SetActive(obj < slideList.ListSize - 1);
+		buttonPrevius.gameObject.SetActive(index > 0);
+		buttonNext.gameObject.SetActive(index < slideList.ListSize - 1);
 	}
 
 	void HandleSlideListElementAdded (ListElement obj)
