@@ -21,10 +21,10 @@ public class ListElementClipping : MonoBehaviour {
 		HandleListListVisibleAreaChanged(list.VisibleArea);
 	}
 
-	void HandleListListVisibleAreaChanged (Vector2 obj)
+	void HandleListListVisibleAreaChanged (Vector2 visibleArea)
 	{
 		// The clipping range is centred on this object: half the visible width and height each
 		// way.
-		clipping.ChangeClippingRange( new Vector4(-obj.x/2, obj.x/2, -obj.y/2, obj.y/2));
+		clipping.ChangeClippingRange( new Vector4(-visibleArea.x/2, visibleArea.x/2, -visibleArea.y/2, visibleArea.y/2));
 	}
 }
