@@ -10,10 +10,10 @@ public class ListElementClipping : MonoBehaviour {
 	{
 		clipping = GetComponent<exClipping>();
 		
-		// The state-change event is handled as an element added, and it refreshes clipping from
-		// the current visible area.
-		list.SlideStateChanged += HandleListElementAdded;
-		list.SlideFinished += HandleListListVisibleAreaChanged;
+		// An added element, like a change of the visible area, refreshes clipping from the current
+		// visible area.
+		list.ElementAdded += HandleListElementAdded;
+		list.ListVisibleAreaChanged += HandleListListVisibleAreaChanged;
 	}
 
 	void HandleListElementAdded (ListElement obj)

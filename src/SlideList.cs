@@ -130,7 +130,7 @@ public class SlideList : StoringMonoBehaviour
     }
 
     /// <summary>
-    /// Other names for BeginMove, FocusChange, ElementAdded and ListVisibleAreaChanged.
+    /// Other names for BeginMove and FocusChange.
     /// </summary>
     public event Action ListBeginMove
     {
@@ -142,18 +142,6 @@ public class SlideList : StoringMonoBehaviour
     {
         add { FocusChange += value; }
         remove { FocusChange -= value; }
-    }
-
-    public event Action<ListElement> SlideStateChanged
-    {
-        add { ElementAdded += value; }
-        remove { ElementAdded -= value; }
-    }
-
-    public event Action<Vector2> SlideFinished
-    {
-        add { ListVisibleAreaChanged += value; }
-        remove { ListVisibleAreaChanged -= value; }
     }
 
     public Vector2 VisibleArea
