@@ -10,7 +10,7 @@ public class GridListManager : ListManager {
 	
 	protected override void CreateListElements ()
 	{
-		Grid gridElement = list.man.elements3D[0];
+		Grid gridElement = list.manager.elements3D[0];
 		
 		// Column count is 100 divided by the horizontal offset, rounded; an offset of 25 gives 4
 		// columns.

@@ -205,9 +205,9 @@ public class LevelListManager : GridListManager {
 		
 		for(int x = 0; x < maxElementCount; x++)
 		{
-			Grid grid = (Grid)Instantiate(list.man.elements3D[0], elementParent.position, elementParent.rotation);
-			grid.Width = list.man.elements3D[0].Width;
-			grid.Height = list.man.elements3D[0].Height;
+			Grid grid = (Grid)Instantiate(list.manager.elements3D[0], elementParent.position, elementParent.rotation);
+			grid.Width = list.manager.elements3D[0].Width;
+			grid.Height = list.manager.elements3D[0].Height;
 			
 			grid.transform.parent = elementParent;
 			

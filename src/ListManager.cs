@@ -22,7 +22,7 @@ public class ListManager : MonoBehaviour {
 	protected List<ListElement> elements;
 	
 	protected virtual void Start () {
-		list.man = this;
+		list.manager = this;
 		
 		if(matchListWidthToScreen)
 			MatchListSizeToScreen();

@@ -54,7 +54,7 @@ public class SlideList : StoringMonoBehaviour
     /// The list manager that fills this list; set by ListManager.
     /// </summary>
     [NonSerialized]
-    public ListManager man;
+    public ListManager manager;
 
     /// <summary>
     /// Raised when SwitchToElementByOne steps forward or back.
