@@ -483,7 +483,7 @@ public class SlideList : StoringMonoBehaviour
     /// </summary>
     private Vector3 Axis
     {
-        get { return intAlignment == 0 ? Vector3.right : Vector3.up; }
+        get { return intAlignment == (int)Alignment.Horizontal ? Vector3.right : Vector3.up; }
     }
 
     private float ElementPosition(int index)
