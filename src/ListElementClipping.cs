@@ -10,10 +10,10 @@ public class ListElementClipping : MonoBehaviour {
 	{
 		clipping = GetComponent<exClipping>();
 		
-		// The state-change event is handled as an element added, and it refreshes clipping from
-		// the current visible area.
-		list.SlideStateChanged += HandleListElementAdded;
-		list.SlideFinished += HandleListListVisibleAreaChanged;
+		// An added element, like a change of the visible area, refreshes clipping from the current
+		// visible area.
+		list.ElementAdded += HandleListElementAdded;
+		list.ListVisibleAreaChanged += HandleListListVisibleAreaChanged;
 	}
 
 	void HandleListElementAdded (ListElement obj)
@@ -21,10 +21,10 @@ public class ListElementClipping : MonoBehaviour {
 		HandleListListVisibleAreaChanged(list.VisibleArea);
 	}
 
-	void HandleListListVisibleAreaChanged (Vector2 obj)
+	void HandleListListVisibleAreaChanged (Vector2 visibleArea)
 	{
 		// The clipping range is centred on this object: half the visible width and height each
 		// way.
-		clipping.ChangeClippingRange( new Vector4(-obj.x/2, obj.x/2, -obj.y/2, obj.y/2));
+		clipping.ChangeClippingRange( new Vector4(-visibleArea.x/2, visibleArea.x/2, -visibleArea.y/2, visibleArea.y/2));
 	}
 }

@@ -54,7 +54,7 @@ public class SlideList : StoringMonoBehaviour
     /// The list manager that fills this list; set by ListManager.
     /// </summary>
     [NonSerialized]
-    public ListManager man;
+    public ListManager manager;
 
     /// <summary>
     /// Raised when SwitchToElementByOne steps forward or back.
@@ -130,7 +130,7 @@ public class SlideList : StoringMonoBehaviour
     }
 
     /// <summary>
-    /// Other names for BeginMove, FocusChange, ElementAdded and ListVisibleAreaChanged.
+    /// Other names for BeginMove and FocusChange.
     /// </summary>
     public event Action ListBeginMove
     {
@@ -142,18 +142,6 @@ public class SlideList : StoringMonoBehaviour
     {
         add { FocusChange += value; }
         remove { FocusChange -= value; }
-    }
-
-    public event Action<ListElement> SlideStateChanged
-    {
-        add { ElementAdded += value; }
-        remove { ElementAdded -= value; }
-    }
-
-    public event Action<Vector2> SlideFinished
-    {
-        add { ListVisibleAreaChanged += value; }
-        remove { ListVisibleAreaChanged -= value; }
     }
 
     public Vector2 VisibleArea
@@ -495,7 +483,7 @@ public class SlideList : StoringMonoBehaviour
     /// </summary>
     private Vector3 Axis
     {
-        get { return intAlignment == 0 ? Vector3.right : Vector3.up; }
+        get { return intAlignment == (int)Alignment.Horizontal ? Vector3.right : Vector3.up; }
     }
 
     private float ElementPosition(int index)
