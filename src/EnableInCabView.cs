@@ -10,13 +10,13 @@ public class EnableInCabView : MonoBehaviour
         SetState(Glob.CurrentCameraType == CameraType.Cabin);
         // Static events are removed in OnDestroy, so a destroyed object does not keep receiving
         // callbacks.
-        Glob.CameraPositionChanged += HandleCameraSettingsManagerInstanceCameraPositionChanged;
+        Glob.CameraPositionChanged += HandleCameraPositionChanged;
         LevelManager.LevelLoaded += HandleLevelLoaded;
     }
 
     private void OnDestroy()
     {
-        Glob.CameraPositionChanged -= HandleCameraSettingsManagerInstanceCameraPositionChanged;
+        Glob.CameraPositionChanged -= HandleCameraPositionChanged;
         LevelManager.LevelLoaded -= HandleLevelLoaded;
     }
 
@@ -26,13 +26,13 @@ public class EnableInCabView : MonoBehaviour
         SetState( false );
     }
 	
-    private void HandleCameraSettingsManagerInstanceCameraPositionChanged( RelativePosition arg1, CameraType arg2 )
+    private void HandleCameraPositionChanged( RelativePosition position, CameraType cameraType )
     {
-        SetState( arg2 == CameraType.Cabin );
+        SetState( cameraType == CameraType.Cabin );
     }
 	
-    private void SetState( bool type )
+    private void SetState( bool state )
     {
-        gameObject.SetActiveRecursively( type );
+        gameObject.SetActiveRecursively( state );
     }
 }
