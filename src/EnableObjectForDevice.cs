@@ -10,8 +10,7 @@ public class EnableObjectForDevice : MonoBehaviour
 	
     private void Start()
 	{
-        bool deviceHasHd = false;
-        deviceHasHd = AspectManager.HasHD;
+        bool deviceHasHd = AspectManager.HasHD;
         
         gameObject.SetActive( enabledInHD ? deviceHasHd : !deviceHasHd );
 	}
