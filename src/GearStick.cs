@@ -100,7 +100,7 @@ public partial class GearStick : StateControll {
 	{
 		base.OnStateChange();
 		// Copies the state into the shared static so other code sees the last selected gear.
-		GearStick.gearState = (int)State;
+		GearStick.gearState = State;
 	}
 	
 #endregion
