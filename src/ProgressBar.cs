@@ -59,16 +59,16 @@ public class ProgressBar : MonoBehaviour
 			{
 				starIndex++;
 				starIndex %= timeThresholds.Length;
-				LevelLoaded();
+				HandleStarTimePassed();
 			}
 		}
 	}
 
-	private void LevelLoaded()
+	private void HandleStarTimePassed()
 	{
 		bar.transform.localScale = Vector3.zero;
 		// The star index is captured for the coroutine, which waits until the next limit is passed.
-		int arg = starIndex;
+		int capturedStarIndex = starIndex;
 
 		StartCoroutine( Wait() );
 
@@ -79,7 +79,7 @@ public class ProgressBar : MonoBehaviour
 
 			yield return new WaitForSeconds( 0.25f );
 
-			while ( arg == starIndex )
+			while ( capturedStarIndex == starIndex )
 			{
 				yield return null;
 			}
