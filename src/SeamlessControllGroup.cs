@@ -41,8 +41,7 @@ public class SeamlessControllGroup : Button
             botLeft = Camera.main.NGUIToWorld( botLeft + Vector3.right * ( ( topRight.x - botLeft.x ) / controlls.Length ) * i );
             topRight = Camera.main.NGUIToWorld( topRight - Vector3.right * ( collider.bounds.size.x / controlls.Length ) * ( controlls.Length - i - 1 ) );
 
-            var rect = Rect.MinMaxRect( botLeft.x, botLeft.y, topRight.x, topRight.y );
-            buttonAreas[i] = rect;
+            buttonAreas[i] = Rect.MinMaxRect( botLeft.x, botLeft.y, topRight.x, topRight.y );
         }
     }
     
