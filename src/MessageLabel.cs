@@ -36,11 +36,10 @@ public class MessageLabel : Label
     public void ApplyStyle( MessageStyle style )
     {
         HideAllIcons();
-        MessageIcon iconSprite = style.icon;
         GameObject icon = null;
         
         // icons needs at least three entries, for none, exclamation and thumbs-up.
-        switch ( iconSprite )
+        switch ( style.icon )
         {
             case MessageIcon.None:
                     icon = icons[0];
