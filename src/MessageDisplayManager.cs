@@ -80,9 +80,9 @@ public partial class MessageDisplayManager : MonoBehaviour
         GameManager.GameFinished += HandleGameFinished;
     }
 
-    private void HandleAnimationFinished( Message obj )
+    private void HandleAnimationFinished( Message message )
     {
-        print( "Finished: " + obj.index );
+        print( "Finished: " + message.index );
     }
 
     private void HideAllIcons()
