@@ -61,13 +61,13 @@ public class GameManager : MonoBehaviour
         isRunning = true;
     }
 
-    private void HandleCarEndGameTriggerEntered( Transform obj )
+    private void HandleCarEndGameTriggerEntered( Transform endZone )
     {
         carInEndZone = true;
         if ( trailerInEndZone ) FinishGame( GameResult.Finished );
     }
 
-    private void HandleTrailerEndGameTriggerEntered( Transform obj )
+    private void HandleTrailerEndGameTriggerEntered( Transform endZone )
     {
         trailerInEndZone = true;
         if ( carInEndZone ) FinishGame( GameResult.Finished );

@@ -77,13 +77,13 @@ public class MessageManager : MonoBehaviour
     private bool carInEndZone;
     private bool trailerInEndZone;
 
-    private void HandleTrailerInstanceEndGameTriggerEntered( Transform obj )
+    private void HandleTrailerInstanceEndGameTriggerEntered( Transform endZone )
     {
         trailerInEndZone = true;
         if ( !carInEndZone ) MessageDisplayManager.Instance.DisplayMessage( MiscTexts.levelEndZoneWarning, MessageStyle.Warning, warningMessageDuration );
     }
     
-    private void HandleCarInstanceEndGameTriggerEntered( Transform obj )
+    private void HandleCarInstanceEndGameTriggerEntered( Transform endZone )
     {
         carInEndZone = true;
         if ( !trailerInEndZone ) MessageDisplayManager.Instance.DisplayMessage( MiscTexts.levelEndZoneWarning, MessageStyle.Warning, warningMessageDuration );
