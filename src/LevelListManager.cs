@@ -66,14 +66,14 @@ public class LevelListManager : GridListManager {
 		instance = null;
 	}
 
-	void HandleGameSettingsInstancelevelSettingsGameDifficultyChanged (GameDifficulty obj)
+	void HandleGameSettingsInstancelevelSettingsGameDifficultyChanged (GameDifficulty difficulty)
 	{
 		Debug.LogWarning("Difficulty changed");
 		
 		ReloadList();
 	}
 
-	void HandleGameSettingsInstancelevelSettingsVehicleTypeChanged (VehicleType obj)
+	void HandleGameSettingsInstancelevelSettingsVehicleTypeChanged (VehicleType vehicle)
 	{
 		ReloadList();
 	}
