@@ -367,12 +367,12 @@ public static class Animator
 					
 					
 		Quaternion tempQuater = transform.localRotation;
-		tempQuater.eulerAngles = new Vector3(0, 0, 3.333f / 1);
+		tempQuater.eulerAngles = new Vector3(0, 0, 3.333f);
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + 0.1f;
 		iTween.RotateTo(transform.gameObject, 
 			iTween.Hash(
-				"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
+				"rotation", new Vector3(0, 0, -3.333f),
 				"time", 0.1f, 
 				"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 				"space", Space.Self
@@ -386,14 +386,14 @@ public static class Animator
 		tempQuater = transform.localRotation;
 		// The rotation used for the final return is a fixed -3.333° about z, not the original
 		// rotation.
-		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
+		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -3.333f);
 		tempQuater = sourceCorrectionRotation;
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + animationTime;
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", new Vector3(0, 0, 3.333f * 1),
+				"rotation", new Vector3(0, 0, 3.333f),
 				"time", animationTime, 
 				"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 				"space", Space.Self
@@ -407,7 +407,7 @@ public static class Animator
 		for (int i = 1; i <= 3; ++i)
 		{
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, 3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, 3.333f);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			// Each tween lasts animationTime but the next starts after 0.2 s; iTween may stack or
@@ -415,7 +415,7 @@ public static class Animator
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
+					"rotation", new Vector3(0, 0, -3.333f),
 					"time", animationTime, 
 					"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 					"space", Space.Self
@@ -426,13 +426,13 @@ public static class Animator
 				yield return null;
 			}
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, -3.333f);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", new Vector3(0, 0, 3.333f * 1),
+					"rotation", new Vector3(0, 0, 3.333f),
 					"time", animationTime, 
 					"easetype", iTween.EaseType.easeInOutSine.ToString(), 
 					"space", Space.Self
@@ -478,13 +478,13 @@ public static class Animator
 					
 					
 		Quaternion tempQuater = transform.localRotation;
-		tempQuater.eulerAngles = new Vector3(0, 0, 3.333f / 1);
+		tempQuater.eulerAngles = new Vector3(0, 0, 3.333f);
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + 0.1f;
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
+				"rotation", new Vector3(0, 0, -3.333f),
 				"time", 0.1f, 
 				"easetype", ease.ToString(), 
 				"space", Space.Self
@@ -496,14 +496,14 @@ public static class Animator
 		}
 					
 		tempQuater = transform.localRotation;
-		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
+		sourceCorrectionRotation.eulerAngles = new Vector3(0, 0, -3.333f);
 		tempQuater = sourceCorrectionRotation;
 		transform.localRotation = tempQuater;
 		fStartTime = Time.time + animationTime;
 		iTween.RotateTo(
 			transform.gameObject, 
 			iTween.Hash(
-				"rotation", new Vector3(0, 0, 3.333f * 1),
+				"rotation", new Vector3(0, 0, 3.333f),
 				"time", animationTime, 
 				"easetype", ease.ToString(), 
 				"space", Space.Self
@@ -517,12 +517,12 @@ public static class Animator
 		for (int i = 1; i <= 3; ++i)
 		{
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, 3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, 3.333f);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(transform.gameObject, 
 				iTween.Hash(
-					"rotation", new Vector3(0, 0, -1 * 3.333f * 1),
+					"rotation", new Vector3(0, 0, -3.333f),
 					"time", animationTime, 
 					"easetype", ease.ToString(), 
 					"space", Space.Self
@@ -533,13 +533,13 @@ public static class Animator
 				yield return null;
 			}
 			tempQuater = transform.localRotation;
-			tempQuater.eulerAngles = new Vector3(0, 0, -1 * 3.333f * 1);
+			tempQuater.eulerAngles = new Vector3(0, 0, -3.333f);
 			transform.localRotation = tempQuater;
 			fStartTime = Time.time + 0.2f;
 			iTween.RotateTo(
 				transform.gameObject, 
 				iTween.Hash(
-					"rotation", new Vector3(0, 0, 3.333f * 1),
+					"rotation", new Vector3(0, 0, 3.333f),
 					"time", animationTime, 
 					"easetype", ease.ToString(), 
 					"space", Space.Self

@@ -88,7 +88,7 @@ public class ElementsBar : MonoBehaviour
 				while ( elements.Length > elementCount )
 				{
 					j %= elements.Length;
-					DestroyImmediate( elements[j].gameObject.gameObject );
+					DestroyImmediate( elements[j].gameObject );
 					elements = GetComponentsInChildren<exSprite>();
 					if ( j + 1 >= elements.Length ) j = elements.Length - 1;
 				}
