@@ -129,21 +129,6 @@ public class SlideList : StoringMonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Other names for BeginMove and FocusChange.
-    /// </summary>
-    public event Action ListBeginMove
-    {
-        add { BeginMove += value; }
-        remove { BeginMove -= value; }
-    }
-
-    public event Action<int> FocusChanged
-    {
-        add { FocusChange += value; }
-        remove { FocusChange -= value; }
-    }
-
     public Vector2 VisibleArea
     {
         get { return visibleArea; }

@@ -13,8 +13,8 @@ public class SlideListElementHider : MonoBehaviour {
 	void Awake () {
 		list = GetComponent<SlideList>();
 		
-		list.ListBeginMove += HandleListBeginMove;
-		list.FocusChanged += HandleListFocusChange;
+		list.BeginMove += HandleListBeginMove;
+		list.FocusChange += HandleListFocusChange;
 		
 		// NameToLayer gives -1 for a layer name that does not exist.
 		invisibleLayer = LayerMask.NameToLayer(guiLayerInvisible);
